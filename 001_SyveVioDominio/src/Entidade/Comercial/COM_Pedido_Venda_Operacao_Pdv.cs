@@ -1,0 +1,31 @@
+using SyveVio.Dominio.Entidades.Sistema;
+
+namespace SyveVio.Dominio.Entidade.Comercial
+{
+    /// <summary>
+    /// A link between a sales order and a till operation, identified by the pair of their ids.
+    /// </summary>
+    public class COM_Pedido_Venda_Operacao_Pdv : IEntidade
+    {
+        public virtual COM_Pedido_Venda Pedido_Venda { get; set; }
+        public virtual PDV_Operacao_Pdv Operacao { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            return
+                base.Equals(obj);
+        }
+
+        /// <summary>
+        /// Both Operacao and Pedido_Venda must be set before hashing, or this throws
+        /// NullReferenceException.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return
+                Operacao.Id_Operacao.GetHashCode()
+                    ^
+                Pedido_Venda.Id_Pedido_Venda.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DraraTro
+{
+    public static class AuthConfig
+    {
+        public static void RegisterAuth()
+        {
+        }
+    }
+}

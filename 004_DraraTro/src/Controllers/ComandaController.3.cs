@@ -1,0 +1,160 @@
+using SyveVio.Dominio.Entidade.Comercial;
+using SyveVio.Dominio.Entidades.Comercial;
+using SyveVio.Dominio.Entidades.Sistema;
+using DraraTro.ReportViewer;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+
+namespace DraraTro.Controllers
+{
+    public partial class ComandaController : Controller
+    {
+        private void ImprimirItensSetores(COM_Pre_Venda preVenda, bool imprimirTodos)
+        {
+            List<COM_Item_Pre_Venda> itens = repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Cancelado == false).OrderBy(x => x.Sequencia).ToList();
+
+            // Rows sharing a non-zero Sequencia are parts of one split item and become one line.
+            // Quantities and values are summed, names are joined with " + " and other fields come
+            // from the group's first row. Rows with Sequencia 0 are added back unchanged.
+            var listaAgrupa = (from j in itens
+                               .Where(x => x.Sequencia > 0)
+                               group j by j.Sequencia into grp
+                               select new COM_Item_Pre_Venda
+                               {
+                                   Cancelado = grp.First().Cancelado,
+                                   Codigo_Sinonimo = grp.First().Codigo_Sinonimo,
+                                   Data_Controle_Restaurante = grp.First().Data_Controle_Restaurante,
+                                   Entregue = grp.First().Entregue,
+                                   Id_Item_Pre_Venda = grp.First().Id_Item_Pre_Venda,
+                                   Id_Motivo_Desconto = grp.First().Id_Motivo_Desconto,
+                                   Id_Promocao = grp.First().Id_Promocao,
+                                   Id_Variacao = grp.First().Id_Variacao,
+                                   Numero_Serie = grp.First().Numero_Serie,
+                                   Pre_Venda = grp.First().Pre_Venda,
+                                   Produto_Variacao = grp.First().Produto_Variacao,
+                                   Quantidade_Primaria = grp.Sum(xj => xj.Quantidade_Primaria),
+                                   Quantidade_Secundaria = grp.Sum(xj => xj.Quantidade_Secundaria),
+                                   Sigla_Unidade_Logistica = grp.First().Sigla_Unidade_Logistica,
+                                   Sigla_Unidade_Logistica_Secundaria = grp.First().Sigla_Unidade_Logistica_Secundaria,
+                                   Situacao = grp.First().Situacao,
+                                   Usuario_Desconto = grp.First().Usuario_Desconto,
+                                   Usuario_Vendedor = grp.First().Usuario_Vendedor,
+                                   Valor_Total_Liquido = grp.Sum(xj => xj.Valor_Total_Liquido),
+                                   Valor_Unitario_Liquido = grp.Sum(xj => xj.Valor_Unitario_Liquido),
+                                   Valor_Unitario_Bruto = grp.Sum(xj => xj.Valor_Unitario_Bruto),
+                                   Imprimir = grp.First().Imprimir,
+                                   Sequencia = grp.First().Sequencia,
+                                   Observacoes = string.Join("", grp.Select(i => i.Observacoes)),
+                                   Nome_Completo_Item = string.Join(" + ", grp.Select(i => (((i.Produto_Variacao.Produto.Hierarquia_Produto.Quantidade_Partes > 0
+                                                                                              && (Math.Round(
+                                                                                                            (i.Quantidade_Primaria * 100) / decimal.Parse((100 / i.Produto_Variacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString()))
+                                                                                                            / i.Produto_Variacao.Produto.Hierarquia_Produto.Quantidade_Partes) != 1))
+                                                                                       ? Math.Round(i.Quantidade_Primaria * 100 /
+                                                                                                    decimal.Parse((100 / i.Produto_Variacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())) + "/" + i.Produto_Variacao.Produto.Hierarquia_Produto.Quantidade_Partes + " "
+                                                                                       : " ")
+                                                                                       + (i.Nome_Completo_Item != null ? i.Nome_Completo_Item.Replace("Diversos", "") : i.Produto_Variacao.Produto.Nome)))
+                               }).ToList();
+
+            foreach (var ml in itens.Where(x => x.Sequencia == 0))
+            {
+                listaAgrupa.Add(ml);
+            }
+
+            // Ordering by the first row's id puts combined lines and single items back in the
+            // order they were entered, before the sector sort.
+            listaAgrupa = listaAgrupa.OrderBy(x => x.Id_Item_Pre_Venda).ToList();
+
+            // Unless every item is requested, only items still flagged to print are kept, so items
+            // printed earlier are not printed again.
+            if (imprimirTodos == false)
+            {
+                listaAgrupa = listaAgrupa.Where(x => x.Imprimir == true).ToList();
+            }
+
+            // Items with no sector sort first as key 0. Sorting by sector id keeps items of one
+            // sector together, so the printer loop below sends each printer's items as one batch.
+            List<COM_Item_Pre_Venda> listaPedidos = listaAgrupa.OrderBy(x => x.Produto_Variacao.Produto.Hierarquia_Produto.Setor != null ? x.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Id_Setor : 0).ToList();
+
+            List<COM_Item_Pre_Venda> listaAux = new List<COM_Item_Pre_Venda>();
+            List<COM_Item_Pre_Venda> listaAux2 = new List<COM_Item_Pre_Venda>();
+
+            foreach (COM_Item_Pre_Venda item in listaPedidos)
+            {
+                // Items whose sector or printer is missing are skipped. They are neither printed
+                // nor flagged.
+                if (item.Produto_Variacao.Produto.Hierarquia_Produto.Setor != null && item.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Impressora != null)
+                {
+                    listaAux.Add(item);
+                    // Every row with this item's sequence is collected again from the repository,
+                    // cancelled ones included, so each source row of a combined line is flagged
+                    // once it has printed.
+                    foreach (COM_Item_Pre_Venda nao in repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Sequencia == item.Sequencia).ToList())
+                    {
+                        listaAux2.Add(nao);
+                    }
+                }
+            }
+
+            if (listaAux.Count > 0)
+            {
+                int impressoraAtual = 0;
+                List<COM_Item_Pre_Venda> listaMesmo = new List<COM_Item_Pre_Venda>();
+                SIS_Impressoras impress = null;
+                COM_Setor setorImpress = null;
+                foreach (COM_Item_Pre_Venda item in listaAux)
+                {
+                    impress = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Impressora;
+                    setorImpress = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor;
+                    // The configured printer may be replaced here, and grouping uses the id of the
+                    // printer that comes back.
+                    impress = ImpressoraRN(impress, setorImpress, false);
+
+                    // When the printer changes, the batch gathered so far goes to the previous
+                    // printer, which is looked up again by id because only its id was kept.
+                    if (impressoraAtual > 0 && impressoraAtual != impress.Id_Impressora)
+                    {
+                        SIS_Impressoras impressoratmp = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == impressoraAtual).FirstOrDefault();
+                        ImprimirItemComanda(listaMesmo, impressoratmp, false);
+                        listaMesmo = new List<COM_Item_Pre_Venda>();
+                    }
+                    listaMesmo.Add(item);
+                    impressoraAtual = impress.Id_Impressora;
+                }
+                // The last batch is printed after the loop because no printer change follows it.
+                // listaAux is known to be non-empty here, so impress is set.
+                ImprimirItemComanda(listaMesmo, impress, false);
+
+                // Rows are flagged only after every batch has printed. If printing throws, nothing
+                // is flagged and the items stay pending.
+                foreach (COM_Item_Pre_Venda o in listaAux2)
+                {
+                    o.Imprimir = false;
+                    repositorio.Salva(o);
+                }
+            }
+        }
+
+        private void ImprimirItemComanda(List<COM_Item_Pre_Venda> lista, SIS_Impressoras impressora, bool resumoComanda)
+        {
+            using (var helper = new ImpressaoReportViewerHelper())
+            {
+                Microsoft.Reporting.WebForms.ReportViewer report = null;
+
+                // resumoComanda only selects the report layout. Printing is the same for both.
+                if (resumoComanda == false)
+                {
+                    report = GerarReport(lista, false);
+                }
+                else
+                {
+                    report = GerarReport(lista, true);
+                }
+
+                report.LocalReport.Refresh();
+                helper.Imprimir(report.LocalReport, impressora.Nome_Impressora);
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public class RepostaJson
+{
+    public int sucesso { get; set; }
+
+    public string mensagem { get; set; }
+}
