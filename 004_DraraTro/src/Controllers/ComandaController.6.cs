@@ -3,7 +3,7 @@ using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidade.GerenciamentoRestaurante;
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Repositorio;

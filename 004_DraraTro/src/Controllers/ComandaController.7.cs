@@ -10,7 +10,7 @@ using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Consultas;
 using SyveVio.Dominio.Entidades.Comercial;
 using SyveVio.Dominio.Entidades.Comissoes;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Dominio.Entidades.Sistema.Administracao;

@@ -1,8 +1,7 @@
-using ComadaMix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio;
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidade.Pessoas;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;

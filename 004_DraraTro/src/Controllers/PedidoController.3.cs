@@ -6,7 +6,7 @@ using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades;
 using SyveVio.Dominio.Entidades.Comercial;
 using SyveVio.Dominio.Entidades.Comercial.Nfe;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Localidade;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;

@@ -1,6 +1,6 @@
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Tributacao;
@@ -14,7 +14,6 @@ using SyveVio.Framework.Util.Mailer;
 using SyveVio.Relatorio;
 using SyveVio.Relatorio.Dataset.Comercial;
 using ComandaSincronizador;
-using ComadaMix.Dominio.Entidades.Pessoas;
 using NHibernate;
 using DraraTro.Helpers;
 using DraraTro.Controllers.Filters;

@@ -1,7 +1,7 @@
 using SyveVio.Dominio;
 using SyveVio.Dominio.Entidade.Cadastro;
 using SyveVio.Dominio.Entidade.Comercial;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;

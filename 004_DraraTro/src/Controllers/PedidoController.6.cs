@@ -9,7 +9,7 @@ using SyveVio.Dominio.Entidade.PDV.Impressoras;
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Dominio.NFe;

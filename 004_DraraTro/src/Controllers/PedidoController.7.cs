@@ -5,7 +5,7 @@ using System.Web.Mvc;
 using DraraTro.Helpers;
 using DraraTro.Models;
 using SyveVio.Dominio;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Framework.Repositorio;
 using SyveVio.Dominio.Entidade.Comercial;
 using NHibernate;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using DraraTro.Helpers;
 using DraraTro.Models;
 using SyveVio.Dominio.Configuracao;
@@ -21,7 +21,6 @@ using SyveVio.Dominio.Entidades.Enumerados.Comercial;
 using SyveVio.Dominio.Entidades.Auxiliar;
 using SyveVio.Dominio.Entidade.Contabilidade;
 using SyveVio.Dominio.Entidades.Estoque;
-using ComadaMix.Dominio.Entidades.Pessoas;
 using static DraraTro.Helpers.AutoCompleteHelper;
 
 namespace DraraTro.Controllers

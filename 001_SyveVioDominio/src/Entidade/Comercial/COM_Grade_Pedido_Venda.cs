@@ -1,5 +1,5 @@
 using System;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 
 namespace SyveVio.Dominio.Entidade.Comercial

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 
 namespace SyveVio.Dominio.Entidade.Fiscal
 {

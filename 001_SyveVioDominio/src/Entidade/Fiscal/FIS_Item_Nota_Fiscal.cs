@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 
 namespace SyveVio.Dominio.Entidade.Fiscal

@@ -1,4 +1,4 @@
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

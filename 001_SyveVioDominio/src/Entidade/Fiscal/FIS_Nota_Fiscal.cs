@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SyveVio.Dominio.Entidade.Comercial;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 

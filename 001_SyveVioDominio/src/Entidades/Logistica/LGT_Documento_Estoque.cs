@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Transactions;
 using SyveVio.Dominio.Entidades;
-using WeldaNix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
 

@@ -1,6 +1,5 @@
 using System.Transactions;
 using SyveVio.Dominio.Entidades;
-using WeldaNix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Transactions;
 using SyveVio.Dominio.Entidades;
-using WeldaNix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
 
@@ -38,7 +37,7 @@ namespace SyveVio.Dominio.Entidades.Pessoas
         public virtual String Bairro { get; set; }
         public virtual String Complemento { get; set; }
         public virtual String Cep { get; set; }
-        public virtual WeldaNix.Dominio.Entidades.Pessoas.PES_Cidade Cidade { get; set; }
+        public virtual PES_Cidade Cidade { get; set; }
         public virtual String Site { get; set; }
         public virtual String Observacao { get; set; }
         public virtual Int16 Id_Potencial { get; set; }

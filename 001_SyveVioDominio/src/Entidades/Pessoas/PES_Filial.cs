@@ -27,10 +27,7 @@ namespace SyveVio.Dominio.Entidades.Pessoas
         public virtual string Complemento { get; set; }
         public virtual string Bairro { get; set; }
         public virtual string Cep { get; set; }
-        /// <summary>
-        /// Fully qualified because this type lives in the WeldaNix namespace rather than SyveVio.
-        /// </summary>
-        public virtual WeldaNix.Dominio.Entidades.Pessoas.PES_Cidade Cidade { get; set; }
+        public virtual PES_Cidade Cidade { get; set; }
         public virtual string Fone1_Ddd { get; set; }
         public virtual string Fone1_Numero { get; set; }
         public virtual string Fone2_Ddd { get; set; }

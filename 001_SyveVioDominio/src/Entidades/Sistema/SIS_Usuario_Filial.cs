@@ -1,7 +1,6 @@
 using System;
 using System.Transactions;
 using SyveVio.Dominio.Entidades;
-using WeldaNix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
 

@@ -1,4 +1,3 @@
-using SyveVio.Dominio.Entidade.Comercial.NaoEstatico;
 using FluentNHibernate.Mapping;
 using NHibernate.Type;
 

@@ -1,4 +1,3 @@
-using SyveVio.Dominio.Entidade.Comercial.NaoEstatico;
 using SyveVio.Dominio.Entidades.Logistica;
 using FluentNHibernate.Mapping;
 using NHibernate.Type;

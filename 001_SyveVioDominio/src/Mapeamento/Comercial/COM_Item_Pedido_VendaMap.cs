@@ -1,4 +1,3 @@
-using SyveVio.Dominio.Entidade.Comercial.NaoEstatico;
 using SyveVio.Dominio.Entidade.Fiscal;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;

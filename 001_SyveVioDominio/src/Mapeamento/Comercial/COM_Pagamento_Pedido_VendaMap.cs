@@ -1,7 +1,7 @@
 namespace SyveVio.Dominio.Mapeamento.Comercial
 {
     using SyveVio.Dominio.Entidade.Comercial;
-    using SyveVio.Dominio.Entidades.Enumerados;
+    using static SyveVio.Dominio.Entidades.Enumerados;
     using SyveVio.Dominio.Entidades.Logistica;
     using FluentNHibernate.Mapping;
 

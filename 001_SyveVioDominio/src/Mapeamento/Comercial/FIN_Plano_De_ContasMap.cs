@@ -1,6 +1,6 @@
 using System;
 using SyveVio.Dominio.Entidade.Fiscal;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using FluentNHibernate.Mapping;
 

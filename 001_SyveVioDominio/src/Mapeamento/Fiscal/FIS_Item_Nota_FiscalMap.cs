@@ -1,6 +1,6 @@
 using SyveVio.Dominio.Entidade.Fiscal;
 using SyveVio.Dominio.Entidades.Logistica;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using FluentNHibernate.Mapping;
 
 namespace SyveVio.Dominio.Mapeamento.Fiscal

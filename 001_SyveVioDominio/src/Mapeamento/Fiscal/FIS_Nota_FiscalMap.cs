@@ -6,7 +6,7 @@ using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Dominio.Entidades;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 
 namespace SyveVio.Dominio.Mapeamento.Fiscal
 {

@@ -1,7 +1,7 @@
 using System;
 using FluentNHibernate.Mapping;
 using SyveVio.Dominio.Entidade.Fiscal;
-using SyveVio.Dominio.Entidades.Enumerados;
+using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Logistica;
 
 namespace SyveVio.Dominio.Mapeamento.Fiscal

@@ -1,4 +1,4 @@
-using ComadaMix.Dominio.Entidades.Pessoas;
+using SyveVio.Dominio.Entidades.Pessoas;
 using FluentNHibernate.Mapping;
 using System;
 

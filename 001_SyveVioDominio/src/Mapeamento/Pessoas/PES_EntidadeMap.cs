@@ -1,7 +1,6 @@
 using System;
 using FluentNHibernate.Mapping;
 using SyveVio.Dominio.Entidades.Pessoas;
-using ComadaMix.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 
 namespace SyveVio.Dominio.Mapeamento.Pessoas
