@@ -1,11 +1,7 @@
-using SyveVio.Dominio.Entidades.NFCe;
-using SyveVio.Dominio.Entidades.Parametros;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.Resolucao_5232;
 using SyveVio.Framework.Conexao;
-using SyveVio.Framework.Helper;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;
 using DraraTro.Models;

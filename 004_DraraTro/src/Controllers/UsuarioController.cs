@@ -10,7 +10,6 @@ using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Criptografia;
-using SyveVio.Framework.Helpers;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;
 using DraraTro.Models;

@@ -1,0 +1,52 @@
+#!/usr/bin/env bash
+# Starts DraraTro on http://127.0.0.1:8080: installs what is missing (Debian packages), builds,
+# starts PostgreSQL (database, schema and data created when missing), cupsd with one cups-pdf
+# queue per printer of the data, fastcgi-mono-server4 and nginx.
+set -euo pipefail
+cd "$(dirname "$0")"
+RAIZ=$(pwd)
+SITE=$RAIZ/004_DraraTro/src
+BANCO=${DRARA_BANCO:-drara}
+
+pacotes="mono-complete mono-fastcgi-server4 nginx-light postgresql cups printer-driver-cups-pdf libmono-microsoft-web-infrastructure1.0-cil"
+faltam=""
+for p in $pacotes; do dpkg -s "$p" >/dev/null 2>&1 || faltam="$faltam $p"; done
+if [ -n "$faltam" ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $faltam >/dev/null
+fi
+
+dotnet build DraraTro.sln -nologo -v q -clp:ErrorsOnly
+
+# PostgreSQL: role drara (password drara) and the database, created from database/ when missing.
+versao=$(ls /etc/postgresql | sort -n | tail -1)
+pg_ctlcluster "$versao" main start 2>/dev/null || true
+sql() { su postgres -c "psql -tAq -c \"$1\""; }
+[ "$(sql "select 1 from pg_roles where rolname='drara'")" = 1 ] || sql "create role drara login superuser password 'drara'" >/dev/null
+if [ "$(sql "select 1 from pg_database where datname='$BANCO'")" != 1 ]; then
+    sql "create database $BANCO owner drara" >/dev/null
+    PGPASSWORD=drara psql -q -h 127.0.0.1 -U drara -d "$BANCO" -v ON_ERROR_STOP=1 -f database/schema.sql -f database/dados.sql
+fi
+
+# Printers: one cups-pdf queue per printer name in the data.
+pgrep -x cupsd >/dev/null || cupsd
+for i in $(seq 20); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.5; done
+PGPASSWORD=drara psql -tA -h 127.0.0.1 -U drara -d "$BANCO" -c "select nome_impressora from impressoras" |
+while IFS= read -r nome; do
+    [ -z "$nome" ] || lpstat -p "$nome" >/dev/null 2>&1 || lpadmin -p "$nome" -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd
+done
+
+# fastcgi-mono-server4 behind nginx.
+for pid in /tmp/drara-fastcgi.pid /tmp/drara-nginx.pid; do
+    [ -f $pid ] && kill "$(cat $pid)" 2>/dev/null || true
+done
+sleep 1
+sed "s#@SITE@#$SITE#" "$RAIZ/database/nginx.conf" > /tmp/drara-nginx.conf
+nginx -c /tmp/drara-nginx.conf
+(cd "$SITE" && MONO_IOMAP=all setsid fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:9000 \
+    >/tmp/drara-fastcgi.log 2>&1 & echo $! > /tmp/drara-fastcgi.pid)
+for i in $(seq 120); do
+    curl -s -o /dev/null http://127.0.0.1:8080/Usuario/Login && break
+    sleep 1
+done
+echo "DraraTro em http://127.0.0.1:8080"
