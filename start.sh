@@ -7,6 +7,8 @@ cd "$(dirname "$0")"
 RAIZ=$(pwd)
 SITE=$RAIZ/004_DraraTro/src
 BANCO=${DRARA_BANCO:-drara}
+PORTA=${DRARA_PORTA:-8080}
+FASTCGI=${DRARA_FASTCGI:-9000}
 
 pacotes="mono-complete mono-fastcgi-server4 nginx-light postgresql cups printer-driver-cups-pdf libmono-microsoft-web-infrastructure1.0-cil"
 faltam=""
@@ -29,7 +31,7 @@ if [ "$(sql "select 1 from pg_database where datname='$BANCO'")" != 1 ]; then
 fi
 
 # Printers: one cups-pdf queue per printer name in the data.
-pgrep -x cupsd >/dev/null || cupsd
+pgrep -x cupsd >/dev/null || cupsd </dev/null >/dev/null 2>&1
 for i in $(seq 20); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.5; done
 PGPASSWORD=drara psql -tA -h 127.0.0.1 -U drara -d "$BANCO" -c "select nome_impressora from impressoras" |
 while IFS= read -r nome; do
@@ -37,16 +39,16 @@ while IFS= read -r nome; do
 done
 
 # fastcgi-mono-server4 behind nginx.
-for pid in /tmp/drara-fastcgi.pid /tmp/drara-nginx.pid; do
+for pid in /tmp/drara-$PORTA-fastcgi.pid /tmp/drara-$PORTA-nginx.pid; do
     [ -f $pid ] && kill "$(cat $pid)" 2>/dev/null || true
 done
 sleep 1
-sed "s#@SITE@#$SITE#" "$RAIZ/database/nginx.conf" > /tmp/drara-nginx.conf
-nginx -c /tmp/drara-nginx.conf
-(cd "$SITE" && MONO_IOMAP=all setsid fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:9000 \
-    >/tmp/drara-fastcgi.log 2>&1 & echo $! > /tmp/drara-fastcgi.pid)
+sed "s#@SITE@#$SITE#; s#@PORTA@#$PORTA#g; s#@FASTCGI@#$FASTCGI#" "$RAIZ/database/nginx.conf" > /tmp/drara-$PORTA-nginx.conf
+nginx -c /tmp/drara-$PORTA-nginx.conf </dev/null >/dev/null 2>&1
+(cd "$SITE" && MONO_IOMAP=all setsid fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FASTCGI \
+    </dev/null >/tmp/drara-$PORTA-fastcgi.log 2>&1 & echo $! > /tmp/drara-$PORTA-fastcgi.pid)
 for i in $(seq 120); do
-    curl -s -o /dev/null http://127.0.0.1:8080/Usuario/Login && break
+    curl -s -o /dev/null http://127.0.0.1:$PORTA/Usuario/Login && break
     sleep 1
 done
-echo "DraraTro em http://127.0.0.1:8080"
+echo "DraraTro em http://127.0.0.1:$PORTA"

@@ -17,8 +17,8 @@ namespace DraraTro.Tests
     /// </summary>
     public class Site
     {
-        public const string Url = "http://127.0.0.1:8080";
-        public const string Banco = "drara_teste";
+        public static readonly string Url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("DRARA_PORTA") ?? "8080");
+        public static readonly string Banco = Environment.GetEnvironmentVariable("DRARA_BANCO_TESTE") ?? "drara_teste";
         public static readonly string Raiz = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
         public static readonly string RaizSite = Path.Combine(Raiz, "004_DraraTro/src");
 
@@ -29,6 +29,8 @@ namespace DraraTro.Tests
             Psql("postgres", "create database " + Banco + " owner drara");
             Executar("bash", "-c \"PGPASSWORD=drara psql -q -h 127.0.0.1 -U drara -d " + Banco +
                 " -v ON_ERROR_STOP=1 -f database/schema.sql -f database/dados.sql\"");
+            // Started again so that no pooled connection to the dropped database is left.
+            Executar("bash", Path.Combine(Raiz, "start.sh"));
             ApagarConexoes();
         }
 
@@ -123,9 +125,9 @@ namespace DraraTro.Tests
             return JObject.Parse(html.Substring(inicio, fim - inicio));
         }
 
-        public HttpResponseMessage ConfigurarConexao(string banco = Site.Banco) =>
+        public HttpResponseMessage ConfigurarConexao() =>
             PostForm("/Configuracoes/ConfigurarConexao", ("IpServidor", "127.0.0.1"), ("Porta", "5432"),
-                ("NomeBanco", banco), ("UsuarioBanco", "drara"), ("SenhaBanco", "drara"));
+                ("NomeBanco", Site.Banco), ("UsuarioBanco", "drara"), ("SenhaBanco", "drara"));
 
         /// <summary>
         /// Connects the site to the test database when it is not, then signs in.
