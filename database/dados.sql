@@ -27,3 +27,14 @@ insert into usuario_filial (id_usuario, id_filial) values (1, 1);
 -- Profile 1 holds every permission the screens check.
 insert into permissao_acesso_perfil_usuario (id_perfil_usuario, id_permissao_acesso, id_valor_permissao_acesso)
 select 1, p, 1 from unnest(array['14.5', '14.12', '49.2', '49.3', '49.4', '49.5', '49.6', '49.7', '49.8']) p;
+
+-- Branch settings, users' printers per sector (issue 3): scales, printers, sectors (one inactive), a second user.
+insert into balancas (id_balanca, descricao, url, codigo) values (31, 'Balança do balcão', 'http://127.0.0.1:8090/balanca', 1);
+insert into impressoras (id_impressora, descricao, nome_impressora, porta, endereco_rede, tipo_comunicacao, modelo_impressora, principal)
+values (31, 'Impressora da cozinha', 'Cozinha', '', '', 'Mapeada', 'NaoDefinada', false),
+       (32, 'Impressora do caixa', 'Caixa', '', '', 'Mapeada', 'NaoDefinada', true);
+insert into setor (id_setor, nome, ativo, id_impressora, id_filial)
+values (31, 'Cozinha', true, 31, 1), (32, 'Bar', true, 32, 1), (33, 'Confeitaria', false, 31, 1);
+insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
+values (31, 'garcom', 'Garçom', true, md5('garcom'), 1, true, 'garcom@restaurante.example', false, 1);
+insert into usuario_filial (id_usuario, id_filial) values (31, 1);
