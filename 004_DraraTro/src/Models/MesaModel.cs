@@ -59,9 +59,9 @@ namespace DraraTro.Models
             {
                 switch (Situacao)
                 {
-                    case SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Disponivel:
+                    case SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Livre:
                         return "label label-success";
-                    case SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.EmUso:
+                    case SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Ocupada:
                         return "label label-danger";
                     case SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Reservada:
                         return "label label-warning";

@@ -188,15 +188,6 @@ namespace DraraTro.Models
     }
 
     /// <summary>
-    /// Generic id and description pair for dropdowns.
-    /// </summary>
-    public class ColletionItem
-    {
-        public int Id { get; set; }
-        public string Descricao { get; set; }
-    }
-
-    /// <summary>
     /// Order-item discount; percentage is the default mode, and the two flags are kept opposite.
     /// </summary>
     public class ItemDescontoPedido
