@@ -27,3 +27,6 @@ insert into usuario_filial (id_usuario, id_filial) values (1, 1);
 -- Profile 1 holds every permission the screens check.
 insert into permissao_acesso_perfil_usuario (id_perfil_usuario, id_permissao_acesso, id_valor_permissao_acesso)
 select 1, p, 1 from unnest(array['14.5', '14.12', '49.2', '49.3', '49.4', '49.5', '49.6', '49.7', '49.8']) p;
+
+-- Clientes e parâmetros de relatório: the point-of-sale groups the report parameters offer.
+insert into ponto_venda_grupo (id_ponto_venda_grupo, descricao) values (1, 'Salão'), (2, 'Delivery');

@@ -1307,6 +1307,40 @@ create table situacao_tributaria_pis (
 );
 
 -- ====================================================================================================
+-- Cadastros e relatórios: customers of a company, point-of-sale groups, report parameters
+-- ====================================================================================================
+
+create table cliente (
+    id_cliente serial not null,
+    nome       varchar(80),
+    bairro     varchar(80),
+    id_empresa smallint,
+    primary key (id_cliente)
+);
+
+create table ponto_venda_grupo (
+    id_ponto_venda_grupo serial not null,
+    descricao            varchar(80),
+    primary key (id_ponto_venda_grupo)
+);
+
+create table parametros_relatorio (
+    id_parametros_relatorio serial not null,
+    primary key (id_parametros_relatorio)
+);
+
+-- the chosen ids of ParametrosRelatorio.Filiais and .PontosVenda
+create table parametros_relatorio_filial (
+    id_parametros_relatorio integer,
+    id_filial               integer
+);
+
+create table parametros_relatorio_ponto_venda (
+    id_parametros_relatorio integer,
+    id_ponto_venda_grupo    integer
+);
+
+-- ====================================================================================================
 -- Serial keys start at 1000, so seeded rows can take small ids without clashing
 -- ====================================================================================================
 

@@ -1,5 +1,4 @@
 using SyveVio.Dominio.Aplicacao.Processadores;
-using SyveVio.Dominio.Aplicacao.Servicos;
 using SyveVio.Dominio.Entidades.Cadastros;
 using SyveVio.Dominio.InterfacesRepositorio.Cadastros;
 using SyveVio.Infraestrutura.Repositorios.Cadastros;

@@ -30,7 +30,7 @@ namespace DraraTro.Controllers
         {
             ParametrosRelatorio parametroRelatorio = _IRepositorioParametrosRelatorio.Consultar(paramRelatorio.Id);
 
-            ViewBag.ListaFiliais = new SelectList(new RepositorioFilialCliente().ConsultarTodos(), "Id", "NomeFantasia");
+            ViewBag.ListaFiliais = new SelectList(new RepositorioFilialCliente().ConsultarTodos(), "Id_Filial", "Nome_Fantasia");
             ViewBag.ListaPontoVendaGrupo = new SelectList(new RepositorioPontoVendaGrupo().ConsultarTodos(), "Id", "Descricao");
 
             return View(parametroRelatorio);
@@ -67,7 +67,7 @@ namespace DraraTro.Controllers
         [Authorize]
         public ActionResult Criar()
         {
-            ViewBag.ListaFiliais = new SelectList(new RepositorioFilialCliente().ConsultarTodos(), "Id", "NomeFantasia");
+            ViewBag.ListaFiliais = new SelectList(new RepositorioFilialCliente().ConsultarTodos(), "Id_Filial", "Nome_Fantasia");
             ViewBag.ListaPontoVendaGrupo = new SelectList(new RepositorioPontoVendaGrupo().ConsultarTodos(), "Id", "Descricao");
 
             return View();

@@ -16,7 +16,7 @@ namespace SyveVio.Infraestrutura.Repositorios.Cadastros
             Cliente cliente = NHibernateSession
                 .Session.Get<Cliente>(id);
 
-            return cliente == null || SessaoEmpresaContexto.EmpresaConectada == cliente.Empresa.Id
+            return cliente == null || SessaoEmpresaContexto.EmpresaConectada == cliente.Empresa.Id_Empresa
                 ? cliente
                 : null;
         }
@@ -24,7 +24,7 @@ namespace SyveVio.Infraestrutura.Repositorios.Cadastros
         public IEnumerable<Cliente> ConsultarTodos()
         {
             return NHibernateSession.Session.CreateCriteria<Cliente>()
-                .Add(Restrictions.Eq("Empresa.Id", SessaoEmpresaContexto.EmpresaConectada))
+                .Add(Restrictions.Eq("Empresa.Id_Empresa", SessaoEmpresaContexto.EmpresaConectada))
                 .SetResultTransformer(Transformers.DistinctRootEntity)
                 .List<Cliente>();
         }
