@@ -69,3 +69,6 @@ insert into item_pre_venda (id_item_pre_venda, id_produto, id_variacao, codigo_s
     numero_serie, sequencia)
 values (41, 41, 1, '', 'UN', 0, 'UN', 1, 45, 45, 45, 1, 41, false, 'Filé à parmegiana', true, false, 'Aberto', '', 0),
        (42, 42, 1, '', 'UN', 0, 'UN', 2, 8, 8, 16, 1, 41, false, 'Suco de laranja', true, false, 'Aberto', '', 0);
+
+-- Clientes e parâmetros de relatório: the point-of-sale groups the report parameters offer.
+insert into ponto_venda_grupo (id_ponto_venda_grupo, descricao) values (1, 'Salão'), (2, 'Delivery');
