@@ -10,7 +10,7 @@ BANCO=${DRARA_BANCO:-drara}
 PORTA=${DRARA_PORTA:-8080}
 FASTCGI=${DRARA_FASTCGI:-9000}
 
-pacotes="mono-complete mono-fastcgi-server4 nginx-light postgresql cups printer-driver-cups-pdf libmono-microsoft-web-infrastructure1.0-cil"
+pacotes="mono-complete mono-fastcgi-server4 nginx-light postgresql cups printer-driver-cups-pdf libmono-microsoft-web-infrastructure1.0-cil poppler-utils tesseract-ocr"
 faltam=""
 for p in $pacotes; do dpkg -s "$p" >/dev/null 2>&1 || faltam="$faltam $p"; done
 if [ -n "$faltam" ]; then
@@ -30,12 +30,12 @@ if [ "$(sql "select 1 from pg_database where datname='$BANCO'")" != 1 ]; then
     PGPASSWORD=drara psql -q -h 127.0.0.1 -U drara -d "$BANCO" -v ON_ERROR_STOP=1 -f database/schema.sql -f database/dados.sql
 fi
 
-# Printers: one cups-pdf queue per printer name in the data.
+# Printers: one cups-pdf queue per printer name in the data; its PDFs are named job_N-… so none overwrites another.
 pgrep -x cupsd >/dev/null || cupsd </dev/null >/dev/null 2>&1
 for i in $(seq 20); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.5; done
 PGPASSWORD=drara psql -tA -h 127.0.0.1 -U drara -d "$BANCO" -c "select nome_impressora from impressoras" |
 while IFS= read -r nome; do
-    [ -z "$nome" ] || lpstat -p "$nome" >/dev/null 2>&1 || lpadmin -p "$nome" -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd
+    [ -z "$nome" ] || lpstat -p "$nome" >/dev/null 2>&1 || lpadmin -p "$nome" -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -o Label-default=1
 done
 
 # fastcgi-mono-server4 behind nginx.

@@ -27,3 +27,78 @@ insert into usuario_filial (id_usuario, id_filial) values (1, 1);
 -- Profile 1 holds every permission the screens check.
 insert into permissao_acesso_perfil_usuario (id_perfil_usuario, id_permissao_acesso, id_valor_permissao_acesso)
 select 1, p, 1 from unnest(array['14.5', '14.12', '49.2', '49.3', '49.4', '49.5', '49.6', '49.7', '49.8']) p;
+
+-- Tabs (comanda) and printing: printers and sectors, product menu, add-ons, classifications, scale, tables; a
+-- second branch (100) that numbers its tabs (at most 3) and prints the bill with the sector tickets, and its waiter.
+insert into impressoras (id_impressora, descricao, nome_impressora, tipo_comunicacao, modelo_impressora, principal) values
+    (100, 'Cozinha (comandas)', 'comanda_cozinha', 'Mapeada', 'NaoDefinada', false),
+    (101, 'Bar (comandas)', 'comanda_bar', 'Mapeada', 'NaoDefinada', false),
+    (102, 'Caixa (comandas)', 'comanda_caixa', 'Mapeada', 'NaoDefinada', true);
+insert into setor (id_setor, nome, ativo, id_impressora, id_filial) values
+    (100, 'Cozinha', true, 100, 1), (101, 'Bar', true, 101, 1);
+
+insert into unidade_medida (id_unidade_medida, sigla, nome, casas_decimais, unidade_primaria) values
+    (100, 'UN', 'Unidade', 0, true), (101, 'KG', 'Quilograma', 3, false), (102, 'PZ', 'Pizza', 2, false);
+insert into hierarquia_produto (id_hierarquia_produto, nome, id_hierarquia_produto_pai, sequencia, id_loja_virtual,
+    situacao_loja_virtual, cor_padrao_hierarquia, cor_padrao_texto_hierarquia, quantidade_partes, integrar, id_setor) values
+    ('100', 'Pizzas', null, 1, 0, 'NaoIntegrado', '#C0392B', '#FFFFFF', 3, true, 100),
+    ('101', 'Bebidas', null, 2, 0, 'NaoIntegrado', '#2980B9', '#FFFFFF', 0, true, 101),
+    ('102', 'Frios', null, 3, 0, 'NaoIntegrado', '#F1C40F', '#000000', 0, true, 100),
+    ('103', 'Pizzas salgadas', '100', 1, 0, 'NaoIntegrado', '#E74C3C', '#FFFFFF', 3, true, 100),
+    ('104', 'Adicionais', null, 4, 0, 'NaoIntegrado', '#7F8C8D', '#FFFFFF', 0, false, 100);
+insert into produto (id_produto, nome, situacao, id_usuario_cadastro, data_hora_cadastro, tipo_variacao, preco_custo,
+    preco_aquisicao, preco_venda, preco_venda_atacado, tributacao_pis_diferenciada, aliquota_pis,
+    tributacao_cofins_diferenciada, aliquota_cofins, id_situacao_tributaria_ipi, aliquota_ipi, origem_produto, tipo_item,
+    valor_energetico, valor_energetico_percentual, quantidade_carboidratos, quantidade_carboidratos_percentual,
+    quantidade_proteinas, quantidade_proteinas_percentual, quantidade_gorduras_totais, quantidade_gorduras_totais_percentual,
+    quantidade_gorduras_saturadas, quantidade_gorduras_saturadas_percentual, quantidade_gorduras_trans,
+    quantidade_gorduras_trans_percentual, quantidade_fibra_alimentar, quantidade_fibra_alimentar_percentual,
+    quantidade_sodio, quantidade_sodio_percentual, dias_validade, mva_interno, mva_externo, integrar_tablet,
+    id_loja_virtual, percentual_reducao_bc_icms, enviar_balanca, id_unidade_medida, id_hierarquia_produto)
+select id, nome, 1, 1, '2026-01-01', 0, 0, 0, preco, preco, false, 0, false, 0, 0, 0, 0, 0,
+    0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, true, 0, 0, false, unidade, hierarquia
+from (values (100, 'Pizza Calabresa', 60.00, 102, '103'), (101, 'Pizza Marguerita', 54.00, 102, '103'),
+             (102, 'Pizza Portuguesa', 57.00, 102, '103'), (103, 'Refrigerante Lata', 6.50, 100, '101'),
+             (104, 'Queijo Colonial', 40.00, 101, '102'), (105, 'Borda Catupiry', 8.00, 100, '104'))
+    as p (id, nome, preco, unidade, hierarquia);
+insert into produto_variacao (id_produto, id_variacao, nome, situacao, integracao_loja_virtual, situacao_loja_virtual, id_loja_virtual)
+select id_produto, 1, case when id_produto = 100 then 'Grande' else 'Diversos' end, 1, false, 'NaoIntegrado', 0
+from produto where id_produto between 100 and 105;
+insert into produto_sinonimo (id_produto, codigo_barras, id_variacao, sigla_unidade_logistica, id_usuario_cadastro, data_hora_cadastro) values
+    (100, '789100000100', 1, 'PZ', 1, '2026-01-01'), (101, '789100000101', 1, 'PZ', 1, '2026-01-01'),
+    (102, '789100000102', 1, 'PZ', 1, '2026-01-01'), (103, '7891000001038', 1, 'UN', 1, '2026-01-01'),
+    (104, '104', 1, 'KG', 1, '2026-01-01'), (105, '789100000105', 1, 'UN', 1, '2026-01-01');
+insert into produto_insumo (id_produto, id_produto_insumo, id_variacao_insumo, quantidade, tipo_insumo, permite_multiplo) values
+    (100, 105, 1, 1, 2, false);
+insert into classificacao_produto (id_classificacao, descricao, inativo) values (100, 'Preparo', false);
+insert into item_classificacao_produto (id_item, descricao, inativo, id_classificacao) values
+    (100, 'Sem cebola', false, 100), (101, 'Bem passada', false, 100);
+insert into produto_classificacao (id_produto_classificacao, id_produto, id_classificacao, id_item_classificacao) values
+    (100, 100, 100, 100), (101, 100, 100, 101);
+
+-- Scale labels: 13 digits, "2", the product code in 4 digits, 2 digits, the weight in grams (or the total price in
+-- cents) in 5 digits, a check digit.
+insert into parametros_gerais_sistema (chave, identificador_produto_pesavel, caracteres_codigo_produto_balanca,
+    tipo_informacao_etiqueta_balanca, solicitar_backup_ao_fechar, integracao_loja_virtual_macro)
+values (1, 2, 4, 1, false, false);
+insert into balancas (id_balanca, descricao, url, codigo) values (100, 'Balança do balcão', 'http://127.0.0.1:9100/peso', 1);
+
+insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_filial) values
+    (100, 100, 'Mesa 100', '#FFFFFF', 'Livre', true, 1), (101, 101, 'Mesa 101', '#FFFFFF', 'Livre', false, 1),
+    (102, 102, 'Mesa 102', '#FFFFFF', 'Livre', true, 1);
+
+insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
+    bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
+values (100, 100, 'Restaurante Modelo Ltda', 'Restaurante Modelo Centro', 'Centro', '11222333000262', 'ISENTO', 'Rua Os 18 do Forte',
+    '200', 'Centro', '95020000', '54', '32220100', 'centro@restaurante.example', 0, 0, false, 1, 1);
+insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_nfe_automatico, consultar_num_serie_pdv,
+    aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
+    habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
+    numero_maximo_comanda, local_entrega_automatico_delivery, imprimir_delivery_fechamento)
+values (100, false, false, false, 0, 0, false, false, false, false, 0, true, true, 3, 0, false);
+insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
+values (100, 'garcom', 'Garçom Centro', true, md5('garcom'), 1, true, 'garcom@restaurante.example', false, 100);
+insert into usuario_filial (id_usuario, id_filial) values (100, 100);
+-- A seller whose profile has no permission.
+insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
+values (101, 'auxiliar', 'Auxiliar', true, md5('auxiliar'), 100, true, 'auxiliar@restaurante.example', false, 1);

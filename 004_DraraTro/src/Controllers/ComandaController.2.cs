@@ -1,6 +1,3 @@
-using SyveVio.Dominio.Financeiro;
-using SyveVio.Dominio.Relatorio;
-using SyveVio.Framework.Mensagem;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;
 using DraraTro.Models;
@@ -17,22 +14,13 @@ using SyveVio.Dominio.Entidade.Logistica;
 using SyveVio.Framework.Util;
 using System.Drawing;
 using SyveVio.Dominio.Entidade.Pessoas;
-using BarcodeLib;
 using SyveVio.Dominio.Entidades.Comercial;
 using NHibernate.Transform;
 using SyveVio.Dominio.Entidades;
-using SyveVio.Dominio.Entidades.Enuns;
-using SyveVio.Dominio.Entidade.Etiqueta;
-using SyveVio.Dominio.Entidade.Enunerador;
-using SyveVio.Dominio.Entidade.Producao;
 using System.Data.SqlClient;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Framework.Log;
-using DraraTro.Helpers.ImpressaoMesa;
 using SyveVio.Dominio.Entidade.Sistema;
-using SyveVio.Dominio.Entidade.Usuario;
 using SyveVio.Relatorio;
-using SyveVio.Dominio.Txt.Impressao;
 using NHibernate.Linq;
 using System.Data;
 
@@ -40,7 +28,7 @@ namespace DraraTro.Controllers
 {
     public partial class ComandaController : Controller
     {
-        private void CarregarItemSelecionado(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        private void CarregarItemSelecionado(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             if (!string.IsNullOrEmpty(itemSelecionado.IdHierarquia)) // Selecionou Hierarquia
             {
@@ -55,12 +43,12 @@ namespace DraraTro.Controllers
                 {
                     foreach (var hierarquia in retorno)
                     {
-                        SelecaoItem item = new SelecaoItem();
+                        SelecaoItemPedido item = new SelecaoItemPedido();
 
 
                         item.NomeItem = hierarquia.Nome.Length > 20 ? hierarquia.Nome.Substring(0, 20) : hierarquia.Nome;
                         item.DescricaoItem = item.NomeItem.Length == hierarquia.Nome.Length ? "" : hierarquia.Nome;
-                        item.Quantidade_partes = hierarquia.Quantidade_Partes;
+                        item.Quantidade_Partes = hierarquia.Quantidade_Partes;
                         item.IdHierarquia = hierarquia.Id_Hierarquia_Produto;
                         item.CorFundo = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(hierarquia.Cor_Padrao_Hierarquia));
                         item.CorFonte = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(hierarquia.Cor_Padrao_Texto_Hierarquia));
@@ -76,14 +64,14 @@ namespace DraraTro.Controllers
 
                     var lista = repositorio.RepositorioSession.QueryOver<LGT_Produto_Variacao>(() => aliasVariacao)
                         .JoinAlias(pv => pv.Produto, () => aliasProduto)
-                        .JoinAlias(pv => pv.Produto.Hierarquia_Produto, () => aliasHierarquia)
+                        .JoinAlias(() => aliasProduto.Hierarquia_Produto, () => aliasHierarquia)
                         .Where(() => aliasHierarquia.Id_Hierarquia_Produto == itemSelecionado.IdHierarquia &&
                                       aliasProduto.Integrar_Tablet == true &&
                                       aliasProduto.Situacao == 1
                         ).List();
                     foreach (var produtoVariacao in lista)
                     {
-                        SelecaoItem item = new SelecaoItem();
+                        SelecaoItemPedido item = new SelecaoItemPedido();
 
                         item.IdProduto = produtoVariacao.Produto.Id_Produto.ToString();
                         item.IdVariacao = produtoVariacao.Id_Variacao.ToString();
@@ -108,7 +96,7 @@ namespace DraraTro.Controllers
                         item.DescricaoItem = item.NomeItem.Length == nomeSemCortar.Length ? "" : nomeSemCortar;
                         item.CorFundo = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(produtoVariacao.Produto.Hierarquia_Produto.Cor_Padrao_Hierarquia));
                         item.CorFonte = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(produtoVariacao.Produto.Hierarquia_Produto.Cor_Padrao_Texto_Hierarquia));
-                        item.Quantidade_partes = produtoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes;
+                        item.Quantidade_Partes = produtoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes;
 
                         //Validar se o produto tem insumos
                         item.ProdutoInsumo = false;
@@ -174,6 +162,32 @@ namespace DraraTro.Controllers
             return Json(JsonHelper.ConverterParaJson(pComandaModel));
         }
 
+        /// <summary>
+        /// After a tab is cancelled or concluded, the screen starts a new one: the tab's fields
+        /// are cleared, the seller and the messages stay.
+        /// </summary>
+        private void LimparCamposComandaModel(ComandaModel pComandaModel)
+        {
+            pComandaModel.ComandaId = 0;
+            pComandaModel.ComandaCodigo = null;
+            pComandaModel.ComandaCodigoBusca = null;
+            pComandaModel.ComandaCliente = null;
+            pComandaModel.ComandaConcluida = false;
+            pComandaModel.CancelarComanda = false;
+            pComandaModel.Cliente = new AutoCompleteHelper.ClienteAutoCompleteItem();
+            pComandaModel.Mesa = new MesaComanda();
+            pComandaModel.VendedorCancelamento = new UsuarioVendedor();
+            pComandaModel.Observacao = null;
+            pComandaModel.QuantidadeAdicao = "1";
+            pComandaModel.ItemDesconto = new ItemDesconto();
+            pComandaModel.ItemObservacao = new ItemObservacao();
+            pComandaModel.ListaComandaItens = new List<ItemComanda>();
+            pComandaModel.ComandaTotal = 0;
+            pComandaModel.ComandaDesconto = 0;
+            pComandaModel.ComandaLiquido = 0;
+            pComandaModel.ComandaTaxaServico = 0;
+        }
+
         private void CancelarComanda(int idComanda, short idUsuarioCancelamento)
         {
             if (idComanda <= 0)
@@ -186,7 +200,7 @@ namespace DraraTro.Controllers
                 throw new Exception("Não foi possível localizar a comanda");
             }
 
-            comanda.Situacao = (short)ESituacaoComanda.CANCELADO;
+            comanda.Situacao = (short)Enumerados.SituacaoPreVenda.Cancelada;
             comanda.Data_Hora_Cancelamento = DateTime.Now;
             comanda.Data_Hora_Alteracao = DateTime.Now;
             comanda.Usuario_Cancelamento = this.repositorio.Retorna<SIS_Usuario>(idUsuarioCancelamento);
@@ -295,7 +309,7 @@ namespace DraraTro.Controllers
                 throw new Exception("Não é possível finalizar a comanda, pois o total é igual a zero");
             }
 
-            comanda.Situacao = (short)ESituacaoComanda.CONCLUIDO;
+            comanda.Situacao = (short)Enumerados.SituacaoPreVenda.Concluida;
             comanda.Data_Hora_Conclusao = DateTime.Now;
             comanda.Usuario_Alteracao = this.repositorio.Retorna<SIS_Usuario>(idUsuarioConclusao);
             repositorio.Salva(comanda);

@@ -1,9 +1,15 @@
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidades.Comercial;
+using SyveVio.Dominio.Entidade.Sistema;
+using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
+using SyveVio.Relatorio.Comanda;
+using DraraTro.Helpers;
 using DraraTro.ReportViewer;
+using Microsoft.Reporting.WebForms;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Web.Mvc;
 
@@ -155,6 +161,124 @@ namespace DraraTro.Controllers
                 report.LocalReport.Refresh();
                 helper.Imprimir(report.LocalReport, impressora.Nome_Impressora);
             }
+        }
+
+        private void ImprimirFechamentoComanda(COM_Pre_Venda comanda)
+        {
+            List<COM_Item_Pre_Venda> itens = repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == comanda.Id_Pre_Venda && x.Cancelado == false).OrderBy(x => x.Sequencia).ToList();
+
+            if (itens.Count > 0)
+            {
+                //Pegar impressora principal
+                var impressora = repositorio.Consulta<SIS_Impressoras>(x => x.Principal == true).FirstOrDefault();
+
+                //Se houver impressora definida para o usuário, ela será usada
+                impressora = ImpressoraRN(impressora, null, true);
+
+                if (impressora != null)
+                {
+                    this.ImprimirItemComanda(itens, impressora, true);
+                }
+            }
+        }
+
+        private Microsoft.Reporting.WebForms.ReportViewer GerarReport(List<COM_Item_Pre_Venda> itens, bool resumoComanda)
+        {
+            Microsoft.Reporting.WebForms.ReportViewer reportViewer = new Microsoft.Reporting.WebForms.ReportViewer();
+            reportViewer.Visible = true;
+            COM_Pre_Venda comanda = itens[0].Pre_Venda;
+
+            if (!resumoComanda)
+            {
+                reportViewer.LocalReport.LoadReportDefinition(new MemoryStream(Rec_Relatorios.ItensSetor));
+            }
+            else
+            {
+                reportViewer.LocalReport.LoadReportDefinition(new MemoryStream(Rec_Relatorios.comp_fechamento_comanda));
+            }
+
+            reportViewer.LocalReport.DataSources.Clear();
+
+            List<MV_ItensSetores> listaItensSetor = new List<MV_ItensSetores>();
+            foreach (var item in itens)
+            {
+                var item_Setor = new MV_ItensSetores();
+                item_Setor.Nome = (item.Nome_Completo_Item != null ? item.Nome_Completo_Item : string.Format("{0} {1}", item.Produto_Variacao.Produto.Nome, item.Produto_Variacao.Nome).Replace("Diversos", "")).Trim();
+                item_Setor.Observacao = item.Observacoes;
+                item_Setor.Quantidade = item.Quantidade_Primaria;
+                item_Setor.Valor = item.Valor_Total_Liquido;
+                item_Setor.Comanda = comanda.Codigo_Localizador;
+                listaItensSetor.Add(item_Setor);
+            }
+
+            reportViewer.LocalReport.DataSources.Add(new ReportDataSource("dts_itens", listaItensSetor));
+
+            var parametroReportComanda = new ReportParameter("pNumeroComanda", "Comanda " + comanda.Codigo_Localizador);
+            var parametroNumeroMesa = new ReportParameter("pNumeroMesa", comanda.Mesa != null ? "Mesa " + comanda.Mesa.Codigo_Mesa : "");
+            var parametroDataImpressao = new ReportParameter("pDataHoraImpressao", DateTime.Now.ToString());
+
+            if (!resumoComanda)
+            {
+                var parametroSetor = new ReportParameter("pSetor", "Setor: " + itens[0].Produto_Variacao.Produto.Hierarquia_Produto.Setor.Nome);
+
+                var parametroCliente = new ReportParameter("pCliente", comanda.Entidade_Cliente != null ? "Cliente: " + comanda.Entidade_Cliente.Nome : "");
+
+                var parametroUsuarioCadastro = new ReportParameter("pUsuarioCadastro", comanda.Usuario_Cadastro != null ? comanda.Usuario_Cadastro.Nome : "");
+
+                var parametroUsuarioUltimaAlteracao = new ReportParameter("pUsuarioUltimaAlteracao", itens[0].Usuario_Vendedor != null ? itens[0].Usuario_Vendedor.Nome : "");
+
+                var parametroObservacao = new ReportParameter("pObservacao", comanda.Observacoes != null ? comanda.Observacoes : " ");
+
+                reportViewer.LocalReport.SetParameters(new ReportParameter[] { parametroReportComanda, parametroNumeroMesa, parametroSetor,
+                    parametroCliente, parametroUsuarioCadastro,
+                    parametroUsuarioUltimaAlteracao, parametroObservacao, parametroDataImpressao });
+            }
+            else
+            {
+                PES_Filial empresa = repositorio.Retorna<PES_Filial>(comanda.Filial.Id_Filial);
+                MV_Dados_Estabelecimento estabelecimento = new MV_Dados_Estabelecimento();
+                estabelecimento.Nome = empresa.Nome_Fantasia;
+                estabelecimento.CNPJ = empresa.Cnpj;
+                estabelecimento.Endereco = string.Format("{0}, {1}", empresa.Logradouro, empresa.Bairro);
+                estabelecimento.Fone1_Ddd = empresa.Fone1_Ddd;
+                estabelecimento.Fone1_Numero = empresa.Fone1_Numero;
+                reportViewer.LocalReport.DataSources.Add(new ReportDataSource("dts_estabelecimento", new List<MV_Dados_Estabelecimento> { estabelecimento }));
+
+                decimal subtotal = itens.Sum(x => x.Valor_Total_Liquido);
+                decimal taxaServico = comanda.Valor_Taxa_Servico.HasValue ? comanda.Valor_Taxa_Servico.Value : 0;
+
+                reportViewer.LocalReport.SetParameters(new ReportParameter[] { parametroReportComanda, parametroNumeroMesa,
+                    new ReportParameter("pSubtotal", "Subtotal: " + subtotal.ToString("n2")),
+                    new ReportParameter("pTaxaServico", "Taxa de serviço: " + taxaServico.ToString("n2")),
+                    new ReportParameter("pTotal", "Total: " + (subtotal + taxaServico).ToString("n2")),
+                    parametroDataImpressao });
+            }
+
+            reportViewer.LocalReport.DisplayName = "comanda_" + comanda.Codigo_Localizador + "_" + DateTime.Now.ToString("dd/MM/yyyy");
+            reportViewer.LocalReport.Refresh();
+
+            return reportViewer;
+        }
+
+        private SIS_Impressoras ImpressoraRN(SIS_Impressoras impressora, COM_Setor setor, bool impressaoFechamento)
+        {
+            var usuario = UsuarioHelper.UsuarioLogado;
+            IQueryable<SIS_Usuario_Impressora> listaUsuarioImpressora = repositorio.Consulta<SIS_Usuario_Impressora>(x => x.Usuario == usuario);
+            //Se não existir impressora definida pelo operador ou usuário, será verificada a impressora principal
+
+            if (impressaoFechamento)
+                listaUsuarioImpressora = listaUsuarioImpressora.Where(x => x.Principal == true);
+            else
+                listaUsuarioImpressora = listaUsuarioImpressora.Where(x => x.Setor == setor);
+
+            SIS_Usuario_Impressora impressoraUsuario = listaUsuarioImpressora.FirstOrDefault();
+
+            if (impressoraUsuario != null)
+            {
+                impressora = impressoraUsuario.Impressora;
+            }
+
+            return impressora;
         }
     }
 }

@@ -1,21 +1,13 @@
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidades.Financeiro;
 using SyveVio.Dominio.Entidades.Logistica;
-using SyveVio.Dominio.Entidades.Ncm;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.Entidades.Tributacao;
-using SyveVio.Dominio.Packages;
-using SyveVio.Dominio.Util;
 using SyveVio.Framework.Criptografia;
-using SyveVio.Framework.Excecoes;
 using SyveVio.Framework.Repositorio;
 using SyveVio.Relatorio;
-using DraraTro.Funcoes;
 using DraraTro.Helpers;
 using DraraTro.Models;
-using DraraTro.Partials;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -128,7 +120,7 @@ namespace DraraTro.Controllers
             vendedor.Permissao.PodeConsultar = podeVisualizar;
         }
 
-        private void AdicionarItemSelecionadoNavegacao(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        private void AdicionarItemSelecionadoNavegacao(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             if (itemSelecionado != null && !string.IsNullOrEmpty(itemSelecionado.IdHierarquia))
             {
@@ -140,7 +132,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
-        public JsonResult RemoverItensMenuNavegacao(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        public JsonResult RemoverItensMenuNavegacao(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             try
             {
@@ -155,7 +147,7 @@ namespace DraraTro.Controllers
             return Json(JsonHelper.ConverterParaJson(pComandaModel));
         }
 
-        private void RemoverItensNavegacao(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        private void RemoverItensNavegacao(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             var item = pComandaModel.ListaItensNavegacao
                         .Where(x => x.IdHierarquia.Equals(itemSelecionado.IdHierarquia) && x.NomeItem.Equals(itemSelecionado.NomeItem))
@@ -187,20 +179,20 @@ namespace DraraTro.Controllers
         private void ListarHierarquiasPai(ComandaModel pComandaModel)
         {
 
-            pComandaModel.ListaSelecaoItem = new List<SelecaoItem>();
-            pComandaModel.ListaItensNavegacao = new List<SelecaoItem>();
+            pComandaModel.ListaSelecaoItem = new List<SelecaoItemPedido>();
+            pComandaModel.ListaItensNavegacao = new List<SelecaoItemPedido>();
 
 
 
             foreach (var hierarquiaPai in repositorio.Consulta<LGT_Hierarquia_Produto>(x => x.Id_Hierarquia_Produto_Pai == null && x.Integrar == true).OrderBy(x => x.Sequencia))
             {
-                SelecaoItem item = new SelecaoItem
+                SelecaoItemPedido item = new SelecaoItemPedido
                 {
                     NomeItem = hierarquiaPai.Nome,
                     DescricaoItem = (hierarquiaPai.Nome.Length == hierarquiaPai.Nome.Length ? "" : hierarquiaPai.Nome),
                     IdHierarquiaPai = hierarquiaPai.Id_Hierarquia_Produto_Pai,
                     IdHierarquia = hierarquiaPai.Id_Hierarquia_Produto,
-                    Quantidade_partes = hierarquiaPai.Quantidade_Partes,
+                    Quantidade_Partes = hierarquiaPai.Quantidade_Partes,
                     CorFundo = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(hierarquiaPai.Cor_Padrao_Hierarquia)),
                     CorFonte = System.Drawing.ColorTranslator.ToHtml(System.Drawing.ColorTranslator.FromHtml(hierarquiaPai.Cor_Padrao_Texto_Hierarquia))
                 };

@@ -1,11 +1,8 @@
 using SyveVio.Dominio;
-using SyveVio.Dominio.Entidade.Configuracao;
 using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades.Comercial;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.Entidades.Sistema.Enumeradores;
-using SyveVio.Dominio.Enuns;
 using DraraTro.Helpers;
 using DraraTro.Models;
 using System;
@@ -145,7 +142,7 @@ namespace DraraTro.Controllers
         #region Adicionar Item por Codigo De Barras
 
         [HttpPost]
-        public JsonResult AdicionarItemCodigobarras(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        public JsonResult AdicionarItemCodigobarras(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             try
             {
@@ -213,10 +210,10 @@ namespace DraraTro.Controllers
 
                     switch (paramsGerais.Tipo_Informacao_Etiqueta_Balanca.Value)
                     {
-                        case (short)EnumTipoInformacaoEtiquetaBalanca.PESO:
+                        case (short)TipoInformacaoEtiquetaBalanca.Peso:
                             CalculaValorTotal = Math.Round(CalculaValorTotalAux / 1000, 3); //calcula kilo
                             break;
-                        case (short)EnumTipoInformacaoEtiquetaBalanca.VALOR_TOTAL:
+                        case (short)TipoInformacaoEtiquetaBalanca.PrecoTotal:
                             CalculaValorTotal = Math.Round(CalculaValorTotalAux / 100, 2); // passa a dar o valor em reais
                             CalculaValorTotal = Math.Round(CalculaValorTotal / (double)produtoSinonimo.Produto.Preco_Venda, 3, MidpointRounding.AwayFromZero); //transforma o resultado em kilo
                             break;

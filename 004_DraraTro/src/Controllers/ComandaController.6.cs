@@ -1,6 +1,5 @@
 using SyveVio.Dominio;
 using SyveVio.Dominio.Entidade.Comercial;
-using SyveVio.Dominio.Entidade.GerenciamentoRestaurante;
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidades.Comercial;
 using static SyveVio.Dominio.Entidades.Enumerados;
@@ -8,7 +7,6 @@ using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Repositorio;
 using SyveVio.Framework.Util;
-using SyveVio.Relatorio.Base;
 using Microsoft.Reporting.WebForms;
 using NHibernate.Linq;
 using System;
@@ -24,7 +22,6 @@ using DraraTro.Models;
 using SyveVio.Dominio.Entidades;
 using NHibernate.Transform;
 using NHibernate;
-using SyveVio.Framework.Business;
 using SyveVio.Relatorio;
 using SyveVio.Framework;
 
@@ -121,10 +118,10 @@ namespace DraraTro.Controllers
             }
 
             pComandaConsultaModel.TotalComandas = pComandaConsultaModel.ListaComandas.Sum(x => x.Total);
-            pComandaConsultaModel.TotalComandasEmAberto = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.Aberta).Sum(x => x.Total);
+            pComandaConsultaModel.TotalComandasEmAberto = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.EmEdicao).Sum(x => x.Total);
             pComandaConsultaModel.TotalComandasConcluidas = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.Concluida).Sum(x => x.Total);
             pComandaConsultaModel.TotalComandasCanceladas = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.Cancelada).Sum(x => x.Total);
-            pComandaConsultaModel.TotalComandasPagas = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.Paga).Sum(x => x.Total);
+            pComandaConsultaModel.TotalComandasPagas = pComandaConsultaModel.ListaComandas.Where(x => x.SituacaoEnum == SituacaoPreVenda.PagamentoRealizado).Sum(x => x.Total);
         }
 
         private void CarregarSituacoes(ComandaConsultaModel pComandaConsultaModel)

@@ -7,35 +7,19 @@ using System.Web.Mvc;
 using SyveVio.Dominio;
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidade.Pessoas;
-using SyveVio.Dominio.Consultas;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidades.Comissoes;
 using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.Entidades.Sistema.Administracao;
 using SyveVio.Framework.Repositorio;
 using SyveVio.Relatorio;
-using SyveVio.Dominio.Entidades.Planejamento;
-using SyveVio.Dominio.Entidades.Fiscal.NFCe;
 using DraraTro.Helpers;
 using DraraTro.Models;
-using SyveVio.Dominio.Planejamento.Entidade;
-using DraraTro.Models.Dashboard;
 using System.Drawing.Imaging;
 using System.Net.Http;
 using Newtonsoft.Json;
-using DraraTro.Models.ScanPay;
-using DraraTro.Models.RedeProbusiness;
 using System.Data.SqlClient;
 using System.Data;
-using SyveVio.Dominio.Entidades.Pessoas.ClubeFidelidade.RedeSerraComanda;
-using SyveVio.Dominio.Entidades.Comercial.Fiscal;
-using SyveVio.Dominio.Entidades.IntegracaoLovecom;
-using SyveVio.Dominio.Entidades.Comercial.Financeiro;
-using static DraraTro.Controllers.ClientePedidoController;
-using ControllerAdmin = DraraTro.Controllers.AdministracaoController;
-using SyveVio.Dominio.Entidades.Pessoas.ClubeFidelidade.PortalDoPodcred;
 
 using Newtonsoft.Json;
 
@@ -70,7 +54,7 @@ namespace DraraTro.Controllers
 
                 if (itensComanda.Count <= 0)
                 {
-                    comandaOriginal.Situacao = (short)SituacaoPreVenda.FINALIZADA;
+                    comandaOriginal.Situacao = (short)SituacaoPreVenda.PagamentoRealizado;
                     repositorio.Salva<COM_Pre_Venda>(comandaOriginal);
                 }
             }
@@ -84,8 +68,8 @@ namespace DraraTro.Controllers
             }
 
             var novaComanda = repositorio.Consulta<COM_Pre_Venda>
-                (x => x.Codigo_Localizador.Equals(codigoLocalizador) && (x.Situacao == (short)SituacaoPreVenda.ABERTO
-                || x.Situacao == (short)SituacaoPreVenda.ANALISE) && x.Filial.Id_Filial == usuario.IdFilial).FirstOrDefault();
+                (x => x.Codigo_Localizador.Equals(codigoLocalizador) && (x.Situacao == (short)SituacaoPreVenda.EmEdicao
+                || x.Situacao == (short)SituacaoPreVenda.Concluida) && x.Filial.Id_Filial == usuario.IdFilial).FirstOrDefault();
 
             if (novaComanda == null)
             {
@@ -206,7 +190,7 @@ namespace DraraTro.Controllers
                 throw new Exception("Mesa não localizada.");
             }
 
-            if (mesaOriginal.Situacao == SituacaoMesa.LIVRE)
+            if (mesaOriginal.Situacao == SituacaoMesa.Livre)
             {
                 throw new Exception("A mesa não esta em uso.");
             }
@@ -217,8 +201,8 @@ namespace DraraTro.Controllers
         private List<Comanda> CarregarComandasMesaOriginal(COM_Mesa mesa)
         {
             var comandasMesa = repositorio.Consulta<COM_Pre_Venda>
-                (x => x.Mesa.Id_Mesa == mesa.Id_Mesa && (x.Situacao == (short)SituacaoPreVenda.ABERTO
-                    || x.Situacao == (short)SituacaoPreVenda.ANALISE)).ToList();
+                (x => x.Mesa.Id_Mesa == mesa.Id_Mesa && (x.Situacao == (short)SituacaoPreVenda.EmEdicao
+                    || x.Situacao == (short)SituacaoPreVenda.Concluida)).ToList();
 
             if (comandasMesa.Count <= 0)
             {
@@ -433,7 +417,7 @@ namespace DraraTro.Controllers
 
 
         [HttpPost]
-        public JsonResult AdicionarListaItensDivisao(ComandaModel pComandaModel, List<SelecaoItem> listaItensDivisao)
+        public JsonResult AdicionarListaItensDivisao(ComandaModel pComandaModel, List<SelecaoItemPedido> listaItensDivisao)
         {
             try
             {
@@ -478,7 +462,7 @@ namespace DraraTro.Controllers
                     AdicionarItem(pComandaModel, itemId, variacaoId, item.Quantidade, sequenciaItem);
                 }
              
-                pComandaModel.ListaItensDivisao = new List<SelecaoItem>();
+                pComandaModel.ListaItensDivisao = new List<SelecaoItemPedido>();
                 ListarItensComanda(pComandaModel);
             }
             catch (Exception ex)

@@ -23,10 +23,6 @@ namespace DraraTro.Controllers
         
         public SyveVio.Dominio.Entidades.Sistema.SIS_Usuario usuarioLogado;
         public SyveVio.Dominio.Entidade.Pessoas.PES_Configuracao_Filial configuracaoFilial;
-        public IRepositorio<SyveVio.Dominio.IEntidade> repositorio;
-
-        public string proximoCodigoLocalizadorComanda;
-
         [AuthorizeAttribute]
         public ActionResult Comanda()
         {
@@ -262,7 +258,7 @@ namespace DraraTro.Controllers
                 if (produtoBarCode == null)
                     throw new Exception("Produto não encontrado");
 
-                AdicionarItem(pComandaModel, produtoBarCode.Produto_Variacao.Produto.Id_Produto, produtoBarCode.Produto_Variacao.Id_Variacao);
+                AdicionarItem(pComandaModel, produtoBarCode.Produto_Variacao.Produto.Id_Produto, produtoBarCode.Produto_Variacao.Id_Variacao, null, null);
 
                 return RedirectToAction("Comanda", new System.Web.Routing.RouteValueDictionary(new { codigo = codigo }));
             }
@@ -438,7 +434,7 @@ namespace DraraTro.Controllers
             var comandasAbertas = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Mesa.Id_Mesa == mesa.Id_Mesa && (x.Situacao == 1 || x.Situacao == 2)).ToList();
             if (comandasAbertas.Count <= 0)
             {
-                mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Desocupada;
+                mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Livre;
 
             }
             else
@@ -516,7 +512,7 @@ namespace DraraTro.Controllers
         #region :: Carregar Item ::
 
         [HttpPost]
-        public JsonResult CarregarItem(ComandaModel pComandaModel, SelecaoItem itemSelecionado)
+        public JsonResult CarregarItem(ComandaModel pComandaModel, SelecaoItemPedido itemSelecionado)
         {
             try
             {

@@ -107,9 +107,9 @@ namespace DraraTro.Controllers
             GC.Collect();
         }
 
-        private ReportViewer GerarReport(List<COM_Item_Pedido_Venda> itens, bool resumoComanda)
+        private Microsoft.Reporting.WebForms.ReportViewer GerarReport(List<COM_Item_Pedido_Venda> itens, bool resumoComanda)
         {
-            ReportViewer reportViewer = new ReportViewer();
+            Microsoft.Reporting.WebForms.ReportViewer reportViewer = new Microsoft.Reporting.WebForms.ReportViewer();
             reportViewer.Visible = true;
             Stream stream = null;
             Stream streamSubReportProdutos = null;
