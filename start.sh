@@ -45,10 +45,10 @@ done
 sleep 1
 sed "s#@SITE@#$SITE#; s#@PORTA@#$PORTA#g; s#@FASTCGI@#$FASTCGI#" "$RAIZ/database/nginx.conf" > /tmp/drara-$PORTA-nginx.conf
 nginx -c /tmp/drara-$PORTA-nginx.conf </dev/null >/dev/null 2>&1
-(cd "$SITE" && MONO_IOMAP=all setsid fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FASTCGI \
+(cd "$SITE"; MONO_IOMAP=all setsid fastcgi-mono-server4 --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FASTCGI \
     </dev/null >/tmp/drara-$PORTA-fastcgi.log 2>&1 & echo $! > /tmp/drara-$PORTA-fastcgi.pid)
 for i in $(seq 120); do
-    curl -s -o /dev/null http://127.0.0.1:$PORTA/Usuario/Login && break
+    curl -sf -o /dev/null http://127.0.0.1:$PORTA/Usuario/Login && break
     sleep 1
 done
 echo "DraraTro em http://127.0.0.1:$PORTA"

@@ -28,21 +28,22 @@ insert into usuario_filial (id_usuario, id_filial) values (1, 1);
 insert into permissao_acesso_perfil_usuario (id_perfil_usuario, id_permissao_acesso, id_valor_permissao_acesso)
 select 1, p, 1 from unnest(array['14.5', '14.12', '49.2', '49.3', '49.4', '49.5', '49.6', '49.7', '49.8']) p;
 
--- Tabs (comanda) and printing: printers and sectors, product menu, add-ons, classifications, scale, tables; a
--- second branch (100) that numbers its tabs (at most 3) and prints the bill with the sector tickets, and its waiter.
+-- Tabs (comanda) and printing (issue 5): printers and sectors, product menu, add-ons, classifications, scale labels, a
+-- scale; a second branch (100) that numbers its tabs (at most 3), charges 10 % service and prints the bill with the
+-- sector tickets, its tables and its seller, whose own printer for bills is comanda_caixa; a seller without permissions.
 insert into impressoras (id_impressora, descricao, nome_impressora, tipo_comunicacao, modelo_impressora, principal) values
     (100, 'Cozinha (comandas)', 'comanda_cozinha', 'Mapeada', 'NaoDefinada', false),
     (101, 'Bar (comandas)', 'comanda_bar', 'Mapeada', 'NaoDefinada', false),
-    (102, 'Caixa (comandas)', 'comanda_caixa', 'Mapeada', 'NaoDefinada', true);
+    (102, 'Caixa (comandas)', 'comanda_caixa', 'Mapeada', 'NaoDefinada', false);
 insert into setor (id_setor, nome, ativo, id_impressora, id_filial) values
-    (100, 'Cozinha', true, 100, 1), (101, 'Bar', true, 101, 1);
+    (100, 'Pizzaria', true, 100, 100), (101, 'Copa', true, 101, 100);
 
 insert into unidade_medida (id_unidade_medida, sigla, nome, casas_decimais, unidade_primaria) values
     (100, 'UN', 'Unidade', 0, true), (101, 'KG', 'Quilograma', 3, false), (102, 'PZ', 'Pizza', 2, false);
 insert into hierarquia_produto (id_hierarquia_produto, nome, id_hierarquia_produto_pai, sequencia, id_loja_virtual,
     situacao_loja_virtual, cor_padrao_hierarquia, cor_padrao_texto_hierarquia, quantidade_partes, integrar, id_setor) values
     ('100', 'Pizzas', null, 1, 0, 'NaoIntegrado', '#C0392B', '#FFFFFF', 3, true, 100),
-    ('101', 'Bebidas', null, 2, 0, 'NaoIntegrado', '#2980B9', '#FFFFFF', 0, true, 101),
+    ('101', 'Refrigerantes', null, 2, 0, 'NaoIntegrado', '#2980B9', '#FFFFFF', 0, true, 101),
     ('102', 'Frios', null, 3, 0, 'NaoIntegrado', '#F1C40F', '#000000', 0, true, 100),
     ('103', 'Pizzas salgadas', '100', 1, 0, 'NaoIntegrado', '#E74C3C', '#FFFFFF', 3, true, 100),
     ('104', 'Adicionais', null, 4, 0, 'NaoIntegrado', '#7F8C8D', '#FFFFFF', 0, false, 100);
@@ -83,9 +84,6 @@ insert into parametros_gerais_sistema (chave, identificador_produto_pesavel, car
 values (1, 2, 4, 1, false, false);
 insert into balancas (id_balanca, descricao, url, codigo) values (100, 'Balança do balcão', 'http://127.0.0.1:9100/peso', 1);
 
-insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_filial) values
-    (100, 100, 'Mesa 100', '#FFFFFF', 'Livre', true, 1), (101, 101, 'Mesa 101', '#FFFFFF', 'Livre', false, 1),
-    (102, 102, 'Mesa 102', '#FFFFFF', 'Livre', true, 1);
 
 insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
     bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
@@ -95,10 +93,13 @@ insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_
     aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
     habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
     numero_maximo_comanda, local_entrega_automatico_delivery, imprimir_delivery_fechamento)
-values (100, false, false, false, 0, 0, false, false, false, false, 0, true, true, 3, 0, false);
+values (100, false, false, false, 0, 0, false, false, false, false, 10, true, true, 3, 0, false);
 insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
-values (100, 'garcom', 'Garçom Centro', true, md5('garcom'), 1, true, 'garcom@restaurante.example', false, 100);
+values (100, 'atendente', 'Atendente Centro', true, md5('atendente'), 1, true, 'atendente@restaurante.example', false, 100);
 insert into usuario_filial (id_usuario, id_filial) values (100, 100);
--- A seller whose profile has no permission.
+insert into usuario_impressora (id_usuario_impressora, principal, id_setor, id_impressora, id_usuario) values (100, true, null, 102, 100);
+insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_filial) values
+    (100, 100, 'Mesa 100', '#FFFFFF', 'Livre', true, 100), (101, 101, 'Mesa 101', '#FFFFFF', 'Livre', false, 100),
+    (102, 102, 'Mesa 102', '#FFFFFF', 'Livre', true, 100), (103, 103, 'Mesa 103', '#FFFFFF', 'Livre', true, 100);
 insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
 values (101, 'auxiliar', 'Auxiliar', true, md5('auxiliar'), 100, true, 'auxiliar@restaurante.example', false, 1);

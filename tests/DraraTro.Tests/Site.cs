@@ -54,8 +54,9 @@ namespace DraraTro.Tests
         /// </summary>
         public static string Psql(string banco, string sql)
         {
-            File.WriteAllText("/tmp/drara-teste.sql", sql);
-            return Executar("bash", "-c \"PGPASSWORD=drara psql -tA -h 127.0.0.1 -U drara -d " + banco + " -v ON_ERROR_STOP=1 -f /tmp/drara-teste.sql\"").Trim();
+            string arquivo = Path.GetTempFileName();
+            File.WriteAllText(arquivo, sql);
+            return Executar("bash", "-c \"PGPASSWORD=drara psql -tA -h 127.0.0.1 -U drara -d " + banco + " -v ON_ERROR_STOP=1 -f " + arquivo + "\"").Trim();
         }
 
         public static string Sql(string sql) => Psql(Banco, sql);
