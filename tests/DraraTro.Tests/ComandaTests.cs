@@ -368,7 +368,7 @@ namespace DraraTro.Tests
 
         /// <summary>
         /// The cups-pdf prints made since that moment whose text holds the marker, with the queue each went to; waits
-        /// for the expected count. The pages are images, so the text is read by OCR.
+        /// for the expected count. The pages are images, so the text is read by OCR. The prints found are deleted.
         /// </summary>
         private static List<(string Fila, string Texto)> Impressoes(DateTime desde, string marca, int quantas)
         {
@@ -390,6 +390,7 @@ namespace DraraTro.Tests
             var achadas = lidas.Where(l => l.Value.Contains(marca)).ToList();
             Assert.Equal(quantas, achadas.Count);
             string filas = Site.Executar("lpstat", "-W completed -o");
+            achadas.ForEach(a => File.Delete(a.Key));
             return achadas.Select(a => (Regex.Match(filas, @"(?m)^(\S+)-" + Regex.Match(a.Key, @"job_(\d+)-").Groups[1].Value + @"\s").Groups[1].Value, a.Value)).ToList();
         }
 
