@@ -145,7 +145,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
-        public JsonResult AdicionarItemCodigobarras(PedidoCadastroModel pPedidoCadastroModel, SelecaoItem itemSelecionado)
+        public JsonResult AdicionarItemCodigobarras(PedidoCadastroModel pPedidoCadastroModel, SelecaoItemPedido itemSelecionado)
         {
             try
             {

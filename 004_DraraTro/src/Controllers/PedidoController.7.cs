@@ -137,7 +137,7 @@ namespace DraraTro.Controllers
 
             foreach (var item in pPedidoCadastroModel.UltimaCompra.ListaItens)
             {
-                SelecaoItem itemCodBarras = new SelecaoItem();
+                SelecaoItemPedido itemCodBarras = new SelecaoItemPedido();
                 itemCodBarras.DescricaoItem = item.DescricaoItem;
                 itemCodBarras.IdHierarquia = item.IdHierarquia;
                 itemCodBarras.IdHierarquiaPai = item.IdHierarquiaPai;
