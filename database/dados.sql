@@ -72,8 +72,8 @@ values (41, 41, 1, '', 'UN', 0, 'UN', 1, 45, 45, 45, 1, 41, false, 'Filé à par
 
 -- Clientes e parâmetros de relatório: the point-of-sale groups the report parameters offer.
 insert into ponto_venda_grupo (id_ponto_venda_grupo, descricao) values (1, 'Salão'), (2, 'Delivery');
--- Tabs (comanda) and printing (issue 5): printers and sectors, product menu, add-ons, classifications, scale labels, a
--- scale; a second branch (100) that numbers its tabs (at most 3), charges 10 % service and prints the bill with the
+-- Tabs (comanda) and printing (issue 5): printers and sectors, product menu, add-ons, classifications, scale labels;
+-- a second branch (100) that numbers its tabs (at most 3), charges 10 % service and prints the bill with the
 -- sector tickets, its tables and its seller, whose own printer for bills is comanda_caixa; a seller without permissions.
 insert into impressoras (id_impressora, descricao, nome_impressora, tipo_comunicacao, modelo_impressora, principal) values
     (100, 'Cozinha (comandas)', 'comanda_cozinha', 'Mapeada', 'NaoDefinada', false),
@@ -126,7 +126,6 @@ insert into produto_classificacao (id_produto_classificacao, id_produto, id_clas
 insert into parametros_gerais_sistema (chave, identificador_produto_pesavel, caracteres_codigo_produto_balanca,
     tipo_informacao_etiqueta_balanca, solicitar_backup_ao_fechar, integracao_loja_virtual_macro)
 values (1, 2, 4, 1, false, false);
-insert into balancas (id_balanca, descricao, url, codigo) values (100, 'Balança do balcão', 'http://127.0.0.1:9100/peso', 1);
 
 
 insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,

@@ -360,8 +360,8 @@ namespace DraraTro.Tests
                 new[] { "codigo", "mesa", "atendente", "valorsubtotal", "valortaxaservico", "valortotal" }.Select(c => (string)recibo[c]));
             Assert.Equal("Pizza Calabresa", ((string)recibo["list"].Single()["descricao"]).Trim());
 
-            var balanca = (JObject)nav.Post("/Comanda/CarregarBalanca", new { id_balanca = 100 });
-            Assert.Equal("Balança do balcão|http://127.0.0.1:9100/peso", balanca["descricao"] + "|" + balanca["url"]);
+            var balanca = (JObject)nav.Post("/Comanda/CarregarBalanca", new { id_balanca = 31 });
+            Assert.Equal("Balança do balcão|http://127.0.0.1:8090/balanca", balanca["descricao"] + "|" + balanca["url"]);
         }
 
         private static readonly string PastaPdf = Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "/root", "PDF");

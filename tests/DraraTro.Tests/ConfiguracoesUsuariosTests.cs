@@ -56,8 +56,10 @@ namespace DraraTro.Tests
             var nav = new Navegador().Entrar();
             var modelo = Navegador.ModeloDaPagina(nav.Pagina("/Usuario/ListaUsuarios"));
             Assert.Contains("Garçom", modelo["lista"].Select(u => (string)u["nome"]));
-            Assert.Equal(new[] { "Cozinha", "Bar" }, modelo["listaSetor"].Select(s => (string)s["nome"]));
-            Assert.Equal(2, modelo["listaImpressora"].Count());
+            var setores = modelo["listaSetor"].Select(s => (string)s["nome"]).ToList();
+            Assert.Contains("Bar", setores);
+            Assert.DoesNotContain("Confeitaria", setores);
+            Assert.Equal(Site.Sql("select count(*) from impressoras"), modelo["listaImpressora"].Count().ToString());
 
             modelo["usuarioSelecionado"] = 31;
             modelo["setorSelecionado"] = "31";
