@@ -146,3 +146,49 @@ insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_fili
     (102, 102, 'Mesa 102', '#FFFFFF', 'Livre', true, 100), (103, 103, 'Mesa 103', '#FFFFFF', 'Livre', true, 100);
 insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
 values (101, 'auxiliar', 'Auxiliar', true, md5('auxiliar'), 100, true, 'auxiliar@restaurante.example', false, 1);
+
+-- Tab query and transfers (issue 6): branch 600 (seller signed in on opening, 10 % service) with its cashier
+-- caixa/caixa (every permission), a customer, tables 600-604 (603 inactive) and, on 2026-01-10, tabs in each
+-- situation: two open ones on table 600 (one with a cancelled item), a concluded, a paid and a cancelled one.
+insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
+    bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
+values (600, 600, 'Restaurante Modelo Ltda', 'Restaurante Modelo Praia', 'Praia', '11222333000343', 'ISENTO', 'Avenida Beira Mar',
+    '600', 'Praia', '95020000', '54', '32220600', 'praia@restaurante.example', 0, 0, false, 1, 1);
+insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_nfe_automatico, consultar_num_serie_pdv,
+    aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
+    habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
+    numero_maximo_comanda, local_entrega_automatico_delivery, imprimir_delivery_fechamento)
+values (600, false, false, false, 0, 0, false, false, true, true, 10, false, false, 0, 0, false);
+insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
+values (600, 'caixa', 'Caixa Praia', true, md5('caixa'), 1, true, 'caixa@restaurante.example', false, 600);
+insert into usuario_filial (id_usuario, id_filial) values (600, 600);
+insert into entidade (id_entidade, tipo_entidade, nome, data_hora_cadastro, logradouro, numero_endereco, bairro, complemento,
+    cep, observacao, id_potencial, flag_fornecedor, flag_guia, flag_transportadora, flag_funcionario,
+    situacao_replicacao_multiloja, limite_credito, fone1_ddd, fone1_numero, ativo, receber_email_promocao, celular_ddd,
+    celular_numero, celular_whatsapp, horario_atendimento_inicio, horario_atendimento_fim, tempo_atendimento_profissional,
+    cadastro_incompleto, id_loja_virtual, flag_profissional, flag_cliente, exibir_agenda, id_forca_vendas, valor_pontuacao,
+    quantidade_pontos, valor_faixa_pontuacao, valor_sobra_acumulado, cobrar_juros_recebimento, cobrar_multa_recebimento,
+    id_usuario_cadastro, id_cidade)
+values (600, 'PessoaFisica', 'Marina Veranista', '2026-01-01', '', '', '', '', '', '', 0, false, false, false, false,
+    0, 0, '54', '999990600', true, false, '54', '999990600', false, '00:00', '00:00', 0,
+    false, 0, false, true, false, 0, 0, 0, 0, 0, false, false, 1, 1);
+insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_filial) values
+    (600, 600, 'Mesa 600', '#FFFFFF', 'Ocupada', true, 600), (601, 601, 'Mesa 601', '#FFFFFF', 'Livre', true, 600),
+    (602, 602, 'Mesa 602', '#FFFFFF', 'Livre', true, 600), (603, 603, 'Mesa 603', '#FFFFFF', 'Livre', false, 600),
+    (604, 604, 'Mesa 604', '#FFFFFF', 'Livre', true, 600);
+insert into pre_venda (id_pre_venda, data_hora_cadastro, situacao, nsu, codigo_localizador, cpf_cnpj_entidade_cliente,
+    situacao_replicacao_multiloja, entregue, id_filial, id_usuario_cadastro, id_entidade_cliente, id_mesa)
+values (600, '2026-01-10 12:00', 1, 600, '600', '', 0, false, 600, 600, 600, 600),
+       (601, '2026-01-10 12:10', 2, 601, '601', '', 0, false, 600, 600, null, null),
+       (602, '2026-01-10 12:20', 3, 602, '602', '', 0, false, 600, 600, null, null),
+       (603, '2026-01-10 12:30', 4, 603, '603', '', 0, false, 600, 600, null, null),
+       (604, '2026-01-10 12:40', 1, 604, '604', '', 0, false, 600, 600, null, 600);
+insert into item_pre_venda (id_item_pre_venda, id_produto, id_variacao, codigo_sinonimo, sigla_unidade_logistica_secundaria,
+    quantidade_secundaria, sigla_unidade_logistica, quantidade_primaria, valor_unitario_bruto, valor_unitario_liquido,
+    valor_total_liquido, id_usuario_vendedor, id_pre_venda, cancelado, nome_completo_item, imprimir, entregue, situacao,
+    numero_serie, sequencia)
+select id, produto, 1, '', 'UN', 0, 'UN', quantidade, preco, preco, quantidade * preco, 600, comanda, cancelado, p.nome, false,
+    false, 'Aberto', '', 0
+from (values (600, 101, 2, 54.00, 600, false), (601, 100, 1, 60.00, 601, false), (602, 103, 2, 6.50, 602, false),
+             (603, 102, 1, 57.00, 603, false), (604, 103, 1, 6.50, 604, false), (605, 100, 1, 60.00, 604, true))
+    as i (id, produto, quantidade, preco, comanda, cancelado) join produto p on p.id_produto = i.produto;
