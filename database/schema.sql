@@ -852,6 +852,8 @@ create table pedido_venda (
     id_tabela_preco                   smallint,
     hash_md5                          varchar(32),
     situacao_impressao                boolean,
+    situacao_cancelamento             smallint,
+    motivo_cancelamento               varchar(255),
     exportado_modamix                 boolean,
     codigo_loja_virtual               integer,
     id_local_estoque                  smallint,

@@ -18,6 +18,22 @@ namespace DraraTro
         /// </summary>
         public static byte[] comp_fechamento_comanda { get { return Ler("comp_fechamento_comanda"); } }
 
+        /// <summary>
+        /// The delivery receipt: branch, order and customer (dts_pedido), the subreports PedidoProduto
+        /// (itensPedido) and PedidoFatura (faturaPedido), freight and change.
+        /// </summary>
+        public static byte[] comp_fechamento_pedido { get { return Ler("comp_fechamento_pedido"); } }
+
+        /// <summary>
+        /// The receipt's items: rows of dts_sub_produto (MV_Item_Pedido).
+        /// </summary>
+        public static byte[] itensPedido { get { return Ler("itensPedido"); } }
+
+        /// <summary>
+        /// The receipt's payments: rows of dts_fatura_pedido (MV_Fatura_Pedido).
+        /// </summary>
+        public static byte[] faturaPedido { get { return Ler("faturaPedido"); } }
+
         private static byte[] Ler(string nome)
         {
             using (Stream recurso = typeof(Rec_Relatorios).Assembly.GetManifestResourceStream("DraraTro.Relatorios." + nome + ".rdlc"))

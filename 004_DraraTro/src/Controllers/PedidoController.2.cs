@@ -7,7 +7,7 @@ using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;
-using DraraTro.Helpers.AutoCompleteHelper;
+using static DraraTro.Helpers.AutoCompleteHelper;
 using DraraTro.Models;
 using System;
 using System.Linq;
@@ -278,7 +278,7 @@ namespace DraraTro.Controllers
                     entidade.Fone1_Numero = !string.IsNullOrEmpty(pPedidoCadastroModel.Cliente.Telefone)?
                         pPedidoCadastroModel.Cliente.Telefone:"";
                     entidade.Ativo = true;
-                    entidade.Tipo_Entidade = TipoEntidade.Pessoa;
+                    entidade.Tipo_Entidade = TipoEntidade.PessoaFisica;
                     entidade.Id_Usuario_Alteracao = ((Nullable<Int16>)usuarioLogado.Id_Usuario);
                     entidade.Data_Hora_Cadastro = DateTime.Now;
                     entidade.Logradouro = pPedidoCadastroModel.Logradouro!=null? pPedidoCadastroModel.Logradouro:"";
@@ -404,7 +404,7 @@ namespace DraraTro.Controllers
             {
                 pedido.Entidade_Cliente = cliente;
 
-                if(cliente.Tipo_Entidade == TipoEntidade.Pessoa)
+                if(cliente.Tipo_Entidade == TipoEntidade.PessoaFisica)
                 {
                     pedido.Cliente_Consumidor_Final = true;
                 }
@@ -422,8 +422,8 @@ namespace DraraTro.Controllers
                 pedido.Observacao = string.Empty;
                 pedido.Situacao = 1;
                 pedido.Usuario_Geracao = usuarioLogado;
-                pedido.Origem_Pedido_Venda = OrigemPedidoVenda.Comanda;
-                pedido.Situacao_Entrega = SituacaoEntregaPedido.Montagem;
+                pedido.Origem_Pedido_Venda = OrigemPedidoVenda.Delivery;
+                pedido.Situacao_Entrega = SituacaoEntregaPedido.EmSeparacao;
                 pedido.Operacao = 2;
                 pedido.Nome_Cliente_Orcamento = cliente.Nome.ToString();
                 pedido.Nome_Contato_Cliente_Orcamento = string.Empty;
@@ -443,7 +443,7 @@ namespace DraraTro.Controllers
                 pedido.Email_Cliente_Orcamento = string.Empty;
                 pedido.Hash_Md5 = string.Empty;
                 pedido.Situacao_Impressao = false;
-                pedido.Tipo_Frete = (Int16)TipoFrete.NENHUM;
+                pedido.Tipo_Frete = 0;
                 pedido.Valor_Frete = 0;
 
                 repositorio.Salva(pedido);

@@ -1,23 +1,16 @@
 using SyveVio.Dominio;
-using SyveVio.Dominio.Entidade.Cadastro;
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidade.Logistica;
 using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidades.Comercial.Nfe;
 using static SyveVio.Dominio.Entidades.Enumerados;
-using SyveVio.Dominio.Entidades.Localidade;
 using SyveVio.Dominio.Entidades.Logistica;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.Extensions;
 using SyveVio.Framework;
 using SyveVio.Framework.Repositorio;
-using DraraTro.Controllers.Atributos;
 using DraraTro.Helpers;
 using DraraTro.Models;
-using DraraTro.Models.Enumerados;
-using DraraTro.Utilitario;
 using NHibernate;
 using NHibernate.Criterion;
 using System;
@@ -217,7 +210,7 @@ namespace DraraTro.Controllers
 
                 }
 
-                AdicionarItem(pPedidoCadastroModel, produtoSinonimo.Produto_Variacao.Produto.Id_Produto, produtoSinonimo.Produto_Variacao.Id_Variacao, preco);
+                AdicionarItem(pPedidoCadastroModel, produtoSinonimo.Produto_Variacao.Produto.Id_Produto, produtoSinonimo.Produto_Variacao.Id_Variacao, preco, null);
             }
             catch (Exception e)
             {
@@ -277,11 +270,11 @@ namespace DraraTro.Controllers
                     //Produtos 
                     List<LGT_Produto_Variacao> produtos = repositorio.RepositorioSession.QueryOver<LGT_Produto_Variacao>(() => aliasVariacao)
                         .JoinAlias(pv => pv.Produto, () => aliasProduto)
-                        .JoinAlias(pv => pv.Produto.Hierarquia_Produto, () => aliasHierarquia)
+                        .JoinAlias(() => aliasProduto.Hierarquia_Produto, () => aliasHierarquia)
                         .Where(() => aliasHierarquia.Id_Hierarquia_Produto == itemSelecionado.IdHierarquia &&
                                     aliasProduto.Integrar_Tablet == true &&
-                                    aliasProduto.Situacao == (short)SituacaoRegistro.ATIVO &&
-                                    aliasVariacao.Situacao == (short)SituacaoRegistro.ATIVO)
+                                    aliasProduto.Situacao == (short)SituacaoProduto.Ativo &&
+                                    aliasVariacao.Situacao == (short)SituacaoProduto.Ativo)
                         .List().ToList();
 
                     foreach (LGT_Produto_Variacao p in produtos)
@@ -345,7 +338,7 @@ namespace DraraTro.Controllers
                 int variacaoId = 0;
                 int.TryParse(itemSelecionado.IdProduto, out produtoId);
                 int.TryParse(itemSelecionado.IdVariacao, out variacaoId);
-                AdicionarItem(pPedidoCadastroModel, produtoId, variacaoId, "");
+                AdicionarItem(pPedidoCadastroModel, produtoId, variacaoId, "", null);
                 ListarGradePedido(pPedidoCadastroModel);
             }
         }
@@ -376,7 +369,7 @@ namespace DraraTro.Controllers
                     }
 
                     //gerar os pagamentos, caso seja forma de pagamento parcelado
-                    if ((Int16)idPagamento == (Int16)MeioPagamento.CARTAO_CREDITO)
+                    if ((Int16)idPagamento == (Int16)MeioPagamento.CartaoCredito)
                     {
                         if (pPedidoCadastroModel.NumeroParcelas > 0)
                         {
@@ -388,10 +381,10 @@ namespace DraraTro.Controllers
 
                                 pagamento.Pedido_Venda = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
                                 pagamento.Operadora_Cartao = pPedidoCadastroModel.OperadoraCartao != null ? repositorio.Retorna<PDV_Operadora_Cartao>(Int16.Parse(pPedidoCadastroModel.OperadoraCartao)) : null;
-                                pagamento.Indicador_Forma_Pagamento = IndicadorFormaPagamento.PRAZO;
+                                pagamento.Indicador_Forma_Pagamento = IndicadorFormaPagamento.PagamentoAprazo;
                                 pagamento.Meio_Pagamento = (MeioPagamento)(Int16)idPagamento;
                                 pagamento.Valor_Pagamento = valorParcela;
-                                pagamento.Tipo_Integracao = TipoIntegracaoPagamento.SEM_INTEGRACAO;
+                                pagamento.Tipo_Integracao = null;
                                 pagamento.Cnpj_Credenciadora_Cartao = "";
                                 pagamento.Codigo_Autorizacao = "";
                                 pagamento.Gerar_Fatura_Nf = false;
@@ -418,10 +411,10 @@ namespace DraraTro.Controllers
                             {
                                 pagamentoAVista.Pedido_Venda = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
                                 pagamentoAVista.Operadora_Cartao = pPedidoCadastroModel.OperadoraCartao != null ? repositorio.Retorna<PDV_Operadora_Cartao>(Int16.Parse(pPedidoCadastroModel.OperadoraCartao)) : null;
-                                pagamentoAVista.Indicador_Forma_Pagamento = IndicadorFormaPagamento.A_VISTA;
+                                pagamentoAVista.Indicador_Forma_Pagamento = IndicadorFormaPagamento.PagamentoAvista;
                                 pagamentoAVista.Meio_Pagamento = (MeioPagamento)(Int16)idPagamento;
                                 pagamentoAVista.Valor_Pagamento = Decimal.Parse(pPedidoCadastroModel.ValorPagamento);
-                                pagamentoAVista.Tipo_Integracao = TipoIntegracaoPagamento.SEM_INTEGRACAO;
+                                pagamentoAVista.Tipo_Integracao = null;
                                 pagamentoAVista.Cnpj_Credenciadora_Cartao = "";
                                 pagamentoAVista.Codigo_Autorizacao = "";
                                 pagamentoAVista.Gerar_Fatura_Nf = false;
@@ -435,13 +428,13 @@ namespace DraraTro.Controllers
                                 {
                                     pagamentoAVista.Data_Vencimento = null;
                                 }
-                                if ((Int16)idPagamento == (Int16)MeioPagamento.DINHEIRO || (Int16)idPagamento == (Int16)MeioPagamento.CARTAO_DEBITO)
+                                if ((Int16)idPagamento == (Int16)MeioPagamento.Dinheiro || (Int16)idPagamento == (Int16)MeioPagamento.CartaoDebio)
                                 {
                                     pagamentoAVista.Data_Vencimento = null;
                                 }
-                                if ((Int16)idPagamento == (Int16)MeioPagamento.NAO_PAGO)
+                                if ((Int16)idPagamento == (Int16)MeioPagamento.SemPagamento)
                                 {
-                                    pagamentoAVista.Indicador_Forma_Pagamento = IndicadorFormaPagamento.PRAZO;
+                                    pagamentoAVista.Indicador_Forma_Pagamento = IndicadorFormaPagamento.PagamentoAprazo;
                                     pagamentoAVista.Data_Vencimento = DateTime.Now.AddDays(30);
                                     pagamentoAVista.Pago = false;
                                 }

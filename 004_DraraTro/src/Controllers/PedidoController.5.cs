@@ -1,5 +1,4 @@
 using SyveVio.Dominio;
-using SyveVio.Dominio.Entidade.Cadastro;
 using SyveVio.Dominio.Entidade.Comercial;
 using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Sistema;
@@ -44,9 +43,9 @@ namespace DraraTro.Controllers
                               PrecoTotalDecimal = j.Sum(xj => xj.Quantidade)
                               * (repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == j.First().Pedido_Venda && x.Sequencia_Item == j.First().Sequencia_Item && x.Cancelado == false)
                               .FirstOrDefault().Valor_Unitario),
-                              NomeItem = string.Join(" + ", j.Select(i => (i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes > 0 && 
+                              NomeItem = string.Join(" + ", j.Select(i => ((i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes > 0 && 
                               Math.Round((i.Quantidade * 100) / decimal.Parse((100 / i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())) /
-                              i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes != 1) ? Math.Round((i.Quantidade * 100) / decimal.Parse((100 / i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())).ToString() + "/" + i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes.ToString() + " " : " ") + i.ProdutoVariacao.Produto.Nome)
+                              i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes != 1) ? Math.Round((i.Quantidade * 100) / decimal.Parse((100 / i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())).ToString() + "/" + i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes.ToString() + " " : " ") + i.ProdutoVariacao.Produto.Nome))
                           }).ToList();
 
                 //Nao Agrupados

@@ -1,60 +1,30 @@
-using BarcodeLib;
 using SyveVio.Dominio;
-using SyveVio.Dominio.Comercial.CupomFiscal;
 using SyveVio.Dominio.Entidade.Comercial;
-using SyveVio.Dominio.Entidade.CRM;
-using SyveVio.Dominio.Entidade.FilaEspera;
 using SyveVio.Dominio.Entidade.Fiscal;
-using SyveVio.Dominio.Entidade.PDV.Impressoras;
 using SyveVio.Dominio.Entidade.Pessoas;
 using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades;
 using static SyveVio.Dominio.Entidades.Enumerados;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Dominio.NFe;
 using SyveVio.Framework;
-using SyveVio.Framework.CrossCutting.EventLog;
-using SyveVio.Framework.CrossCutting.Log.Base;
 using SyveVio.Framework.Repositorio;
-using SyveVio.Framework.Renderizadores;
 using SyveVio.Framework.Util;
-using SyveVio.NCM.Infra.Data;
-using SyveVio.NFCe.Repositorio.RN;
 using SyveVio.Relatorio;
 using SyveVio.Relatorio.Comanda;
 using SyveVio.Relatorio.Pedido;
-using SyveVio.RN.Comercial;
-using SyveVio.RN.Sistema.Impressoras;
-using SyveVio.RN.Sistema;
-using SyveVio.Service;
-using SyveVio.ViewModels.MenuCompartilhamento;
-using SyveVio.ViewModels.Pessoas;
-using SyveVio.ViewModels.Sistema;
-using DraraTro.BancoDados;
-using DraraTro.Controllers.Componentes;
-using DraraTro.Controllers.Componentes.NFCe;
-using DraraTro.Controllers.Entidade;
 using DraraTro.Helpers;
-using DraraTro.Helpers.Repositorios;
-using DraraTro.Helpers.Services;
 using DraraTro.Models;
-using DraraTro.Models.BaseDados;
-using DraraTro.Models.Lookup;
-using DraraTro.Models.Sistema;
 using Microsoft.Reporting.WebForms;
 using NHibernate;
 using NHibernate.Linq;
-using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using MESSAGE_ERROR = SyveVio.Service.MESSAGE_ERROR;
 
 namespace DraraTro.Controllers
 {
@@ -178,11 +148,11 @@ namespace DraraTro.Controllers
                 {
                     pedido.Cliente_Id = item.Pedido_Venda.Entidade_Cliente.Id_Entidade.ToString();
                     pedido.Cliente_Nome = item.Pedido_Venda.Entidade_Cliente.Nome;
-                    if (item.Pedido_Venda.Entidade_Cliente.Tipo_Entidade == TipoEntidade.Fisica)
+                    if (item.Pedido_Venda.Entidade_Cliente.Tipo_Entidade == TipoEntidade.PessoaFisica)
                     {
                         pedido.Cliente_CNPJ = item.Pedido_Venda.Entidade_Cliente.PessoaFisica.Cpf;
                     }
-                    if (item.Pedido_Venda.Entidade_Cliente.Tipo_Entidade == TipoEntidade.Juridica)
+                    if (item.Pedido_Venda.Entidade_Cliente.Tipo_Entidade == TipoEntidade.PessoaJuridica)
                     {
                         pedido.Cliente_CNPJ = item.Pedido_Venda.Entidade_Cliente.PessoaJuridica.Cnpj;
                     }

@@ -6,21 +6,11 @@ using System.Web.Mvc;
 using static SyveVio.Dominio.Entidades.Enumerados;
 using DraraTro.Helpers;
 using DraraTro.Models;
-using SyveVio.Dominio.Configuracao;
 using SyveVio.Framework.Repositorio;
 using SyveVio.Dominio;
 using SyveVio.Dominio.Entidades.Pessoas;
-using SyveVio.Dominio.Entidades.Fiscal;
-using SyveVio.Dominio.Entidades.Enumerados.Fiscal;
-using SyveVio.Dominio.Entidades.Cliente;
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidades.Sistema;
-using SyveVio.Util;
-using SyveVio.Dominio.Entidades.Cadastro;
-using SyveVio.Dominio.Entidades.Enumerados.Comercial;
-using SyveVio.Dominio.Entidades.Auxiliar;
-using SyveVio.Dominio.Entidade.Contabilidade;
-using SyveVio.Dominio.Entidades.Estoque;
 using static DraraTro.Helpers.AutoCompleteHelper;
 
 namespace DraraTro.Controllers
@@ -155,9 +145,9 @@ namespace DraraTro.Controllers
                 itemPedidoModel.DataEntrega = pedidoVenda.Data_Previsao_Entrega_Final.ToString("dd/MM/yy");
                 itemPedidoModel.Valor = pedidoVenda.ValorTotalPedido.ToString();
         	    itemPedidoModel.SituacaoImpressao = pedidoVenda.Situacao_Impressao;
-        	    itemPedidoModel.Origem = pedidoVenda.Origem;
+        	    itemPedidoModel.Origem = pedidoVenda.Origem_Pedido_Venda;
 
-                if(pedidoVenda.Situacao_Cancelamento == (int)SituacaoCancelamentoPedidoVenda.EMCADASTRARMOTIVO) {
+                if(pedidoVenda.Situacao_Cancelamento == (int)SituacaoCancelamento.CanceladoOperacao) {
         		    itemPedidoModel.MotivoCancelamento = pedidoVenda.Motivo_Cancelamento;
         		}
         		
@@ -237,7 +227,7 @@ namespace DraraTro.Controllers
                 throw new Exception("Não foi possível localizar o pedido");
             }
 
-            pedido.Situacao = (short)SituacaoPedidoVenda.CANCELADO;
+            pedido.Situacao = (short)SituacaoPedidoVenda.Cancelado;
 
             repositorio.Salva(pedido);
         }
@@ -290,7 +280,7 @@ namespace DraraTro.Controllers
                     throw new Exception("Delivery não localizado");
                 }
 
-                if (pedido.Situacao != (short)SituacaoPedidoVenda.NAOIMPRESSO)
+                if (pedido.Situacao != (short)SituacaoPedidoVenda.EmCadastramento)
                 {
                     throw new Exception("Somente deliverys em situação de 'em cadastramento' podem ser alterados.");
                 }

@@ -44,9 +44,9 @@ namespace DraraTro.Models
             {
                 switch (SituacaoEntregaEnum)
                 {
-                    case SituacaoEntregaPedido.Aguardando :
+                    case SituacaoEntregaPedido.EmSeparacao :
                         return "label label-primary";
-                    case SituacaoEntregaPedido.EmTransito:
+                    case SituacaoEntregaPedido.AguardandoEntrega:
                         return "label label-success";
                     case SituacaoEntregaPedido.Entregue:
                         return "label label-info";
@@ -73,17 +73,17 @@ namespace DraraTro.Models
             {
                 switch (SituacaoPedidoEnum)
                 {
-                    case SituacaoPedidoVenda.EmAberto:
+                    case SituacaoPedidoVenda.EmCadastramento:
                         return "label label-primary";
-                    case SituacaoPedidoVenda.Fechado:
+                    case SituacaoPedidoVenda.Finalizado:
                         return "label label-success";
                     case SituacaoPedidoVenda.Cancelado:
                         return "label label-info";
-                    case SituacaoPedidoVenda.ProdutoAguardando:
+                    case SituacaoPedidoVenda.Bloqueado:
                         return "label label-warning";
                     case SituacaoPedidoVenda.Faturado:
                         return "label label-danger";
-                    case SituacaoPedidoVenda.Autorizado:
+                    case SituacaoPedidoVenda.Liberado:
                         return "label label-default";
                     default:
                         return "label-primary";
@@ -124,6 +124,8 @@ namespace DraraTro.Models
         public string NomeTransportadora { get; set; }
         public int EntregaCodigoBusca { get; set; }
         public bool PodeExcluir { get; set; }
+        public OrigemPedidoVenda Origem { get; set; }
+        public string MotivoCancelamento { get; set; }
 
         public string Observacao { get; set; }
         /// <summary>

@@ -109,6 +109,8 @@ namespace SyveVio.Dominio.Entidade.Comercial
         public virtual short? Id_Tabela_Preco { get; set; }
         public virtual String Hash_Md5 { get; set; }
         public virtual Boolean Situacao_Impressao { get; set; }
+        public virtual Int16 Situacao_Cancelamento { get; set; }
+        public virtual String Motivo_Cancelamento { get; set; }
         public virtual Boolean? Exportado_Modamix { get; set; }
         public virtual LGT_Documento_Estoque Documento_Estoque_Reserva { get; set; }
         public virtual COM_Loja_Virtual Loja_Virtual { get; set; }

@@ -62,6 +62,8 @@ namespace SyveVio.Dominio.Mapeamento.Comercial
             // Sized for the 32-character hex form of an MD5 digest.
             this.Map(x => x.Hash_Md5).Not.Nullable().Length(32).Column("hash_md5");
             this.Map(x => x.Situacao_Impressao).Not.Nullable().Column("situacao_impressao");
+            this.Map(x => x.Situacao_Cancelamento).Not.Nullable().Column("situacao_cancelamento");
+            this.Map(x => x.Motivo_Cancelamento).Length(255).Column("motivo_cancelamento");
 
 
 
