@@ -146,3 +146,67 @@ insert into mesa (id_mesa, codigo_mesa, descricao, cor, situacao, ativa, id_fili
     (102, 102, 'Mesa 102', '#FFFFFF', 'Livre', true, 100), (103, 103, 'Mesa 103', '#FFFFFF', 'Livre', true, 100);
 insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
 values (101, 'auxiliar', 'Auxiliar', true, md5('auxiliar'), 100, true, 'auxiliar@restaurante.example', false, 1);
+
+-- Delivery orders (issue 7): a branch (700) that prints the receipt with the sector tickets and its user; a city;
+-- customers with addresses and phones, one without an address; a carrier; card operators (credit with and without
+-- days to the first due date, debit); customer 700's past orders: one finished with items and a cash payment, one
+-- cancelled with its reason. Items come from the tab issue's menu (products 100 to 105).
+insert into cidade (id_cidade, nome, id_ibge, uf) values (700, 'Farroupilha', '4307708', 'RS');
+insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
+    bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
+values (700, 700, 'Restaurante Modelo Ltda', 'Restaurante Modelo Delivery', 'Delivery', '11222333000343', 'ISENTO', 'Rua Pinheiro Machado',
+    '700', 'Centro', '95020000', '54', '32220700', 'delivery@restaurante.example', 0, 0, false, 1, 1);
+insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_nfe_automatico, consultar_num_serie_pdv,
+    aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
+    habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
+    numero_maximo_comanda, local_entrega_automatico_delivery, imprimir_delivery_fechamento)
+values (700, false, false, false, 0, 0, false, false, false, false, 0, false, false, 0, 0, true);
+insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
+values (700, 'delivery', 'Atendente Delivery', true, md5('delivery'), 1, true, 'delivery@restaurante.example', false, 700);
+insert into usuario_filial (id_usuario, id_filial) values (700, 700);
+
+insert into entidade (id_entidade, tipo_entidade, nome, data_hora_cadastro, logradouro, numero_endereco, bairro, complemento, cep,
+    site, observacao, id_potencial, flag_fornecedor, flag_guia, flag_transportadora, flag_funcionario, situacao_replicacao_multiloja,
+    limite_credito, flag_contador, num_insc_crc, fone1_ddd, fone1_numero, fone_comercial_ddd, fone_comercial_numero, email_principal,
+    ativo, receber_email_promocao, celular_ddd, celular_numero, celular_whatsapp, horario_atendimento_inicio, horario_atendimento_fim,
+    tempo_atendimento_profissional, cadastro_incompleto, id_loja_virtual, flag_profissional, flag_cliente, exibir_agenda,
+    id_forca_vendas, valor_pontuacao, quantidade_pontos, valor_faixa_pontuacao, valor_sobra_acumulado, cobrar_juros_recebimento,
+    cobrar_multa_recebimento, id_usuario_cadastro, id_cidade)
+select id, tipo, nome, '2026-01-01', logradouro, numero, bairro, '', cep, '', '', 1, false, false, transportadora, false, 0, 0, false, '',
+    '54', fone, '', '', '', true, false, '54', celular, false, '00:00', '00:00', 0, false, 0, false, not transportadora, false, 0, 0, 0, 0, 0,
+    false, false, 1, cidade
+from (values (700, 'PessoaFisica', 'Maria Entrega', 'Rua Garibaldi', '710', 'Exposição', '95084000', '32217001', '991170001', false, 1),
+             (701, 'PessoaFisica', 'Joao Sem Endereco', '', '', '', '', '32217011', '991170011', false, 1),
+             (702, 'PessoaJuridica', 'Motoboy Expresso', 'Rua Feijó Júnior', '720', 'São Pelegrino', '95034000', '32217002', '', true, 700))
+    as e (id, tipo, nome, logradouro, numero, bairro, cep, fone, celular, transportadora, cidade);
+insert into pessoa_fisica (id_entidade, cpf, rg, sexo, ie, indicador_ie) values (700, '', '', 2, '', 0), (701, '', '', 1, '', 0);
+
+insert into operadora_cartao (id_operadora_cartao, nome, nome_rede, tipo_transacao, quantidade_dias_primeiro_venc, taxa_adm_operadora,
+    codigo_nota_fiscal, ativa, padrao) values
+    (700, 'Visa Crédito', 'Cielo', 0, 15, 2.5, '', true, true), (701, 'Elo Crédito', 'Cielo', 0, 0, 2.5, '', true, false),
+    (702, 'Visa Débito', 'Cielo', 1, 1, 1.5, '', true, true), (703, 'Diners', 'Cielo', 0, 30, 4, '', false, false);
+
+insert into pedido_venda (id_pedido_venda, tipo_frete, valor_frete, codigo_pedido_cliente, data_previsao_entrega_inicial,
+    data_previsao_entrega_final, data_previsao_faturamento, observacao, situacao, data_hora_geracao, operacao, nome_cliente_orcamento,
+    nome_contato_cliente_orcamento, cpf_cliente_orcamento, cnpj_cliente_orcamento, ie_cliente_orcamento, logradouro_cliente_orcamento,
+    numero_endereco_cliente_orcamento, bairro_cliente_orcamento, complemento_cliente_orcamento, cep_cliente_orcamento,
+    id_cidade_cliente_orcamento, fone_ddd_cliente_orcamento, fone_numero_cliente_orcamento, celular_ddd_cliente_orcamento,
+    celular_numero_cliente_orcamento, email_cliente_orcamento, nsu, hash_md5, situacao_impressao, situacao_cancelamento,
+    motivo_cancelamento, codigo_loja_virtual, origem_pedido_venda, cliente_consumidor_final, situacao_entrega, id_entidade_cliente,
+    id_entidade_transportadora, id_usuario_geracao, id_filial_venda)
+select id, 2, 0, '', dia, dia, dia, '', situacao, dia, 2, 'Maria Entrega', '', '', '', '', 'Rua Garibaldi', '710', 'Exposição', '',
+    '95084000', 1, '', '', '', '', '', nsu, '', true, cancelamento, motivo, 0, 'Delivery', true, entrega, 700, 702, 700, 700
+from (values (700, timestamp '2026-02-10 19:30', 5, 1, 0, null, 'Entregue'),
+             (701, timestamp '2026-02-11 20:00', 6, 2, 1, 'Cliente desistiu', 'EmSeparacao'))
+    as p (id, dia, situacao, nsu, cancelamento, motivo, entrega);
+insert into item_pedido_venda (id_pedido_venda, sequencia_item, valor_unitario, observacao, valor_unitario_com_desconto,
+    valor_unitario_liquido_tributavel, cancelado, hash_md5, valor_total_custos, percentual_desconto, sequencia_agrupamento, id_produto)
+values (700, 1, 60, '', 60, 60, false, '', 0, 0, 1, 100), (700, 2, 6.5, '', 6.5, 6.5, false, '', 0, 0, 2, 103);
+insert into grade_pedido_venda (id_pedido_venda, id_produto, id_variacao, sequencia_item, quantidade, quantidade_original,
+    quantidade_entrega, sigla_unidade_logistica, quantidade_tributavel, sigla_unidade_logistica_tributavel, situacao_entrega,
+    valor_total_bruto, valor_total_liquido, valor_total_tributavel, valor_total_descontos, sequencia_agrupamento)
+values (700, 100, 1, 1, 1, 1, 0, 'PZ', 1, 'PZ', 'Entregue', 60, 60, 60, 0, 1),
+       (700, 103, 1, 2, 2, 2, 0, 'UN', 2, 'UN', 'Entregue', 13, 13, 13, 0, 2);
+insert into pagamento_pedido_venda (id_pagamento_pedido_venda, indicador_pagamento, meio_pagamento, valor_pagamento,
+    cnpj_credenciadora_cartao, codigo_autorizacao, gerar_fatura_nf, pago, id_pedido_venda)
+values (700, 'PagamentoAvista', 1, 73, '', '', false, true, 700);

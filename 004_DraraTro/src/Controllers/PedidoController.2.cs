@@ -232,7 +232,7 @@ namespace DraraTro.Controllers
                     var itemGrade = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda == pedido && x.ProdutoVariacao.Produto.Id_Produto == itemDesconto.IdItemPedido && x.Sequencia_Item == itemPedido.Sequencia_Item).FirstOrDefault();
 
                     itemGrade.Valor_Total_Descontos = pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido;
-                    itemGrade.Valor_Total_Liquido   = itemPedido.Valor_Unitario - ( itemPedido.Valor_Unitario * (itemDesconto.Desconto / 100));
+                    itemGrade.Valor_Total_Liquido   = (itemPedido.Valor_Unitario - ( itemPedido.Valor_Unitario * (itemDesconto.Desconto / 100))) * itemPedido.QuantidadeItem;
                     
                     repositorio.Salva<COM_Grade_Pedido_Venda>(itemGrade);
                 }
@@ -413,7 +413,7 @@ namespace DraraTro.Controllers
                     pedido.Cliente_Consumidor_Final = false;
                 }
 
-                pedido.Filial_Venda = usuarioLogado.Filial_Trabalho;
+                pedido.Filial_Venda = repositorio.Retorna<PES_Filial>(usuarioLogado.Filial_Trabalho.Id_Filial);
                 pedido.Nsu = GerarNsuPedidoVenda(usuarioLogado.Filial_Trabalho);
                 pedido.Data_Previsao_Faturamento = DateTime.Today;
                 pedido.Data_Previsao_Entrega_Final = DateTime.Today;

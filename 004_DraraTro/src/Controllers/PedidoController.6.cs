@@ -36,6 +36,7 @@ namespace DraraTro.Controllers
             long tempoInicial = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             try
             {
+                repositorio.RepositorioSession.Close();
                 COM_Pedido_Venda pedido = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
 
                 this.ImprimirItensSetores(pedido, false);
@@ -56,7 +57,7 @@ namespace DraraTro.Controllers
         private void ImprimirFechamentoPedido(COM_Pedido_Venda pedidoVenda)
         {
             List<COM_Item_Pedido_Venda> itens = repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda.Id_Pedido_Venda == pedidoVenda.Id_Pedido_Venda && x.Cancelado == false).OrderBy(x => x.Sequencia_Item)
-                .ToList().OrderBy(x => x.Produto.Hierarquia_Produto.Setor).ToList();
+                .ToList().OrderBy(x => x.Produto.Hierarquia_Produto.Setor?.Id_Setor).ToList();
 
             if (itens.Count > 0)
             {

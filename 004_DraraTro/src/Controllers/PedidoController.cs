@@ -42,6 +42,7 @@ namespace DraraTro.Controllers
         [AuthorizeAttribute]
         public ActionResult Pedido()
         {
+            repositorio.RepositorioSession.Close();
             var pedidoModel = new PedidoModel()
             {
                 DataHoraGeracao = DateTime.Today.ToString(),
