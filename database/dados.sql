@@ -194,7 +194,7 @@ insert into pedido_venda (id_pedido_venda, tipo_frete, valor_frete, codigo_pedid
     celular_numero_cliente_orcamento, email_cliente_orcamento, nsu, hash_md5, situacao_impressao, situacao_cancelamento,
     motivo_cancelamento, codigo_loja_virtual, origem_pedido_venda, cliente_consumidor_final, situacao_entrega, id_entidade_cliente,
     id_entidade_transportadora, id_usuario_geracao, id_filial_venda)
-select id, 2, 0, '', dia, dia, dia, '', situacao, dia, 2, 'Maria Entrega', '', '', '', '', 'Rua Garibaldi', '710', 'Exposição', '',
+select id, 2, 0, '', dia::date, dia::date, dia::date, '', situacao, dia, 2, 'Maria Entrega', '', '', '', '', 'Rua Garibaldi', '710', 'Exposição', '',
     '95084000', 1, '', '', '', '', '', nsu, '', true, cancelamento, motivo, 0, 'Delivery', true, entrega, 700, 702, 700, 700
 from (values (700, timestamp '2026-02-10 19:30', 5, 1, 0, null, 'Entregue'),
              (701, timestamp '2026-02-11 20:00', 6, 2, 1, 'Cliente desistiu', 'EmSeparacao'))

@@ -35,6 +35,7 @@ namespace DraraTro.Controllers
                 {
                     foreach (var item in (repositorio.Consulta<COM_Item_Pedido_Venda>(x=>x.Pedido_Venda.Id_Pedido_Venda == pPedidoCadastroModel.IdPedido && x.Sequencia_Agrupamento == sequenciaAgrupamento)).ToList())
                     {
+                        repositorio.Atualizar(item);
                         repositorio.Exclui(item);
                     }
                     ListarGradePedido(pPedidoCadastroModel);
