@@ -9,7 +9,7 @@ using Xunit;
 namespace DraraTro.Tests
 {
     /// <summary>
-    /// The prints on the cups-pdf queues, read back for the tests of the tab screens.
+    /// The prints on the cups-pdf queues, read back for the tests of the screens that print.
     /// </summary>
     public static class Impressoras
     {

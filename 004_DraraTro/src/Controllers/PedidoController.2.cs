@@ -7,7 +7,7 @@ using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Framework.Repositorio;
 using DraraTro.Helpers;
-using DraraTro.Helpers.AutoCompleteHelper;
+using static DraraTro.Helpers.AutoCompleteHelper;
 using DraraTro.Models;
 using System;
 using System.Linq;
@@ -232,7 +232,7 @@ namespace DraraTro.Controllers
                     var itemGrade = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda == pedido && x.ProdutoVariacao.Produto.Id_Produto == itemDesconto.IdItemPedido && x.Sequencia_Item == itemPedido.Sequencia_Item).FirstOrDefault();
 
                     itemGrade.Valor_Total_Descontos = pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido;
-                    itemGrade.Valor_Total_Liquido   = itemPedido.Valor_Unitario - ( itemPedido.Valor_Unitario * (itemDesconto.Desconto / 100));
+                    itemGrade.Valor_Total_Liquido   = (itemPedido.Valor_Unitario - ( itemPedido.Valor_Unitario * (itemDesconto.Desconto / 100))) * itemPedido.QuantidadeItem;
                     
                     repositorio.Salva<COM_Grade_Pedido_Venda>(itemGrade);
                 }
@@ -278,7 +278,7 @@ namespace DraraTro.Controllers
                     entidade.Fone1_Numero = !string.IsNullOrEmpty(pPedidoCadastroModel.Cliente.Telefone)?
                         pPedidoCadastroModel.Cliente.Telefone:"";
                     entidade.Ativo = true;
-                    entidade.Tipo_Entidade = TipoEntidade.Pessoa;
+                    entidade.Tipo_Entidade = TipoEntidade.PessoaFisica;
                     entidade.Id_Usuario_Alteracao = ((Nullable<Int16>)usuarioLogado.Id_Usuario);
                     entidade.Data_Hora_Cadastro = DateTime.Now;
                     entidade.Logradouro = pPedidoCadastroModel.Logradouro!=null? pPedidoCadastroModel.Logradouro:"";
@@ -404,7 +404,7 @@ namespace DraraTro.Controllers
             {
                 pedido.Entidade_Cliente = cliente;
 
-                if(cliente.Tipo_Entidade == TipoEntidade.Pessoa)
+                if(cliente.Tipo_Entidade == TipoEntidade.PessoaFisica)
                 {
                     pedido.Cliente_Consumidor_Final = true;
                 }
@@ -413,7 +413,7 @@ namespace DraraTro.Controllers
                     pedido.Cliente_Consumidor_Final = false;
                 }
 
-                pedido.Filial_Venda = usuarioLogado.Filial_Trabalho;
+                pedido.Filial_Venda = repositorio.Retorna<PES_Filial>(usuarioLogado.Filial_Trabalho.Id_Filial);
                 pedido.Nsu = GerarNsuPedidoVenda(usuarioLogado.Filial_Trabalho);
                 pedido.Data_Previsao_Faturamento = DateTime.Today;
                 pedido.Data_Previsao_Entrega_Final = DateTime.Today;
@@ -422,8 +422,8 @@ namespace DraraTro.Controllers
                 pedido.Observacao = string.Empty;
                 pedido.Situacao = 1;
                 pedido.Usuario_Geracao = usuarioLogado;
-                pedido.Origem_Pedido_Venda = OrigemPedidoVenda.Comanda;
-                pedido.Situacao_Entrega = SituacaoEntregaPedido.Montagem;
+                pedido.Origem_Pedido_Venda = OrigemPedidoVenda.Delivery;
+                pedido.Situacao_Entrega = SituacaoEntregaPedido.EmSeparacao;
                 pedido.Operacao = 2;
                 pedido.Nome_Cliente_Orcamento = cliente.Nome.ToString();
                 pedido.Nome_Contato_Cliente_Orcamento = string.Empty;
@@ -443,7 +443,7 @@ namespace DraraTro.Controllers
                 pedido.Email_Cliente_Orcamento = string.Empty;
                 pedido.Hash_Md5 = string.Empty;
                 pedido.Situacao_Impressao = false;
-                pedido.Tipo_Frete = (Int16)TipoFrete.NENHUM;
+                pedido.Tipo_Frete = 0;
                 pedido.Valor_Frete = 0;
 
                 repositorio.Salva(pedido);
