@@ -154,16 +154,6 @@ insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apeli
     bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
 values (600, 600, 'Restaurante Modelo Ltda', 'Restaurante Modelo Praia', 'Praia', '11222333000343', 'ISENTO', 'Avenida Beira Mar',
     '600', 'Praia', '95020000', '54', '32220600', 'praia@restaurante.example', 0, 0, false, 1, 1);
-
--- Delivery orders (issue 7): a branch (700) that prints the receipt with the sector tickets and its user; a city;
--- customers with addresses and phones, one without an address; a carrier; card operators (credit with and without
--- days to the first due date, debit); customer 700's past orders: one finished with items and a cash payment, one
--- cancelled with its reason. Items come from the tab issue's menu (products 100 to 105).
-insert into cidade (id_cidade, nome, id_ibge, uf) values (700, 'Farroupilha', '4307708', 'RS');
-insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
-    bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
-values (700, 700, 'Restaurante Modelo Ltda', 'Restaurante Modelo Delivery', 'Delivery', '11222333000343', 'ISENTO', 'Rua Pinheiro Machado',
-    '700', 'Centro', '95020000', '54', '32220700', 'delivery@restaurante.example', 0, 0, false, 1, 1);
 insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_nfe_automatico, consultar_num_serie_pdv,
     aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
     habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
@@ -203,6 +193,19 @@ from (values (600, 101, 2, 54.00, 600, false), (601, 100, 1, 60.00, 601, false),
              (603, 102, 1, 57.00, 603, false), (604, 103, 1, 6.50, 604, false), (605, 100, 1, 60.00, 604, true))
     as i (id, produto, quantidade, preco, comanda, cancelado) join produto p on p.id_produto = i.produto;
 
+-- Delivery orders (issue 7): a branch (700) that prints the receipt with the sector tickets and its user; a city;
+-- customers with addresses and phones, one without an address; a carrier; card operators (credit with and without
+-- days to the first due date, debit); customer 700's past orders: one finished with items and a cash payment, one
+-- cancelled with its reason. Items come from the tab issue's menu (products 100 to 105).
+insert into cidade (id_cidade, nome, id_ibge, uf) values (700, 'Farroupilha', '4307708', 'RS');
+insert into filial (id_filial, codigo_filial, razao_social, nome_fantasia, apelido, cnpj, ie, logradouro, endereco_numero,
+    bairro, cep, fone1_ddd, fone1_numero, email, id_perfil_sped, tipo_atividade, cnpj_portal, id_empresa, id_cidade)
+values (700, 700, 'Restaurante Modelo Ltda', 'Restaurante Modelo Delivery', 'Delivery', '11222333000343', 'ISENTO', 'Rua Pinheiro Machado',
+    '700', 'Centro', '95020000', '54', '32220700', 'delivery@restaurante.example', 0, 0, false, 1, 1);
+insert into configuracao_filial (id_filial, alterna_preco_varejo_atacado, email_nfe_automatico, consultar_num_serie_pdv,
+    aliquota_servico, ultimo_nsu_nfe_destinada, integrar_forca_vendas, controlar_estoque_pdv, login_inicial,
+    habilitar_controle_mesas, percentual_taxa_servico, gerar_numero_comandas, imprimir_fechamento_concluir,
+    numero_maximo_comanda, local_entrega_automatico_delivery, imprimir_delivery_fechamento)
 values (700, false, false, false, 0, 0, false, false, false, false, 0, false, false, 0, 0, true);
 insert into usuario (id_usuario, login, nome, ativo, senha, id_perfil_usuario, vendedor, email, tecnico, id_filial_trabalho)
 values (700, 'delivery', 'Atendente Delivery', true, md5('delivery'), 1, true, 'delivery@restaurante.example', false, 700);
