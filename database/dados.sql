@@ -114,7 +114,7 @@ insert into produto_sinonimo (id_produto, codigo_barras, id_variacao, sigla_unid
     (102, '789100000102', 1, 'PZ', 1, '2026-01-01'), (103, '7891000001038', 1, 'UN', 1, '2026-01-01'),
     (104, '104', 1, 'KG', 1, '2026-01-01'), (105, '789100000105', 1, 'UN', 1, '2026-01-01');
 insert into produto_insumo (id_produto, id_produto_insumo, id_variacao_insumo, quantidade, tipo_insumo, permite_multiplo) values
-    (100, 105, 1, 1, 2, false);
+    (100, 105, 1, 1, 2, false), (101, 105, 1, 1, 2, false);
 insert into classificacao_produto (id_classificacao, descricao, inativo) values (100, 'Preparo', false);
 insert into item_classificacao_produto (id_item, descricao, inativo, id_classificacao) values
     (100, 'Sem cebola', false, 100), (101, 'Bem passada', false, 100);

@@ -157,6 +157,14 @@ namespace DraraTro.Tests
             modelo = Chamar(nav, "RemoverItensMenuNavegacao", modelo, new { itemSelecionado = modelo["listaItensNavegacao"][0] });
             Assert.Equal("Pizzas", (string)modelo["listaItensNavegacao"].Single()["nomeItem"]);
             Assert.Equal("Pizzas salgadas", (string)modelo["listaSelecaoItem"].Single()["nomeItem"]);
+
+            // On the screen, the ticked optional add-on is charged with the product.
+            string codigo = Codigo("A");
+            using var tela = new Tela("atendente", "/Comanda/Comanda");
+            tela.Escrever("login", "atendente").Escrever("senha", "atendente").Clicar("Entrar").Escrever("codigo", codigo).Clicar("Abrir")
+                .Clicar("Cardápio").Clicar("Pizzas").Clicar("Pizzas salgadas").Clicar("adicionais", "Pizza Marguerita").Marcar("Borda Catupiry").Clicar("Pizza Marguerita");
+            Assert.Equal("1.000|62.00", Sql("select quantidade_primaria::numeric(12,3) || '|' || valor_total_liquido::numeric(12,2) from item_pre_venda i " +
+                "join pre_venda p using (id_pre_venda) where p.codigo_localizador = '" + codigo + "'"));
         }
 
         [Fact]
@@ -258,29 +266,28 @@ namespace DraraTro.Tests
         }
 
         [Fact]
-        public void Concluir_MesaSegueOcupada_Cancelar_LiberaAMesa()
+        public void NaTela_ConcluirImprimeOsItensNovosEAConta_MesaSegueOcupada_CancelarSoComOLoginDeQuemPodeCancelar()
         {
             string codigo = Codigo("F");
-            var (nav, modelo) = Abrir(codigo);
-            int id = (int)modelo["comandaId"];
-            modelo["mesa"]["id"] = 100;
-            modelo = Adicionar(nav, Chamar(nav, "SalvarMesaComanda", modelo), "789100000100");
+            using var tela = new Tela("atendente", "/Comanda/Comanda");
+            tela.Escrever("login", "atendente").Escrever("senha", "atendente").Clicar("Entrar").Escrever("codigo", codigo).Clicar("Abrir")
+                .Escrever("mesa", "100").Clicar("Pôr na mesa");
+            tela.Escrever("busca", "789100000100").Clicar("Ler código").Escrever("busca", "7891000001038").Clicar("Ler código");
+            string comanda = "select p.situacao || '|' || m.situacao || '|' || coalesce(p.id_usuario_cancelamento::text, '') from pre_venda p " +
+                "join mesa m on m.id_mesa = p.id_mesa where codigo_localizador = '" + codigo + "'";
 
-            modelo = Chamar(nav, "ConcluirComanda", modelo);
-            Assert.Empty(modelo["listaErros"]);
-            Assert.Equal(0, (int)modelo["comandaId"]);
-            Assert.Empty(modelo["listaComandaItens"]);
-            Assert.Equal("2|Ocupada", Sql("select p.situacao || '|' || m.situacao from pre_venda p join mesa m on m.id_mesa = p.id_mesa where id_pre_venda = " + id));
+            var inicio = DateTime.Now.AddSeconds(-1);
+            tela.Clicar("Concluir");
+            var impressoes = Impressoes(inicio, "Comanda " + codigo, 3);
+            Assert.Equal(new[] { "comanda_bar", "comanda_caixa", "comanda_cozinha" }, impressoes.Select(i => i.Fila).OrderBy(f => f));
+            Assert.Matches(@"Total:\s+73,15", impressoes.Single(i => i.Fila == "comanda_caixa").Texto);
+            Assert.Equal("2|Ocupada|", Sql(comanda));
 
-            modelo["comandaCodigoBusca"] = codigo;
-            modelo = Chamar(nav, "CarregarDadosComanda", modelo);
-            Assert.True((bool)modelo["comandaConcluida"]);
-            modelo = Autenticar(nav, modelo, "atendente", "atendente", cancelar: true);
-            Assert.Equal(100, (int)modelo["vendedorCancelamento"]["id"]);
-            modelo = Chamar(nav, "CancelarComanda", modelo);
-            Assert.Empty(modelo["listaErros"]);
-            Assert.Equal("4|Livre|100", Sql("select p.situacao || '|' || m.situacao || '|' || p.id_usuario_cancelamento from pre_venda p " +
-                "join mesa m on m.id_mesa = p.id_mesa where id_pre_venda = " + id));
+            tela.Escrever("codigo", codigo).Clicar("Abrir").Escrever("login", "auxiliar").Escrever("senha", "auxiliar").Clicar("Cancelar");
+            Assert.Equal("O usuário informado não pode cancelar comandas", tela.Texto("mensagens"));
+            Assert.Equal("2|Ocupada|", Sql(comanda));
+            tela.Escrever("login", "atendente").Escrever("senha", "atendente").Clicar("Cancelar");
+            Assert.Equal("4|Livre|100", Sql(comanda));
         }
 
         [Theory]

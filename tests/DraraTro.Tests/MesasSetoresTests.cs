@@ -63,13 +63,18 @@ namespace DraraTro.Tests
         }
 
         [Fact]
-        public void SalvarMesa_CodigoJaUsadoNaFilial_Recusa()
+        public void SalvarMesa_CodigoJaUsadoNaFilial_Recusa_NaTelaOSalvarSeguinteSoMostraASuaMensagem()
         {
             CriarMesa(491);
             var nav = new Navegador().Entrar();
             var resposta = nav.Post("/Mesa/SalvarMesa", new { codigoMesa = 91, descricao = "Outra", situacao = "1", ativa = true, filialUsuario = "1" });
             Assert.Equal("Já existe uma mesa cadastrada com o código informado", (string)resposta["listaErros"].Single());
             Assert.Equal("1", Site.Sql("select count(*) from mesa where codigo_mesa = 91"));
+
+            using var tela = new Tela("admin", "/Mesa/MesaCadastro");
+            tela.Escrever("codigoMesa", "91").Escrever("descricao", "Outra").Escrever("filialUsuario", "Restaurante Modelo Ltda").Clicar("Salvar");
+            Assert.Equal("Já existe uma mesa cadastrada com o código informado", tela.Texto("mensagens"));
+            Assert.Equal("Mesa cadastrada com sucesso!", tela.Escrever("codigoMesa", "88").Clicar("Salvar").Texto("mensagens"));
         }
 
         [Fact]

@@ -188,11 +188,15 @@ namespace DraraTro.Tests
             Assert.Equal("204,50", (string)m["pedidoTotal"]);
 
             var refrigerante = m["listaItensPedido"][1];
+            string gradeRefrigerante = "select quantidade || '|' || quantidade_tributavel || '|' || valor_total_bruto || '|' || valor_total_liquido || '|' || valor_total_descontos " +
+                "from grade_pedido_venda where id_pedido_venda = " + m["idPedido"] + " and sequencia_item = " + refrigerante["sequenciaItem"];
             var operacao = new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 1 };
             Assert.Equal("211,00", (string)Chamar(nav, "AtualizarQuantidadeValor", m, operacao)["pedidoTotal"]);
+            Assert.Equal("2.000|2.000|13.00|13.00|0.00", Sql(gradeRefrigerante));
             m = Chamar(nav, "AtualizarQuantidadeValor", m, new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 2 });
             m = Chamar(nav, "AtualizarQuantidadeValor", m, new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 2 });
             Assert.Equal("Refrigerante Lata|1|6,50", Itens(m)[1]);
+            Assert.Equal("1.000|1.000|6.50|6.50|0.00", Sql(gradeRefrigerante));
             m = Chamar(nav, "RemoverProdutoPedido", m, new { IdProduto = 104, sequenciaAgrupamento = m["listaItensPedido"][2]["sequenciaAgrupamento"] });
             Assert.Equal(3, m["listaItensPedido"].Count());
             Assert.Equal("174,50", (string)m["pedidoTotal"]);
@@ -203,8 +207,18 @@ namespace DraraTro.Tests
             m["itemDesconto"]["valorUnitarioLiquido"] = 48.6;
             m = Chamar(nav, "AdicionarDescontoItemPedido", m, new { sequenciaItemPedido = m["listaItensPedido"][0]["sequenciaItem"] });
             Assert.Empty(m["listaErros"]);
-            Assert.Equal("48.600|10.000000|97.20", Sql("select i.valor_unitario_com_desconto || '|' || i.percentual_desconto || '|' || g.valor_total_liquido from item_pedido_venda i " +
-                "join grade_pedido_venda g using (id_pedido_venda, sequencia_item) where i.id_produto = 101 and i.sequencia_agrupamento = 1 and id_pedido_venda = " + m["idPedido"]));
+            Assert.Equal("48.600|10.000000|97.20|10.80", Sql("select i.valor_unitario_com_desconto || '|' || i.percentual_desconto || '|' || g.valor_total_liquido || '|' || g.valor_total_descontos " +
+                "from item_pedido_venda i join grade_pedido_venda g using (id_pedido_venda, sequencia_item) where i.id_produto = 101 and i.sequencia_agrupamento = 1 and id_pedido_venda = " + m["idPedido"]));
+            // A new unit price on a line of 3 units: the line's discount is 3 × 1,00.
+            m = Chamar(nav, "AtualizarQuantidadeValor", m, operacao);
+            m = Chamar(nav, "AtualizarQuantidadeValor", m, operacao);
+            m = Chamar(nav, "CarregarItemPedidoDesconto", m, new { idItem = 103, sequenciaItem = refrigerante["sequenciaItem"] });
+            m["itemDesconto"]["descontoPercentual"] = false;
+            m["itemDesconto"]["descontoValor"] = true;
+            m["itemDesconto"]["valorUnitarioLiquido"] = 5.5;
+            m = Chamar(nav, "AdicionarDescontoItemPedido", m, new { sequenciaItemPedido = refrigerante["sequenciaItem"] });
+            Assert.Equal("3.000|3.000|19.50|16.50|3.00", Sql(gradeRefrigerante));
+            Assert.Equal("173,70", (string)m["pedidoTotal"]);
 
             var dividido = m["listaItensPedido"].Last();
             var carregado = Chamar(nav, "CarregarItemPedidoObservacao", m, new { idItem = 100, sequenciaItem = dividido["sequenciaItem"], nomeItem = "Pizza Calabresa" });
@@ -218,6 +232,13 @@ namespace DraraTro.Tests
             Chamar(nav, "AdicionarPedidoObservacao", m);
             m["observacao"] = null;
             Assert.Equal("Portao azul", (string)Chamar(nav, "CarregarPedidoObservacao", m, new { idPedido = m["idPedido"] })["observacao"]);
+            // On the screen, the ticked optional add-on is charged with its product only.
+            string cliente = Nome("Insumo");
+            using (var tela = new Tela("delivery", "/Pedido/PedidoCadastro"))
+                tela.Escrever("clienteNome", cliente).Clicar("Buscar por nome").Clicar(cliente).Clicar("Cadastrar cliente novo").Escrever("quantidadeAdicao", "1").Clicar("Cardápio").Clicar("Pizzas")
+                    .Clicar("Pizzas salgadas").Clicar("adicionais", "Pizza Marguerita").Marcar("Borda Catupiry").Clicar("Pizza Marguerita").Clicar("Pizza Portuguesa");
+            Assert.Equal("101|62.000;102|57.000", Sql("select string_agg(id_produto || '|' || valor_unitario, ';' order by sequencia_item) from item_pedido_venda i " +
+                "join pedido_venda p using (id_pedido_venda) where p.nome_cliente_orcamento = '" + cliente + "'"));
         }
 
         [Fact]
@@ -324,7 +345,12 @@ namespace DraraTro.Tests
             Assert.Contains("Troco: 3,50", fechamento);
             Assert.Equal("t", Sql("select situacao_impressao from pedido_venda where id_pedido_venda = " + m["idPedido"]));
 
-            Assert.NotNull(nav.Post("/Pedido/GetPedidoImpressao", new JObject { ["pPedidoCadastroModel"] = m })["list"]);
+            var recibo = nav.Post("/Pedido/GetPedidoImpressao", new JObject { ["pPedidoCadastroModel"] = m });
+            Assert.Equal(new[] { "Restaurante Modelo Delivery", "11222333000343", "Rua Pinheiro Machado 700 Centro Caxias do Sul RS", "5432220700",
+                (string)m["nsu"], "Atendente Delivery", "66,50", "66,50" },
+                new[] { "nomefilial", "cnpj", "endereco", "fone", "codigo", "atendente", "valorsubtotal", "valortotal" }.Select(c => (string)recibo[c]));
+            Assert.Equal(new[] { "Pizza Calabresa|1,000|0,00|60,00", "Refrigerante Lata|1,000|0,00|6,50" },
+                recibo["list"].Select(i => i["descricao"] + "|" + i["qtde"] + "|" + i["desconto"] + "|" + i["valor"]));
             Assert.Equal("Balança do balcão", (string)nav.Post("/Pedido/CarregarBalanca", new { id_balanca = 31 })["descricao"]);
         }
     }
