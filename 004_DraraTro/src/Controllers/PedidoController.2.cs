@@ -231,7 +231,7 @@ namespace DraraTro.Controllers
                 {
                     var itemGrade = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda == pedido && x.ProdutoVariacao.Produto.Id_Produto == itemDesconto.IdItemPedido && x.Sequencia_Item == itemPedido.Sequencia_Item).FirstOrDefault();
 
-                    itemGrade.Valor_Total_Descontos = pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido;
+                    itemGrade.Valor_Total_Descontos = (pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido) * itemPedido.QuantidadeItem;
                     itemGrade.Valor_Total_Liquido   = (itemPedido.Valor_Unitario - ( itemPedido.Valor_Unitario * (itemDesconto.Desconto / 100))) * itemPedido.QuantidadeItem;
                     
                     repositorio.Salva<COM_Grade_Pedido_Venda>(itemGrade);
@@ -253,7 +253,7 @@ namespace DraraTro.Controllers
                 {
                     var itemGrade = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda == pedido && x.ProdutoVariacao.Produto.Id_Produto == itemDesconto.IdItemPedido && x.Sequencia_Item == itemPedido.Sequencia_Item).FirstOrDefault();
 
-                    itemGrade.Valor_Total_Descontos = pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido;
+                    itemGrade.Valor_Total_Descontos = (pPedidoCadastroModel.ItemDesconto.ValorUnitarioBruto - pPedidoCadastroModel.ItemDesconto.ValorUnitarioLiquido) * itemPedido.QuantidadeItem;
                     itemGrade.Valor_Total_Liquido   = itemDesconto.ValorUnitarioLiquido * itemPedido.QuantidadeItem;
 
                     repositorio.Salva<COM_Grade_Pedido_Venda>(itemGrade);

@@ -402,6 +402,13 @@ namespace DraraTro.Controllers
                         gradePedido.Quantidade = 1;
                     break;
             }
+            // The taxable quantity and the totals follow the quantity, as when the item was added.
+            COM_Item_Pedido_Venda itemPedido = repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == gradePedido.Pedido_Venda && x.Sequencia_Item == sequencia).FirstOrDefault();
+            gradePedido.Quantidade_Tributavel = gradePedido.Quantidade;
+            gradePedido.Valor_Total_Bruto = Math.Round(gradePedido.Quantidade * itemPedido.Valor_Unitario, 2);
+            gradePedido.Valor_Total_Tributavel = Math.Round(gradePedido.Quantidade_Tributavel * itemPedido.Valor_Unitario_Liquido_Tributavel, 2);
+            gradePedido.Valor_Total_Liquido = Math.Round(gradePedido.Quantidade * itemPedido.Valor_Unitario_Com_Desconto, 2);
+            gradePedido.Valor_Total_Descontos = gradePedido.Valor_Total_Bruto - gradePedido.Valor_Total_Liquido;
             repositorio.Salva(gradePedido);
             ListarGradePedido(pPedidoCadastroModel);
             return Json(JsonHelper.ConverterParaJson(pPedidoCadastroModel));

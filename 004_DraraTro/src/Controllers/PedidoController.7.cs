@@ -168,6 +168,30 @@ namespace DraraTro.Controllers
         public JsonResult GetPedidoImpressao(PedidoCadastroModel pPedidoCadastroModel)
         {
             PedidoImpressaoModel modelo = new PedidoImpressaoModel();
+            COM_Pedido_Venda pedido = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
+            if (pedido != null)
+            {
+                PES_Filial filial = pedido.Filial_Venda;
+                modelo.nomefilial = filial.Nome_Fantasia;
+                modelo.cnpj = filial.Cnpj;
+                modelo.endereco = string.Join(" ", new[] { filial.Logradouro, filial.Endereco_Numero, filial.Bairro,
+                    filial.Cidade != null ? filial.Cidade.Nome : null, filial.Cidade != null && filial.Cidade.Uf != null ? filial.Cidade.Uf.Uf : null }.Where(x => !string.IsNullOrEmpty(x)));
+                modelo.fone = filial.Fone1_Ddd + filial.Fone1_Numero;
+                modelo.codigo = pedido.Nsu.ToString();
+                modelo.atendente = usuarioLogado.Nome;
+                modelo.valorsubtotal = string.Format("{0:#.00}", pedido.ValorTotalBrutoPedido);
+                modelo.valortotal = string.Format("{0:#.00}", pedido.ValorTotalPedido);
+
+                foreach (var item in pedido.ItensPedidoVenda.Where(x => x.Cancelado == false).OrderBy(x => x.Sequencia_Item))
+                {
+                    PedidoItemImpressaoModel data = new PedidoItemImpressaoModel();
+                    data.descricao = item.Produto.Nome;
+                    data.qtde = item.QuantidadeItem.ToString();
+                    data.desconto = item.GradePedidoVenda.Sum(x => x.Valor_Total_Descontos).ToString();
+                    data.valor = string.Format("{0:#.00}", item.ValorTotalComDescontoItem);
+                    modelo.list.Add(data);
+                }
+            }
 
             return Json(DraraTro.Helpers.JsonHelper.ConverterParaJson(modelo));
         }
