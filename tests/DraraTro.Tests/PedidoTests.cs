@@ -184,14 +184,14 @@ namespace DraraTro.Tests
             var partes = new[] { "100", "101", "102" }.Select(p => new { idProduto = p, idVariacao = "1", quantidade = "0,33" });
             m = Chamar(nav, "AdicionarListaItensDivisao", m, new { listaItensDivisao = partes });
             Assert.Equal(new[] { "6/3 Pizza Marguerita|2|108,00", "Refrigerante Lata|1|6,50", "Queijo Colonial|0,75|30,00",
-                "1/3 Pizza Calabresa + 1/3 Pizza Marguerita + 1/3 Pizza Portuguesa|1,00|60,00" }, Itens(m));
-            Assert.Equal("204,50", (string)m["pedidoTotal"]);
+                "1/3 Pizza Calabresa + 1/3 Pizza Marguerita + 1/3 Pizza Portuguesa|1,00|57,00" }, Itens(m));
+            Assert.Equal("201,50", (string)m["pedidoTotal"]);
 
             var refrigerante = m["listaItensPedido"][1];
             string gradeRefrigerante = "select quantidade || '|' || quantidade_tributavel || '|' || valor_total_bruto || '|' || valor_total_liquido || '|' || valor_total_descontos " +
                 "from grade_pedido_venda where id_pedido_venda = " + m["idPedido"] + " and sequencia_item = " + refrigerante["sequenciaItem"];
             var operacao = new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 1 };
-            Assert.Equal("211,00", (string)Chamar(nav, "AtualizarQuantidadeValor", m, operacao)["pedidoTotal"]);
+            Assert.Equal("208,00", (string)Chamar(nav, "AtualizarQuantidadeValor", m, operacao)["pedidoTotal"]);
             Assert.Equal("2.000|2.000|13.00|13.00|0.00", Sql(gradeRefrigerante));
             m = Chamar(nav, "AtualizarQuantidadeValor", m, new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 2 });
             m = Chamar(nav, "AtualizarQuantidadeValor", m, new { IdProduto = 103, sequencia = refrigerante["sequenciaItem"], operacao = 2 });
@@ -199,7 +199,7 @@ namespace DraraTro.Tests
             Assert.Equal("1.000|1.000|6.50|6.50|0.00", Sql(gradeRefrigerante));
             m = Chamar(nav, "RemoverProdutoPedido", m, new { IdProduto = 104, sequenciaAgrupamento = m["listaItensPedido"][2]["sequenciaAgrupamento"] });
             Assert.Equal(3, m["listaItensPedido"].Count());
-            Assert.Equal("174,50", (string)m["pedidoTotal"]);
+            Assert.Equal("171,50", (string)m["pedidoTotal"]);
 
             m = Chamar(nav, "CarregarItemPedidoDesconto", m, new { idItem = 101, sequenciaItem = m["listaItensPedido"][0]["sequenciaItem"] });
             Assert.Equal(54m, (decimal)m["itemDesconto"]["valorUnitarioBruto"]);
@@ -218,7 +218,8 @@ namespace DraraTro.Tests
             m["itemDesconto"]["valorUnitarioLiquido"] = 5.5;
             m = Chamar(nav, "AdicionarDescontoItemPedido", m, new { sequenciaItemPedido = refrigerante["sequenciaItem"] });
             Assert.Equal("3.000|3.000|19.50|16.50|3.00", Sql(gradeRefrigerante));
-            Assert.Equal("173,70", (string)m["pedidoTotal"]);
+            Assert.Equal("170,70", (string)m["pedidoTotal"]);
+            Assert.Equal("170.70", Sql("select sum(valor_total_liquido) from grade_pedido_venda where id_pedido_venda = " + m["idPedido"]));
 
             var dividido = m["listaItensPedido"].Last();
             var carregado = Chamar(nav, "CarregarItemPedidoObservacao", m, new { idItem = 100, sequenciaItem = dividido["sequenciaItem"], nomeItem = "Pizza Calabresa" });

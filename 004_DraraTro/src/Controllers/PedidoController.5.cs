@@ -35,14 +35,9 @@ namespace DraraTro.Controllers
                               SequenciaItem = j.First().Sequencia_Item,
                               SequenciaAgrupamento = j.First().Sequencia_Agrupamento.ToString(),
                               Quantidade = j.Sum(xj => xj.Quantidade).ToString(),
-                              Preco = (repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == j.First().Pedido_Venda && x.Sequencia_Item == j.First().Sequencia_Item && x.Cancelado == false)
-                              .FirstOrDefault().Valor_Unitario).ToString("n2"),
-                              PrecoTotal = (j.Sum(xj => xj.Quantidade)
-                              * (repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == j.First().Pedido_Venda && x.Sequencia_Item == j.First().Sequencia_Item && x.Cancelado == false)
-                              .FirstOrDefault().Valor_Unitario)).ToString("n2"),
-                              PrecoTotalDecimal = j.Sum(xj => xj.Quantidade)
-                              * (repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == j.First().Pedido_Venda && x.Sequencia_Item == j.First().Sequencia_Item && x.Cancelado == false)
-                              .FirstOrDefault().Valor_Unitario),
+                              Preco = (j.Sum(xj => xj.Valor_Total_Bruto) / j.Sum(xj => xj.Quantidade)).ToString("n2"),
+                              PrecoTotal = j.Sum(xj => xj.Valor_Total_Bruto).ToString("n2"),
+                              PrecoTotalDecimal = j.Sum(xj => xj.Valor_Total_Bruto),
                               NomeItem = string.Join(" + ", j.Select(i => ((i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes > 0 && 
                               Math.Round((i.Quantidade * 100) / decimal.Parse((100 / i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())) /
                               i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes != 1) ? Math.Round((i.Quantidade * 100) / decimal.Parse((100 / i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes).ToString())).ToString() + "/" + i.ProdutoVariacao.Produto.Hierarquia_Produto.Quantidade_Partes.ToString() + " " : " ") + i.ProdutoVariacao.Produto.Nome))
