@@ -1,10 +1,8 @@
 using SyveVio.Dominio.Entidade.Comercial;
 using SyveVio.Dominio.Entidades.Comercial;
-using SyveVio.Dominio.Entidade.Sistema;
 using SyveVio.Dominio.Entidades.Pessoas;
 using SyveVio.Dominio.Entidades.Sistema;
 using SyveVio.Relatorio.Comanda;
-using DraraTro.Helpers;
 using DraraTro.ReportViewer;
 using Microsoft.Reporting.WebForms;
 using System;
@@ -260,25 +258,10 @@ namespace DraraTro.Controllers
             return reportViewer;
         }
 
+        // The printer rule is the delivery order's, read through this controller's own repository.
         private SIS_Impressoras ImpressoraRN(SIS_Impressoras impressora, COM_Setor setor, bool impressaoFechamento)
         {
-            var usuario = UsuarioHelper.UsuarioLogado;
-            IQueryable<SIS_Usuario_Impressora> listaUsuarioImpressora = repositorio.Consulta<SIS_Usuario_Impressora>(x => x.Usuario == usuario);
-            //Se não existir impressora definida pelo operador ou usuário, será verificada a impressora principal
-
-            if (impressaoFechamento)
-                listaUsuarioImpressora = listaUsuarioImpressora.Where(x => x.Principal == true);
-            else
-                listaUsuarioImpressora = listaUsuarioImpressora.Where(x => x.Setor == setor);
-
-            SIS_Usuario_Impressora impressoraUsuario = listaUsuarioImpressora.FirstOrDefault();
-
-            if (impressoraUsuario != null)
-            {
-                impressora = impressoraUsuario.Impressora;
-            }
-
-            return impressora;
+            return PedidoController.ImpressoraRN(repositorio, impressora, setor, impressaoFechamento);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace DraraTro.Controllers
                 var impressora = repositorio.Consulta<SIS_Impressoras>(x => x.Principal == true).FirstOrDefault();
 
                 //Se houver impressora definida para o usuário, ela será usada
-                impressora = ImpressoraRN(impressora, null, true);
+                impressora = ImpressoraRN(repositorio, impressora, null, true);
 
                 if (impressora != null)
                 {
@@ -326,7 +326,7 @@ namespace DraraTro.Controllers
 
         }
 
-        private SIS_Impressoras ImpressoraRN(SIS_Impressoras impressora, COM_Setor setor, bool impressaoFechamento)
+        internal static SIS_Impressoras ImpressoraRN(IRepositorio<IEntidade> repositorio, SIS_Impressoras impressora, COM_Setor setor, bool impressaoFechamento)
         {
             var usuario = UsuarioHelper.UsuarioLogado;
             IQueryable<SIS_Usuario_Impressora> listaUsuarioImpressora = repositorio.Consulta<SIS_Usuario_Impressora>(x => x.Usuario == usuario);
