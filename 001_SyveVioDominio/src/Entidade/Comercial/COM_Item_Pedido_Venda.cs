@@ -69,8 +69,8 @@ namespace SyveVio.Dominio.Entidade.Comercial
         }
 
         /// <summary>
-        /// Remaining quantity still to deliver. Whatever was invoiced or sold at the till is
-        /// subtracted from this item's own quantity.
+        /// Remaining quantity still to deliver. Whatever of this item's product was invoiced or sold
+        /// at the till is subtracted from this item's own quantity.
         /// </summary>
         public virtual decimal SaldoItem
         {
@@ -79,24 +79,22 @@ namespace SyveVio.Dominio.Entidade.Comercial
                 decimal qtdeNota = 0;
                 decimal qtdeCupom = 0;
                 
-                // The invoice sum adds up every item line of every linked invoice, with no filter
-                // by product. On orders with several items it can take more than this item's
-                // share.
+                // The invoice sum adds up the lines of this item's product on every linked invoice.
                 if(Pedido_Venda.NotasFiscaisPedidoVenda.Count() > 0)
                 {
                     foreach (var nota in Pedido_Venda.NotasFiscaisPedidoVenda)
                     {
-                        qtdeNota = qtdeNota + nota.Nota_Fiscal.ItensNotaFiscal.Sum(x => x.Quantidade_Primaria);   
+                        qtdeNota = qtdeNota + nota.Nota_Fiscal.ItensNotaFiscal.Where(x => x.Produto.Id_Produto == Produto.Id_Produto).Sum(x => x.Quantidade_Primaria);   
                     }
                 }
 
                 if (Pedido_Venda.OperacoesPdvPedidoVenda.Count() > 0)
                 {
-                    // Cancelled till items are left out. The order's till operations are counted
-                    // without checking their own Cancelado flag.
+                    // Only this product's till items count, cancelled ones left out. The order's till
+                    // operations are counted without checking their own Cancelado flag.
                     foreach (var cupom in Pedido_Venda.OperacoesPdvPedidoVenda)
                     {
-                        qtdeCupom = qtdeCupom + cupom.Operacao.ItensOperacao.Where(x=> x.Cancelado == false).Sum(x => x.Quantidade_Primaria);
+                        qtdeCupom = qtdeCupom + cupom.Operacao.ItensOperacao.Where(x=> x.Cancelado == false && x.Produto.Id_Produto == Produto.Id_Produto).Sum(x => x.Quantidade_Primaria);
                     }
                 }
 
@@ -169,9 +167,8 @@ namespace SyveVio.Dominio.Entidade.Comercial
         {
             get
             {
-                // Takes the unit from the first grade row only. With no rows, FirstOrDefault
-                // returns null and the property access throws.
-                return GradePedidoVenda.FirstOrDefault().Sigla_Unidade_Logistica;
+                // Takes the unit from the first grade row only; null while there are no rows.
+                return GradePedidoVenda.Select(x => x.Sigla_Unidade_Logistica).FirstOrDefault();
             }
         }
 

@@ -12,8 +12,9 @@ namespace SyveVio.Dominio.Entidade.Comercial
 
         public override bool Equals(object obj)
         {
+            var outro = obj as COM_Pedido_Venda_Nota_Fiscal;
             return
-                base.Equals(obj);
+                outro != null && outro.Nota_Fiscal.Id_Nota_Fiscal == Nota_Fiscal.Id_Nota_Fiscal && outro.Pedido_Venda.Id_Pedido_Venda == Pedido_Venda.Id_Pedido_Venda;
         }
 
         /// <summary>

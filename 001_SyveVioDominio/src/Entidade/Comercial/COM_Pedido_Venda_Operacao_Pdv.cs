@@ -12,8 +12,9 @@ namespace SyveVio.Dominio.Entidade.Comercial
 
         public override bool Equals(object obj)
         {
+            var outro = obj as COM_Pedido_Venda_Operacao_Pdv;
             return
-                base.Equals(obj);
+                outro != null && outro.Operacao.Id_Operacao == Operacao.Id_Operacao && outro.Pedido_Venda.Id_Pedido_Venda == Pedido_Venda.Id_Pedido_Venda;
         }
 
         /// <summary>

@@ -106,13 +106,13 @@ namespace SyveVio.Dominio.Entidade.Fiscal
         }
 
         /// <summary>
-        /// The hash combines the line sequence with the owning invoice id. Nota_Fiscal must be set
-        /// before this is called, or it throws NullReferenceException. Changing either value after
-        /// the line is placed in a hashed set moves it to a different bucket.
+        /// The hash combines the line sequence with the owning invoice id, 0 while no invoice is
+        /// set. Changing either value after the line is placed in a hashed set moves it to a
+        /// different bucket.
         /// </summary>
         public override int GetHashCode()
         {
-            return Sequencia_Item_Nota_Fiscal.GetHashCode() ^ Nota_Fiscal.Id_Nota_Fiscal.GetHashCode();
+            return Sequencia_Item_Nota_Fiscal.GetHashCode() ^ (Nota_Fiscal != null ? Nota_Fiscal.Id_Nota_Fiscal.GetHashCode() : 0);
         }
 
         public virtual String Pedido_Codigo { get; set; }

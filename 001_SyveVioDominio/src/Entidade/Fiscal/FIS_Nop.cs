@@ -131,14 +131,14 @@ namespace SyveVio.Dominio.Entidade.Fiscal
         {
             get
             {
-                // Anything not starting with "1" or "2" counts as an exit, including codes
+                // Anything not starting with "1", "2" or "3" counts as an exit, including codes
                 // starting with letters or other digits.
                 var operacaoNop = TipoOperacaoNop.Saida;
                 // Throws NullReferenceException when Codigo_Nop is null, unlike ToString which
                 // tolerates it. StartsWith here uses the current culture comparison.
-                if (Codigo_Nop.StartsWith("1") || Codigo_Nop.StartsWith("2"))
+                if (Codigo_Nop.StartsWith("1") || Codigo_Nop.StartsWith("2") || Codigo_Nop.StartsWith("3"))
                 {
-                    // Codes such as "1102" or "2102" become Entrada; "5102" stays Saida.
+                    // Codes such as "1102", "2102" or "3102" become Entrada; "5102" stays Saida.
                     operacaoNop = TipoOperacaoNop.Entrada;
                 }
                 return operacaoNop;

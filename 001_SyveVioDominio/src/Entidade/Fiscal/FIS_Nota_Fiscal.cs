@@ -215,16 +215,14 @@ namespace SyveVio.Dominio.Entidade.Fiscal
         #region Métodos
 
         /// <summary>
-        /// The duplicate check reads item.Nota_Fiscal.Id_Nota_Fiscal before the item is attached,
-        /// so the caller must set Nota_Fiscal first or a NullReferenceException is thrown. Every
-        /// line already in the list also needs a Nota_Fiscal. A line is a duplicate when it has the
-        /// same invoice id and the same Sequencia_Item_Nota_Fiscal. Duplicates are ignored without
+        /// Every line already in the list needs a Nota_Fiscal. A line is a duplicate when a line of
+        /// this invoice has the same Sequencia_Item_Nota_Fiscal. Duplicates are ignored without
         /// any error.
         /// </summary>
         public virtual void AdicionarItemNotaFiscal(FIS_Item_Nota_Fiscal item)
         {
             FIS_Item_Nota_Fiscal itemAux = ItensNotaFiscal.Where(x =>
-                x.Nota_Fiscal.Id_Nota_Fiscal == item.Nota_Fiscal.Id_Nota_Fiscal &&
+                x.Nota_Fiscal.Id_Nota_Fiscal == Id_Nota_Fiscal &&
                 x.Sequencia_Item_Nota_Fiscal == item.Sequencia_Item_Nota_Fiscal).FirstOrDefault();
 
             if (itemAux != null)
@@ -238,11 +236,11 @@ namespace SyveVio.Dominio.Entidade.Fiscal
 
         /// <summary>
         /// This follows the same rule as AdicionarItemNotaFiscal, keyed on invoice id and
-        /// Sequencia_Fatura_Nota_Fiscal. fatura.Nota_Fiscal must already be set before the call.
+        /// Sequencia_Fatura_Nota_Fiscal.
         /// </summary>
         public virtual void AdicionarFatura(FIS_Fatura_Nota_Fiscal fatura)
         {
-            FIS_Fatura_Nota_Fiscal itemAux = FaturasNotaFiscal.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == fatura.Nota_Fiscal.Id_Nota_Fiscal && x.Sequencia_Fatura_Nota_Fiscal == fatura.Sequencia_Fatura_Nota_Fiscal).FirstOrDefault();
+            FIS_Fatura_Nota_Fiscal itemAux = FaturasNotaFiscal.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == Id_Nota_Fiscal && x.Sequencia_Fatura_Nota_Fiscal == fatura.Sequencia_Fatura_Nota_Fiscal).FirstOrDefault();
 
             if (itemAux != null)
                 return;
@@ -253,12 +251,11 @@ namespace SyveVio.Dominio.Entidade.Fiscal
 
         /// <summary>
         /// Notes are treated as duplicates when they have the same invoice id and exactly the same
-        /// Texto, using a case-sensitive ordinal string comparison. infoComplementar.Nota_Fiscal
-        /// must already be set before the call.
+        /// Texto, using a case-sensitive ordinal string comparison.
         /// </summary>
         public virtual void AdicionarInfoComplementar(FIS_Informacao_Complementar_Nota_Fiscal infoComplementar)
         {
-            FIS_Informacao_Complementar_Nota_Fiscal infooAux = InformacoesComplementares.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == infoComplementar.Nota_Fiscal.Id_Nota_Fiscal && x.Texto == infoComplementar.Texto).FirstOrDefault();
+            FIS_Informacao_Complementar_Nota_Fiscal infooAux = InformacoesComplementares.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == Id_Nota_Fiscal && x.Texto == infoComplementar.Texto).FirstOrDefault();
 
             if (infooAux != null)
                 return;

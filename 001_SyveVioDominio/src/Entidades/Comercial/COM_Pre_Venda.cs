@@ -128,18 +128,14 @@ namespace SyveVio.Dominio.Entidades.Comercial
         public virtual COM_Mesa Mesa { get; set; }
 
         /// <summary>
-        /// Adiciona um item a lista de itens, caso a lista ainda não tenha item
-        /// da mesma pré-venda.
+        /// Adiciona um item a lista de itens, caso a lista ainda não tenha
+        /// esse item.
         /// </summary>
         /// <param name="item">Item da pré-venda</param>
         public virtual void AdicionarItemPreVenda(COM_Item_Pre_Venda item)
         {
-            // The duplicate test compares the Pre_Venda id of items already in the list with the
-            // incoming item's Pre_Venda id, not the items themselves, so once any item of a given
-            // pre-sale is present, further items of that pre-sale are dropped without notice. The
-            // incoming item's Pre_Venda must be set beforehand, and every listed item must have
-            // one, or this line throws NullReferenceException.
-            if (ItensPreVenda.Where(x => x.Pre_Venda.Id_Pre_Venda == item.Pre_Venda.Id_Pre_Venda).FirstOrDefault() != null)
+            // Only the same item already in the list is left out; every other item is added.
+            if (ItensPreVenda.Where(x => x == item).FirstOrDefault() != null)
             {
                 return;
             }

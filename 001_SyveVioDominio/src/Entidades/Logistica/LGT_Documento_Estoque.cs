@@ -42,14 +42,12 @@ namespace SyveVio.Dominio.Entidades.Logistica
         public virtual short? Id_Local_Estoque_Contrapartida { get; set; }
         public virtual IList<LGT_Item_Documento_Estoque> ItensDocumentoEstoque { get; set; }
         /// <summary>
-        /// Adds the item only if no item with the same document id and Sequencia_Item is already in
+        /// Adds the item only if no item of this document with the same Sequencia_Item is already in
         /// the list. A duplicate is ignored without any error.
         /// </summary>
         public virtual void AdicionarItemDocumentoEstoque(LGT_Item_Documento_Estoque item)
         {
-            // Reads item.Documento_Estoque before it is reassigned, so the incoming item must
-            // already carry a document. Otherwise the comparison throws.
-            if (this.ItensDocumentoEstoque.Where(x => x.Documento_Estoque.Id_Documento_Estoque == item.Documento_Estoque.Id_Documento_Estoque && x.Sequencia_Item == item.Sequencia_Item).FirstOrDefault() == null)
+            if (this.ItensDocumentoEstoque.Where(x => x.Documento_Estoque.Id_Documento_Estoque == this.Id_Documento_Estoque && x.Sequencia_Item == item.Sequencia_Item).FirstOrDefault() == null)
             {
                 // Points the item back at this document so both sides of the relation agree.
                 item.Documento_Estoque = this;

@@ -37,8 +37,8 @@ namespace SyveVio.Dominio.Entidades.Sistema
 
         public override bool Equals(object obj)
         {
-
-            return base.Equals(obj);
+            var outro = obj as SIS_Permissao_Acesso_Perfil_Usuario;
+            return outro != null && outro.Id_Perfil_Usuario == Id_Perfil_Usuario && outro.Id_Permissao_Acesso == Id_Permissao_Acesso;
         }
 
         /// <summary>

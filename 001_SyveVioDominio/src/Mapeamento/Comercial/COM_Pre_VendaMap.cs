@@ -35,7 +35,7 @@ namespace SyveVio.Dominio.Mapeamento.Comercial
             Map(x => x.Entregue, "entregue").Default("True").Not.Nullable();
             // This default is text built once, when the mapping is constructed. It does not hold
             // the insert time of each row.
-            Map(x => x.Data_Final_Entrega, "data_final_entrega").Default(System.DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+            Map(x => x.Data_Final_Entrega, "data_final_entrega").Default(System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
             Map(x => x.Percentual_Taxa_Servico, "percentual_taxa_servico").Nullable();
             Map(x => x.Valor_Taxa_Servico, "valor_taxa_servico").Nullable();
             Map(x => x.Observacoes, "observacoes");
