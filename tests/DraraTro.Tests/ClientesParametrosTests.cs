@@ -46,7 +46,10 @@ namespace DraraTro.Tests
             nav.PostForm("/Clientes/Editar", ("__RequestVerificationToken", Token(editar)), ("Id", id), ("Nome", nome), ("Bairro", "Lourdes"));
             Assert.Equal("Lourdes|1", Site.Sql("select bairro || '|' || id_empresa from cliente where id_cliente = " + id));
 
-            Assert.Equal(HttpStatusCode.Redirect, nav.Get("/Clientes/Excluir/" + id).StatusCode);
+            // A link or a page that only asks for the address deletes nothing; the list's own form does.
+            Assert.NotEqual(HttpStatusCode.Redirect, nav.Get("/Clientes/Excluir/" + id).StatusCode);
+            Assert.Equal("1", Site.Sql("select count(*) from cliente where id_cliente = " + id));
+            Assert.Equal(HttpStatusCode.Redirect, nav.PostForm("/Clientes/Excluir/" + id, ("__RequestVerificationToken", Token(Lista(nav, "/Clientes/Index")))).StatusCode);
             Assert.Equal("0", Site.Sql("select count(*) from cliente where id_cliente = " + id));
         }
 
@@ -78,6 +81,25 @@ namespace DraraTro.Tests
                 ("Id", "82"), ("Nome", ""), ("Bairro", "Centro"));
             Assert.Equal(HttpStatusCode.InternalServerError, editar.StatusCode);
             Assert.Equal("Cliente Nomeado", Site.Sql("select nome from cliente where id_cliente = 82"));
+        }
+
+        [Fact]
+        public void ParametrosRelatorio_SemLogin_CriarEEditarVaoAoLogin_NadaGrava()
+        {
+            var anonimo = new Navegador();
+            if (!Site.Conectado)
+                anonimo.ConfigurarConexao();
+            // A form token of a page open to anyone.
+            string token = Token(anonimo.Pagina("/Clientes/Criar"));
+            const string gravado = "select count(*) || '|' || coalesce(max(id_parametros_relatorio), 0) || '|' || (select string_agg(id_parametros_relatorio || '-' || id_filial, ',' " +
+                "order by id_parametros_relatorio, id_filial) from parametros_relatorio_filial) from parametros_relatorio";
+            string antes = Site.Sql(gravado);
+            foreach (var (caminho, id) in new[] { ("/ParametrosRelatorio/Criar", "0"), ("/ParametrosRelatorio/Editar", Site.Sql("select coalesce(max(id_parametros_relatorio), 0) from parametros_relatorio")) })
+            {
+                var resposta = anonimo.PostForm(caminho, ("__RequestVerificationToken", token), ("Id", id), ("FilialIds", "1"), ("PontoVendaIds", "1"));
+                Assert.StartsWith("/Usuario/Login", resposta.Headers.Location.OriginalString);
+            }
+            Assert.Equal(antes, Site.Sql(gravado));
         }
 
         [Fact]

@@ -111,6 +111,8 @@ namespace DraraTro.Tests
             Assert.Equal("Caixa Praia", (string)modelo["vendedor"]["nome"]);
             modelo["dataInicial"] = modelo["dataFinal"] = "2026-01-10";
             Assert.Equal(new[] { "604", "600" }, Codigos(Consulta(nav, "ConsultarComandas", modelo)));
+            // The seller counts on the session that signed them in only.
+            Assert.Equal("O vendedor não pode consultar as comandas", (string)Consulta(new Navegador().Entrar(), "ConsultarComandas", modelo)["listaErros"][0]);
         }
 
         [Fact]
@@ -162,6 +164,25 @@ namespace DraraTro.Tests
         }
 
         [Fact]
+        public void EnviarAosSetores_ItemSemImpressoraSegueParaImprimir()
+        {
+            string codigo = Codigo("P");
+            int id = NovaComanda(codigo, null, 100, 103);
+            Sql("update item_pre_venda set imprimir = true where id_pre_venda = " + id + "; update setor set id_impressora = null where id_setor = 101");
+            try
+            {
+                var inicio = DateTime.Now.AddSeconds(-1);
+                Assert.Null(Caixa().Post("/Comanda/ImprimirComandaThread", new JObject { ["pComandaModel"] = new JObject { ["comandaId"] = id } }));
+                Assert.Equal("comanda_cozinha", Impressoes(inicio, "Comanda " + codigo, 1).Single().Fila);
+            }
+            finally
+            {
+                Sql("update setor set id_impressora = 101 where id_setor = 101");
+            }
+            Assert.Equal("100 false;103 true", Sql("select string_agg(id_produto || ' ' || imprimir, ';' order by id_produto) from item_pre_venda where id_pre_venda = " + id));
+        }
+
+        [Fact]
         public void TransferirItens_MarcadosVaoParaComandaNova_OrigemSegueComORestante()
         {
             string origem = Codigo("O"), destino = Codigo("N");
@@ -175,6 +196,11 @@ namespace DraraTro.Tests
             Assert.Equal(new[] { "Pizza Calabresa Grande", "Refrigerante Lata Diversos" }, modelo["listaItensComanda"].Select(i => (string)i["nomeItem"]).OrderBy(n => n));
             modelo["listaItensComanda"].First(i => ((string)i["nomeItem"]).StartsWith("Pizza"))["selecionado"] = true;
             modelo["codigoLocalizadorNovo"] = destino;
+            Assert.Equal("Este usuário não tem permissão para transferir itens", (string)Transferencia(new Navegador().Entrar(), "CarregarComandaOriginal", modelo)["listaErros"].Single());
+            Assert.Equal("Este usuário não tem permissão para transferir itens", (string)Transferencia(new Navegador().Entrar(), "TransferirItens", modelo)["listaErros"].Single());
+            // An item of another tab in the list is not moved.
+            string itemDeOutra = Sql("select id_item_pre_venda from item_pre_venda where id_pre_venda = " + NovaComanda(Codigo("X"), null, 101));
+            ((JArray)modelo["listaItensComanda"]).Add(new JObject { ["idItemComanda"] = int.Parse(itemDeOutra), ["selecionado"] = true });
             var resposta = Transferencia(nav, "TransferirItens", modelo);
             Assert.Equal("Itens transferidos com sucesso", (string)resposta["mensagemSucesso"]);
             Assert.Empty(resposta["listaItensComanda"]);
@@ -183,6 +209,7 @@ namespace DraraTro.Tests
                 "from pre_venda p join item_pre_venda i using (id_pre_venda) where not i.cancelado and p.codigo_localizador = '" + destino + "' group by p.situacao, p.id_filial"));
             Assert.Equal("1|100 true;103 false", Sql("select p.situacao || '|' || string_agg(i.id_produto || ' ' || i.cancelado, ';' order by i.id_produto) " +
                 "from pre_venda p join item_pre_venda i using (id_pre_venda) where p.id_pre_venda = " + idOrigem + " group by p.situacao"));
+            Assert.Equal("f", Sql("select cancelado from item_pre_venda where id_item_pre_venda = " + itemDeOutra));
 
             var fim = Transferencia(nav, "FinalizarEdicaoTransferenciaItens", modelo);
             Assert.Null((string)fim["codigoLocalizadorOriginal"]);
@@ -224,7 +251,11 @@ namespace DraraTro.Tests
             Assert.Equal(codigo + "|60", comanda["codigoLocalizador"] + "|" + (decimal)comanda["total"]);
 
             comanda["selecionado"] = true;
+            // Another branch has a table 604 too, found first by its code alone.
+            Sql("delete from mesa where id_mesa = 9604; insert into mesa (id_mesa, codigo_mesa, descricao, situacao, ativa, id_filial) values (9604, 604, 'Mesa 604', 'Livre', true, 1);" +
+                "update mesa set descricao = descricao where id_mesa = 604");
             var resposta = Transferencia(nav, "TransferirComandas", mesas);
+            Sql("delete from mesa where id_mesa = 9604");
             Assert.Equal("Comandas transferidas com sucesso", (string)resposta["mensagemSucesso"]);
             Assert.Equal("604", Sql("select id_mesa from pre_venda where id_pre_venda = " + id));
             Assert.Equal("Livre|Ocupada", Sql("select string_agg(situacao, '|' order by id_mesa) from mesa where id_mesa in (601, 604)"));
@@ -250,6 +281,12 @@ namespace DraraTro.Tests
 
             modelo["usuarioTransferencia"] = new JObject { ["login"] = "caixa", ["senha"] = "caixa" };
             mesas["usuarioTransferencia"] = Chamar(nav, "AutenticarVendedorTransferencia", "pComandaModel", modelo)["usuarioTransferencia"];
+            // The user counts on the session that signed them in only, for loading and for moving.
+            var outraSessao = new Navegador().Entrar();
+            Assert.Equal("Este usuário não tem permissão para transferir comandas", (string)Transferencia(outraSessao, "CarregarMesaOriginal", mesas)["listaErros"].Single());
+            var mesaOcupada = new JObject { ["usuarioTransferencia"] = mesas["usuarioTransferencia"], ["codigoMesaNova"] = "601",
+                ["listaComandas"] = new JArray(new JObject { ["id"] = 600, ["selecionado"] = true }) };
+            Assert.Equal("Este usuário não tem permissão para transferir comandas", (string)Transferencia(outraSessao, "TransferirComandas", mesaOcupada)["listaErros"].Single());
             foreach (var (original, nova, erro) in new[] { ("600", "100", "Informe mesas que sejam da mesma filial! "), ("602", "601", "A mesa não esta em uso.") })
             {
                 mesas["codigoMesaOriginal"] = original;

@@ -80,6 +80,12 @@ namespace DraraTro.Tests
             Assert.Equal("Atendente Centro", (string)modelo["vendedor"]["nome"]);
             Assert.True((bool)modelo["vendedor"]["permissao"]["podeCancelar"]);
 
+            // Only the session that signed the seller in opens tabs as that seller, in the seller's branch.
+            var deOutraSessao = (JObject)modelo.DeepClone();
+            deOutraSessao["comandaCodigoBusca"] = Codigo("S");
+            Assert.NotEmpty(Chamar(admin, "CarregarDadosComanda", deOutraSessao)["listaErros"]);
+            Assert.Equal("0", Sql("select count(*) from pre_venda where codigo_localizador = '" + deOutraSessao["comandaCodigoBusca"] + "'"));
+
             string codigo = Codigo("A");
             modelo["comandaCodigoBusca"] = codigo;
             modelo = Chamar(nav, "CarregarDadosComanda", modelo);
@@ -97,6 +103,7 @@ namespace DraraTro.Tests
             modelo = Chamar(nav, "SalvarMesaComanda", modelo);
             Assert.Equal(102, (int)modelo["mesa"]["codigoMesa"]);
             Assert.Equal("Ocupada", Sql("select situacao from mesa where id_mesa = 102"));
+            Assert.Equal("0", Sql("select count(*) from mesa where codigo_mesa = 0"));
             modelo["mesa"]["id"] = 103;
             Chamar(nav, "SalvarMesaComanda", modelo);
             Assert.Equal("103", Sql("select id_mesa from pre_venda where id_pre_venda = " + id));

@@ -1,5 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -45,6 +49,7 @@ namespace DraraTro.Tests
             cadastro["codigoMesa"] = 90;
             cadastro["descricao"] = "Mesa do jardim";
             cadastro["filialUsuario"] = "1";
+            cadastro["situacao"] = "3";
             Assert.Equal("Mesa cadastrada com sucesso!", (string)nav.Post("/Mesa/SalvarMesa", cadastro)["mensagemSucesso"]);
             string id = Site.Sql("select id_mesa from mesa where codigo_mesa = 90");
 
@@ -56,6 +61,8 @@ namespace DraraTro.Tests
 
             var consulta = nav.Post("/Mesa/ConsultarMesas", new { codigo = 90, situacao = "0", ativa = true, filialUsuario = "1" });
             Assert.Equal("Jardim", (string)consulta["listaMesa"].Single()["descricao"]);
+            // Listed with no tab on it, the reserved table stays reserved.
+            Assert.Equal("Reservada", Site.Sql("select situacao from mesa where codigo_mesa = 90"));
 
             Assert.Equal("Mesa desativada com sucesso!", (string)nav.Post("/Mesa/DesativarMesa", new { id = int.Parse(id) })["mensagemSucesso"]);
             Assert.Empty(nav.Post("/Mesa/ConsultarMesas", consulta)["listaMesa"]);
@@ -75,6 +82,30 @@ namespace DraraTro.Tests
             tela.Escrever("codigoMesa", "91").Escrever("descricao", "Outra").Escrever("filialUsuario", "Restaurante Modelo Ltda").Clicar("Salvar");
             Assert.Equal("Já existe uma mesa cadastrada com o código informado", tela.Texto("mensagens"));
             Assert.Equal("Mesa cadastrada com sucesso!", tela.Escrever("codigoMesa", "88").Clicar("Salvar").Texto("mensagens"));
+        }
+
+        [Fact]
+        public void SemLogin_OuForaDaFilialDoUsuario_MesaSetorEItemNaoMudam()
+        {
+            CriarMesa(496, situacao: 1);
+            var anonimo = new Navegador();
+            if (!Site.Conectado)
+                anonimo.ConfigurarConexao();
+            foreach (var (caminho, dados) in new (string, object)[] { ("/Mesa/DesativarMesa", new { id = 496 }),
+                ("/Mesa/SalvarMesa", new { idMesa = 496, codigoMesa = 96, descricao = "Alterada", situacao = "1", ativa = true, filialUsuario = "1" }),
+                ("/Setor/DesativarSetor", new { id_Setor = 31 }), ("/Setor/AtualizarSituacaoComandaItem", new { id_ComandaItem = 788, situacao = 3 }) })
+            {
+                var resposta = anonimo.Http.PostAsync(caminho, new StringContent(JsonConvert.SerializeObject(dados), Encoding.UTF8, "application/json")).Result;
+                Assert.Equal(HttpStatusCode.Redirect, resposta.StatusCode);
+                Assert.StartsWith("/Usuario/Login", resposta.Headers.Location.OriginalString);
+            }
+
+            var nav = new Navegador().Entrar();
+            var resposta100 = nav.Post("/Mesa/SalvarMesa", new { codigoMesa = 97, descricao = "Outra filial", situacao = "1", ativa = true, filialUsuario = "100" });
+            Assert.Equal("Filial não autorizada para o usuário", (string)resposta100["listaErros"].Single());
+            Assert.Equal("Situação do item inválida", (string)nav.Post("/Setor/AtualizarSituacaoComandaItem", new { id_ComandaItem = 788, situacao = 9 })["listaErros"].Single());
+            Assert.Equal("true|Mesa 96|true|Aberto|0", Site.Sql("select m.ativa || '|' || m.descricao || '|' || s.ativo || '|' || i.situacao || '|' || " +
+                "(select count(*) from mesa where codigo_mesa = 97) from mesa m, setor s, item_pre_venda i where m.id_mesa = 496 and s.id_setor = 31 and i.id_item_pre_venda = 788"));
         }
 
         [Fact]
@@ -165,11 +196,13 @@ namespace DraraTro.Tests
         {
             CriarMesa(495, situacao: 1, cadastro: "current_date - 10 + time '12:00'");
             var nav = new Navegador().Entrar();
-            int Itens(int inicio, int fim) => nav.Post("/Setor/ConsultarSetoresItens",
-                new { dataConsultaIni = Data(inicio), dataConsultaFim = Data(fim), setor = "-2" })["listaItensComandas"].Count(i => (int)i["idComanda"] == 495);
+            int Itens(int inicio, string fim) => nav.Post("/Setor/ConsultarSetoresItens",
+                new { dataConsultaIni = Data(inicio), dataConsultaFim = fim, setor = "-2" })["listaItensComandas"].Count(i => (int)i["idComanda"] == 495);
 
-            Assert.Equal(0, Itens(-5, 1));
-            Assert.Equal(3, Itens(-11, -9));
+            Assert.Equal(0, Itens(-5, Data(1)));
+            Assert.Equal(3, Itens(-11, Data(-9)));
+            // An empty end date stands for today.
+            Assert.Equal(3, Itens(-11, ""));
         }
     }
 }

@@ -116,6 +116,28 @@ namespace DraraTro.Tests
         }
 
         [Fact]
+        public void ListaDePedidos_MaisDeDuzentos_MostraOsMaisNovos()
+        {
+            // 201 copies of order 700 generated on 01/03/2031, a second apart, the newest written last.
+            Sql("delete from pedido_venda where id_pedido_venda between 800001 and 800201; insert into pedido_venda select (jsonb_populate_record(null::pedido_venda, " +
+                "to_jsonb(p) || jsonb_build_object('id_pedido_venda', 800000 + n, 'data_hora_geracao', timestamp '2031-03-01 10:00' + n * interval '1 second', " +
+                "'data_previsao_entrega_final', date '2031-03-01'))).* from pedido_venda p, generate_series(1, 201) n where p.id_pedido_venda = 700 order by n");
+            try
+            {
+                var nav = new Navegador().Entrar("delivery", "delivery");
+                var lista = Navegador.ModeloDaPagina(nav.Pagina("/Pedido/Pedido"));
+                lista["dataHoraGeracao"] = lista["dataHoraGeracaoFin"] = lista["dataEntrega"] = lista["dataEntregaFin"] = "01/03/2031";
+                var pedidos = Consultar(nav, lista)["listaPedidos"].Select(p => (int)p["idPedido"]).ToList();
+                Assert.Equal(200, pedidos.Count);
+                Assert.Equal(800201, pedidos[0]);
+            }
+            finally
+            {
+                Sql("delete from pedido_venda where id_pedido_venda between 800001 and 800201");
+            }
+        }
+
+        [Fact]
         public void Cadastro_BuscasDeClienteCidadeETransportadora_CriaPedidoComEndereco_ClienteNovoPrecisaDeNome_ReabreSoEmCadastramento()
         {
             var nav = new Navegador().Entrar("delivery", "delivery");
@@ -134,6 +156,8 @@ namespace DraraTro.Tests
             modelo = Chamar(nav, "CarregarDadosClienteEnderecoEntrega", modelo, new { idCliente = 700 });
             Assert.Equal("Rua Garibaldi|710|Exposição|95084000|Caxias do Sul|32217001",
                 string.Join("|", new[] { "logradouro", "numero", "bairro", "cep" }.Select(c => (string)modelo[c])) + "|" + modelo["cidade"]["nome"] + "|" + modelo["numeroTelefone"]);
+            var modal = Chamar(nav, "CriarNovoPedidoModalInfoCliente", (JObject)modelo.DeepClone());
+            Assert.Equal("700|Rua Garibaldi", Sql("select id_entidade_cliente || '|' || logradouro_cliente_orcamento from pedido_venda where id_pedido_venda = " + modal["idPedido"]));
             modelo = Chamar(nav, "AtualizarClientePedido", modelo);
             int id = (int)modelo["idPedido"];
             Assert.Equal("700|1|Delivery|700|Rua Garibaldi|1", Sql("select id_entidade_cliente || '|' || situacao || '|' || origem_pedido_venda || '|' || id_filial_venda || '|' || " +
@@ -149,6 +173,10 @@ namespace DraraTro.Tests
             var novo = Navegador.ModeloDaPagina(nav.Pagina("/Pedido/PedidoCadastro"));
             novo["cliente"] = new JObject { ["telefone"] = "32219999" };
             Assert.Equal("Informe o nome do cliente!", (string)Chamar(nav, "AtualizarClientePedido", novo)["listaErros"].Single());
+            // A customer the database refuses (a name longer than its column) shows the database's error.
+            novo["cliente"]["nome"] = new string('N', 90);
+            Assert.NotEqual("Informe o nome do cliente!", (string)Chamar(nav, "AtualizarClientePedido", novo)["listaErros"].Single());
+            nav.Pagina("/Pedido/Pedido"); // the list starts the orders' shared session afresh after that failure
             string nome = Nome("Novo");
             novo["cliente"]["nome"] = nome;
             novo["cidade"] = new JObject { ["id"] = 700 };
@@ -271,6 +299,27 @@ namespace DraraTro.Tests
             Assert.Equal("700|15.00|15|PagamentoAprazo|false;700|15.00|30|PagamentoAprazo|false;700|15.00|45|PagamentoAprazo|false;701|7.50|30|PagamentoAprazo|false;701|7.50|60|PagamentoAprazo|false",
                 Sql("select string_agg(id_operadora_cartao || '|' || valor_pagamento::numeric(12,2) || '|' || (data_vencimento::date - current_date) || '|' || indicador_pagamento || '|' || pago, " +
                 "';' order by id_pagamento_pedido_venda) from pagamento_pedido_venda where meio_pagamento = 3 and id_pedido_venda = " + m["idPedido"]));
+
+            // With no operator chosen, the instalments fall due every 30 days.
+            var (semOperadora, s) = NovoPedido(Nome("Parcelas"));
+            s = Pagar(semOperadora, Adicionar(semOperadora, s, "789100000100"), 3, "60", "-1", 2);
+            Assert.Equal("|30.00|30;|30.00|60", Sql("select string_agg(coalesce(id_operadora_cartao::text, '') || '|' || valor_pagamento::numeric(12,2) || '|' || " +
+                "(data_vencimento::date - current_date), ';' order by id_pagamento_pedido_venda) from pagamento_pedido_venda where id_pedido_venda = " + s["idPedido"]));
+        }
+
+        [Fact]
+        public void Itens_LinhaSemAgrupamentoDeItemCancelado_NaoListada()
+        {
+            var (nav, m) = NovoPedido(Nome("Cancelado"));
+            m = Adicionar(nav, Adicionar(nav, m, "789100000100"), "7891000001038");
+            // Lines written without grouping, as the back office writes them; the soft drink's item is cancelled.
+            Sql("update item_pedido_venda set sequencia_agrupamento = 0, cancelado = (id_produto = 103) where id_pedido_venda = " + m["idPedido"] +
+                "; update grade_pedido_venda set sequencia_agrupamento = 0 where id_pedido_venda = " + m["idPedido"]);
+            nav.Pagina("/Pedido/Pedido"); // the list starts the orders' shared session afresh, so the order is read again
+            var reaberto = Navegador.ModeloDaPagina(nav.Pagina("/Pedido/PedidoCadastro"));
+            reaberto["idPedido"] = m["idPedido"];
+            m = Adicionar(nav, reaberto, "789100000101");
+            Assert.Equal(new[] { "Pizza Calabresa", "Pizza Marguerita" }, m["listaItensPedido"].Select(i => ((string)i["nomeItem"]).Trim()));
         }
 
         [Fact]
@@ -292,6 +341,7 @@ namespace DraraTro.Tests
                 "from pedido_venda where id_pedido_venda = " + m["idPedido"]));
             Assert.Equal("Rua da Entrega|700", Sql("select logradouro || '|' || id_cidade from entidade where id_entidade = " + m["cliente"]["id"]));
 
+            Assert.Equal("O pedido não pode ser finalizado pois ainda existe saldo!", (string)Chamar(nav, "FinalizarPedido", m)["listaErros"].Single());
             m = Pagar(nav, m, 1, "30");
             Assert.Equal("O pedido não pode ser finalizado pois ainda existe saldo!", (string)Chamar(nav, "FinalizarPedido", m)["listaErros"].Single());
             m = Pagar(nav, m, 1, "35");

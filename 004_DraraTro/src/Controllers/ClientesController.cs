@@ -51,7 +51,8 @@ namespace DraraTro.Controllers
             return RedirectToAction("Index");
         }
 
-		
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Excluir(Int32 id)
         {
             Cliente cliente = _IRepositorioCliente.Consultar(id);

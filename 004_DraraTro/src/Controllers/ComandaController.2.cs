@@ -150,6 +150,11 @@ namespace DraraTro.Controllers
         {
             try
             {
+                pComandaModel.VendedorCancelamento = VendedorAutenticado(pComandaModel.VendedorCancelamento);
+                if (!pComandaModel.VendedorCancelamento.Permissao.PodeCancelar)
+                {
+                    throw new Exception("O usuário informado não pode cancelar comandas");
+                }
                 this.CancelarComanda(pComandaModel.ComandaId, pComandaModel.VendedorCancelamento.Id);
                 this.LimparCamposComandaModel(pComandaModel);
             }
@@ -270,7 +275,7 @@ namespace DraraTro.Controllers
             long tempoInicial = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             try
             {
-                this.ConcluirComanda(pComandaModel.ComandaId, pComandaModel.Vendedor.Id);
+                this.ConcluirComanda(pComandaModel.ComandaId, VendedorAutenticado(pComandaModel.Vendedor).Id);
                 this.LimparCamposComandaModel(pComandaModel);
             }
             catch (Exception ex)

@@ -93,8 +93,8 @@ namespace DraraTro.Controllers
                     listaAux.Add(item);
                     // Every row with this item's sequence is collected again from the repository,
                     // cancelled ones included, so each source row of a combined line is flagged
-                    // once it has printed.
-                    foreach (COM_Item_Pre_Venda nao in repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Sequencia == item.Sequencia).ToList())
+                    // once it has printed; a single item (sequence 0) is only its own row.
+                    foreach (COM_Item_Pre_Venda nao in repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Sequencia == item.Sequencia && (item.Sequencia > 0 || x.Id_Item_Pre_Venda == item.Id_Item_Pre_Venda)).ToList())
                     {
                         listaAux2.Add(nao);
                     }

@@ -99,7 +99,17 @@ namespace DraraTro.Controllers
                 Nome = vendedor.Nome
             };
             CarregarPermissoesAcessoEdicaoComanda(usuario);
+            Session["Vendedor" + usuario.Id] = usuario;
             return usuario;
+        }
+
+        /// <summary>
+        /// The seller with that id as this session signed them in, with the branch and permissions
+        /// read then; a seller with no permissions when this session signed in no such seller.
+        /// </summary>
+        private UsuarioVendedor VendedorAutenticado(UsuarioVendedor vendedor)
+        {
+            return (vendedor != null ? Session["Vendedor" + vendedor.Id] as UsuarioVendedor : null) ?? new UsuarioVendedor();
         }
 
         private void CarregarPermissoesAcessoEdicaoComanda(UsuarioVendedor vendedor)
@@ -217,7 +227,7 @@ namespace DraraTro.Controllers
                             IdItemComanda = j.First().Id_Item_Pre_Venda,
                             Sequencia = j.First().Sequencia,
                             Quantidade = j.Sum(xj => xj.Quantidade_Primaria),
-                            ValorUnitario = j.Sum(xj => xj.Valor_Total_Liquido),
+                            ValorUnitario = j.Sum(xj => xj.Valor_Total_Liquido) / j.Sum(xj => xj.Quantidade_Primaria),
                             Desconto = j.Sum(xj => xj.Valor_Unitario_Bruto - xj.Valor_Unitario_Liquido),
                             Total = j.Sum(xj => xj.Valor_Total_Liquido),
                             Imprimir = j.First().Imprimir,

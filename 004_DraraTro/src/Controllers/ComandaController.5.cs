@@ -35,7 +35,7 @@ namespace DraraTro.Controllers
             if (pComandaModel.CodigoBarras != null)
             {
                 produtoSinonimo = this.repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pComandaModel.CodigoBarras.Codigo)).FirstOrDefault();
-                produtoVariacao = produtoSinonimo.Produto_Variacao;
+                produtoVariacao = produtoSinonimo != null ? produtoSinonimo.Produto_Variacao : null;
             }
             else
             {
@@ -89,11 +89,11 @@ namespace DraraTro.Controllers
                 //Soma o valor do adicional calculado anteriormente na tela de montagem do pedido
                 itemPreVenda.Valor_Unitario_Bruto += pComandaModel.PrecoTotalInsumoAdicional;
                 itemPreVenda.Valor_Unitario_Liquido += pComandaModel.PrecoTotalInsumoAdicional;
-                itemPreVenda.Valor_Total_Liquido = itemPreVenda.Valor_Unitario_Liquido * itemPreVenda.Quantidade_Primaria;
+                itemPreVenda.Valor_Total_Liquido = Math.Round(itemPreVenda.Valor_Unitario_Liquido * itemPreVenda.Quantidade_Primaria, 2);
             }
 
 
-            itemPreVenda.Usuario_Vendedor = this.repositorio.Retorna<SIS_Usuario>(pComandaModel.Vendedor.Id);
+            itemPreVenda.Usuario_Vendedor = this.repositorio.Retorna<SIS_Usuario>(VendedorAutenticado(pComandaModel.Vendedor).Id);
             itemPreVenda.Nome_Completo_Item = pComandaModel.NomeCompletoItem;
             itemPreVenda.Sequencia = sequencia.Value;
 
@@ -277,7 +277,7 @@ namespace DraraTro.Controllers
                 itemDesconto.ValorUnitarioLiquido = itemPreVenda.Valor_Unitario_Liquido;
                 itemDesconto.Quantidade = itemPreVenda.Quantidade_Primaria;
                 itemDesconto.Total = itemPreVenda.Valor_Total_Liquido;
-                itemDesconto.Desconto = (((itemDesconto.ValorUnitarioBruto - itemDesconto.ValorUnitarioLiquido) / itemDesconto.ValorUnitarioBruto)) * 100;
+                itemDesconto.Desconto = itemDesconto.ValorUnitarioBruto > 0 ? (((itemDesconto.ValorUnitarioBruto - itemDesconto.ValorUnitarioLiquido) / itemDesconto.ValorUnitarioBruto)) * 100 : 0;
             }
 
 
@@ -406,6 +406,9 @@ namespace DraraTro.Controllers
 
                 if (itemDesconto.ValorUnitarioLiquido > itemPreVenda.Valor_Unitario_Bruto)
                     throw new Exception("O valor de desconto deve ser menor ou igual ao valor unitário bruto");
+
+                if (itemDesconto.ValorUnitarioLiquido < 0)
+                    throw new Exception("O valor unitário com desconto não pode ser negativo");
 
 
                 itemPreVenda.Valor_Unitario_Liquido = itemDesconto.ValorUnitarioLiquido;

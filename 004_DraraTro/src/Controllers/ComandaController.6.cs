@@ -45,7 +45,7 @@ namespace DraraTro.Controllers
 
             List<COM_Pre_Venda> comandas = repositorio
                 .Consulta<COM_Pre_Venda>(x => x.Data_Hora_Cadastro >= dataInicial
-                && x.Data_Hora_Cadastro <= dataFinal.AddHours(23).AddMinutes(59) 
+                && x.Data_Hora_Cadastro < dataFinal.AddDays(1) 
                 && x.Filial.Id_Filial == pComandaConsultaModel.Vendedor.IdFilial)
                 .OrderByDescending(x => x.Data_Hora_Cadastro)
                 .ToList();
@@ -145,6 +145,7 @@ namespace DraraTro.Controllers
         {
             try
             {
+                pComandaConsultaModel.Vendedor = VendedorAutenticado(pComandaConsultaModel.Vendedor);
                 if (!pComandaConsultaModel.Vendedor.Permissao.PodeConsultar)
                 {
                     throw new Exception("O vendedor não pode consultar as comandas");
@@ -193,6 +194,7 @@ namespace DraraTro.Controllers
         {
             try
             {
+                pComandaConsultaModel.Vendedor = VendedorAutenticado(pComandaConsultaModel.Vendedor);
                 CancelarComanda(pComandaConsultaModel.ComandaAcaoId, pComandaConsultaModel.Vendedor.Id);
                 ListarComandas(pComandaConsultaModel);
                 pComandaConsultaModel.ComandaAcaoId = 0;
@@ -210,6 +212,7 @@ namespace DraraTro.Controllers
         {
             try
             {
+                pComandaConsultaModel.Vendedor = VendedorAutenticado(pComandaConsultaModel.Vendedor);
                 ConcluirComanda(pComandaConsultaModel.ComandaAcaoId, pComandaConsultaModel.Vendedor.Id);
                 ListarComandas(pComandaConsultaModel);
                 pComandaConsultaModel.ComandaAcaoId = 0;
@@ -328,6 +331,7 @@ namespace DraraTro.Controllers
         {            
             try
             {
+                transferenciaModel.UsuarioTransferencia = VendedorAutenticado(transferenciaModel.UsuarioTransferencia);
                 if (!transferenciaModel.UsuarioTransferencia.Permissao.PodeTransferirItens)
                 {
                     throw new Exception("Este usuário não tem permissão para transferir itens");
@@ -405,6 +409,12 @@ namespace DraraTro.Controllers
         {
             try
             {
+                transferenciaModel.UsuarioTransferencia = VendedorAutenticado(transferenciaModel.UsuarioTransferencia);
+                if (!transferenciaModel.UsuarioTransferencia.Permissao.PodeTransferirItens)
+                {
+                    throw new Exception("Este usuário não tem permissão para transferir itens");
+                }
+
                 TransferirItensComanda(transferenciaModel);
 
                 transferenciaModel = new ComandaTransferenciaItensModel();
@@ -435,7 +445,9 @@ namespace DraraTro.Controllers
                 if (novoItem.Selecionado)
                 {
                     COM_Item_Pre_Venda item = repositorio.Retorna<COM_Item_Pre_Venda>(novoItem.IdItemComanda);
-                    if (item != null)
+                    // Only items still on the original tab move: not cancelled, of that open tab of the branch.
+                    if (item != null && !item.Cancelado && item.Pre_Venda.Codigo_Localizador.Equals(transferenciaModel.CodigoLocalizadorOriginal)
+                        && (item.Pre_Venda.Situacao == 1 || item.Pre_Venda.Situacao == 2) && item.Pre_Venda.Filial.Id_Filial == transferenciaModel.UsuarioTransferencia.IdFilial)
                     {
                         item.Cancelado = true;
                         repositorio.Salva(item);

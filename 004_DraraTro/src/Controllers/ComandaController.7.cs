@@ -132,6 +132,7 @@ namespace DraraTro.Controllers
         {
             try
             {
+                transferenciaModel.UsuarioTransferencia = VendedorAutenticado(transferenciaModel.UsuarioTransferencia);
                 if (!transferenciaModel.UsuarioTransferencia.Permissao.PodeTransferirItens)
                 {
                     throw new Exception("Este usuário não tem permissão para transferir comandas");
@@ -155,6 +156,10 @@ namespace DraraTro.Controllers
                 var filialMesaNova = repositorio
                         .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(idMesaNova.ToString())).FirstOrDefault();
 
+                if (filialMesaOriginal == null || filialMesaNova == null)
+                {
+                    throw new Exception("Código de mesa não cadastrado");
+                }
 
                 if (filialMesaOriginal.Filial != filialMesaNova.Filial)
                 {
@@ -183,7 +188,7 @@ namespace DraraTro.Controllers
             }
 
             var mesaOriginal = repositorio
-                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(transferenciaModel.CodigoMesaOriginal)).FirstOrDefault();
+                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(transferenciaModel.CodigoMesaOriginal) && x.Filial.Id_Filial == transferenciaModel.UsuarioTransferencia.IdFilial).FirstOrDefault();
 
             if (mesaOriginal == null)
             {
@@ -250,6 +255,12 @@ namespace DraraTro.Controllers
         {
             try
             {
+                transferenciaModel.UsuarioTransferencia = VendedorAutenticado(transferenciaModel.UsuarioTransferencia);
+                if (!transferenciaModel.UsuarioTransferencia.Permissao.PodeTransferirItens)
+                {
+                    throw new Exception("Este usuário não tem permissão para transferir comandas");
+                }
+
                 TransferirComanda(transferenciaModel);
                 transferenciaModel = new ComandaTransferenciaComandasModel();
                 transferenciaModel.MensagemSucesso = "Comandas transferidas com sucesso";
@@ -311,7 +322,7 @@ namespace DraraTro.Controllers
             }
 
             var novaMesa = repositorio
-                    .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(codigoNovaMesa)).FirstOrDefault();
+                    .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(codigoNovaMesa) && x.Filial.Id_Filial == usuario.IdFilial).FirstOrDefault();
 
             if (novaMesa == null)
             {
@@ -394,9 +405,9 @@ namespace DraraTro.Controllers
             }
 
             resultado.nomefilial = "Filial Exemplo";
-            resultado.valortotal = string.Format("{0:#.00}", pComandaModel.ComandaLiquido);
-            resultado.valorsubtotal = string.Format("{0:#.00}", pComandaModel.ComandaTotal);
-            resultado.valortaxaservico = string.Format("{0:#.00}", pComandaModel.ComandaTaxaServico);
+            resultado.valortotal = string.Format("{0:0.00}", pComandaModel.ComandaLiquido);
+            resultado.valorsubtotal = string.Format("{0:0.00}", pComandaModel.ComandaTotal);
+            resultado.valortaxaservico = string.Format("{0:0.00}", pComandaModel.ComandaTaxaServico);
 
 
             foreach (var item in pComandaModel.ListaComandaItens)
@@ -406,7 +417,7 @@ namespace DraraTro.Controllers
                 data.descricao = item.NomeItem;
                 data.desconto = item.Desconto.ToString();
                 data.qtde = item.Quantidade.ToString();
-                data.valor = string.Format("{0:#.00}" ,item.Total);
+                data.valor = string.Format("{0:0.00}" ,item.Total);
 
                 resultado.list.Add(data);
             }

@@ -14,6 +14,7 @@ namespace DraraTro.Controllers
     using System.Web.Mvc;
     using System.Drawing;
 
+    [Authorize]
     public partial class ComandaController : Controller
     {
         public bool loginInicial;
@@ -161,7 +162,7 @@ namespace DraraTro.Controllers
                         prod.Id = p.Id_Produto;
                         prod.Nome = p.Nome;
                         prod.NomeItem = (p.Nome.Length > 20) ? p.Nome.Substring(0, 20) : p.Nome;
-                        prod.DescricaoItem = (p.Nome.Length == p.Nome.Length) ? "" : p.Nome;
+                        prod.DescricaoItem = (prod.NomeItem.Length == p.Nome.Length) ? "" : p.Nome;
                         prod.CorFundo = ColorTranslator.ToHtml(ColorTranslator.FromHtml(p.Hierarquia_Produto.Cor_Padrao_Hierarquia));
                         prod.CorFonte = ColorTranslator.ToHtml(ColorTranslator.FromHtml(p.Hierarquia_Produto.Cor_Padrao_Texto_Hierarquia));
 
@@ -276,6 +277,7 @@ namespace DraraTro.Controllers
             SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda comanda = null;
 
             CarregarConfiguracoes();
+            pComandaModel.Vendedor = VendedorAutenticado(pComandaModel.Vendedor);
 
             if (pComandaModel.gerarNumeroComandas && string.IsNullOrEmpty(pComandaModel.ComandaCodigoBusca)) 
             {
@@ -398,6 +400,7 @@ namespace DraraTro.Controllers
             try
             {
                 SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda comanda = null;
+                pComandaModel.Vendedor = VendedorAutenticado(pComandaModel.Vendedor);
 
                 comanda = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Codigo_Localizador.Equals(pComandaModel.ComandaCodigo) && (x.Situacao == 1 || x.Situacao == 2) && x.Filial.Id_Filial == pComandaModel.Vendedor.IdFilial).FirstOrDefault();
 
@@ -416,7 +419,8 @@ namespace DraraTro.Controllers
                 repositorio.Salva(comanda);
 
                 AtualizarStatusMesa(comanda.Mesa);
-                AtualizarStatusMesa(mesaAtual);
+                if (mesaAtual.Id_Mesa > 0)
+                    AtualizarStatusMesa(mesaAtual);
 
                 pComandaModel.Mesa.CodigoMesa = comanda.Mesa.Codigo_Mesa;
             }

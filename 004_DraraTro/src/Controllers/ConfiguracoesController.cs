@@ -79,6 +79,7 @@ namespace DraraTro.Controllers
             return View(conexaoModel);
         }
 
+        [Authorize]
         public ActionResult Configuracoes()
         {
             var configuracoesModel = new ConfiguracoesModel()
@@ -110,6 +111,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
+        [Authorize]
         public JsonResult SalvarConfiguracoes(ConfiguracoesModel pConfiguracoesModel)
         {
             try

@@ -14,6 +14,7 @@ using System.Web.Mvc;
 
 namespace DraraTro.Controllers
 {
+    [Authorize]
     public class MesaController : Controller
     {
         public IRepositorio<SyveVio.Dominio.IEntidade> repositorio =
@@ -126,13 +127,24 @@ namespace DraraTro.Controllers
 
             if (preVendas.Count <= 0)
             {
-                mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Livre;
+                // A reserved table stays reserved while no tab is open on it.
+                if (mesa.Situacao != SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Reservada)
+                    mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Livre;
             }
             else
             {
                 mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Ocupada;
             }
             repositorio.Salva(mesa);
+        }
+
+        /// <summary>
+        /// Whether the logged-in user is authorized for that branch.
+        /// </summary>
+        private bool FilialAutorizada(short idFilial)
+        {
+            short idUsuario = UsuarioHelper.UsuarioLogado.Id_Usuario;
+            return repositorio.Consulta<SIS_Usuario_Filial>(x => x.Id_Usuario == idUsuario && x.Id_Filial == idFilial).Any();
         }
         #endregion [Consultar Mesas]
 
@@ -158,6 +170,10 @@ namespace DraraTro.Controllers
             try
             {
                 COM_Mesa mesa = repositorio.Retorna<COM_Mesa>(pMesaModel.Id);
+                if (!FilialAutorizada(mesa.Filial.Id_Filial))
+                {
+                    throw new Exception("Filial não autorizada para o usuário");
+                }
 
                 mesa.Ativa = false;
                 repositorio.Salva(mesa);
@@ -289,6 +305,10 @@ namespace DraraTro.Controllers
                 {
                     mesaSalvar = new COM_Mesa();
                 }
+                if (!FilialAutorizada(Int16.Parse(pMesaCadModel.FilialUsuario)) || (mesaSalvar.Filial != null && !FilialAutorizada(mesaSalvar.Filial.Id_Filial)))
+                {
+                    throw new Exception("Filial não autorizada para o usuário");
+                }
 
                 //Verificar se o código não existe
                 int qtdMesas = repositorio.Consulta<COM_Mesa>(x => x.Codigo_Mesa == pMesaCadModel.CodigoMesa && x.Id_Mesa != pMesaCadModel.IdMesa && x.Filial.Id_Filial == Int16.Parse(pMesaCadModel.FilialUsuario)).Count();
@@ -369,7 +389,9 @@ namespace DraraTro.Controllers
 
             if (pMesaMapaModel.Codigo != null)
             {
-                mesaModel.Codigo = Int32.Parse(pMesaMapaModel.Codigo);
+                int codigo;
+                Int32.TryParse(pMesaMapaModel.Codigo, out codigo);
+                mesaModel.Codigo = codigo;
             }
             if (pMesaMapaModel.Situacao != null)
             {

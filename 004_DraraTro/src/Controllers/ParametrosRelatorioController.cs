@@ -12,6 +12,7 @@ using SyveVio.Infraestrutura.Repositorios.Cadastros;
 
 namespace DraraTro.Controllers
 {
+    [Authorize]
     public class ParametrosRelatorioController : Controller
     {
         //

@@ -176,7 +176,7 @@ namespace DraraTro.Controllers
                 itemDesconto.ValorUnitarioLiquido = itemPedido.Valor_Unitario_Com_Desconto > 0 ? itemPedido.Valor_Unitario_Com_Desconto : itemPedido.Valor_Unitario_Liquido_Tributavel;
                 itemDesconto.Quantidade = itemPedido.QuantidadeItem;
                 itemDesconto.Total = itemDesconto.ValorUnitarioLiquido * itemPedido.QuantidadeItem;
-                itemDesconto.Desconto = ((itemDesconto.ValorUnitarioBruto - itemDesconto.ValorUnitarioLiquido) / itemDesconto.ValorUnitarioBruto) * 100;
+                itemDesconto.Desconto = itemDesconto.ValorUnitarioBruto > 0 ? ((itemDesconto.ValorUnitarioBruto - itemDesconto.ValorUnitarioLiquido) / itemDesconto.ValorUnitarioBruto) * 100 : 0;
             }
 
             return itemDesconto;
@@ -242,6 +242,11 @@ namespace DraraTro.Controllers
                 if(itemDesconto.ValorUnitarioLiquido > itemPedido.Valor_Unitario)
                 {
                     throw new Exception("O valor de desconto deve ser menor ou igual ao valor unitário bruto");
+                }
+
+                if (itemDesconto.ValorUnitarioLiquido < 0)
+                {
+                    throw new Exception("O valor unitário com desconto não pode ser negativo");
                 }
 
                 itemPedido.Percentual_Desconto        = pPedidoCadastroModel.ItemDesconto.Desconto;
@@ -339,7 +344,7 @@ namespace DraraTro.Controllers
                 }
                 catch (Exception)
                 {
-                
+                    throw;
                 }
 
             }
@@ -361,6 +366,7 @@ namespace DraraTro.Controllers
                     {
                         if (pPedidoCadastroModel.Cliente.Id > 0)
                         {
+                            CriarNovoPedido(pPedidoCadastroModel);
                             SalvarDadosEntrega(pPedidoCadastroModel);
                         }
                         else

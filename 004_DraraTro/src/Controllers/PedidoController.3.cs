@@ -227,7 +227,7 @@ namespace DraraTro.Controllers
             if (itemSelecionado != null && !String.IsNullOrEmpty(itemSelecionado.IdHierarquia))
             {
                 LGT_Hierarquia_Produto pai = repositorio.Consulta<LGT_Hierarquia_Produto>(x => x.Id_Hierarquia_Produto.Equals(itemSelecionado.IdHierarquia)).FirstOrDefault();
-                itemSelecionado.IdHierarquiaPai = itemSelecionado.IdHierarquiaPai;
+                itemSelecionado.IdHierarquiaPai = pai.Id_Hierarquia_Produto_Pai;
                 itemSelecionado.IdHierarquia = pai.Id_Hierarquia_Produto;
                 itemSelecionado.NomeItem = pai.Nome;
                 itemSelecionado.Quantidade_Partes = pai.Quantidade_Partes;
@@ -389,7 +389,7 @@ namespace DraraTro.Controllers
                                 pagamento.Codigo_Autorizacao = "";
                                 pagamento.Gerar_Fatura_Nf = false;
                                 pagamento.Pago = false;
-                                if (pagamento.Operadora_Cartao.Quantidade_Dias_Primeiro_Venc != null && pagamento.Operadora_Cartao.Quantidade_Dias_Primeiro_Venc > 0)
+                                if (pagamento.Operadora_Cartao != null && pagamento.Operadora_Cartao.Quantidade_Dias_Primeiro_Venc != null && pagamento.Operadora_Cartao.Quantidade_Dias_Primeiro_Venc > 0)
                                 {
                                     int qtdDias = i * pagamento.Operadora_Cartao.Quantidade_Dias_Primeiro_Venc.Value;
                                     pagamento.Data_Vencimento = DateTime.Now.AddDays(qtdDias);

@@ -173,6 +173,8 @@ namespace DraraTro.Controllers
             if (pPedidoCadastroModel.CodigoBarras != null)
             {
                 produtoSinonimo = repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pPedidoCadastroModel.CodigoBarras.Codigo)).FirstOrDefault();
+                if (produtoSinonimo == null)
+                    throw new Exception("Produto não encontrado");
                 produtoVariacao = produtoSinonimo.Produto_Variacao;
                 produto = repositorio.Retorna<LGT_Produto>(produtoVariacao.Produto.Id_Produto);
             }
@@ -414,7 +416,7 @@ namespace DraraTro.Controllers
             {
                 pPedidoCadastroModel.ListaErros.Add("Não foi possível carregar o Pedido");
 
-                throw new Exception();
+                return Json(JsonHelper.ConverterParaJson(pPedidoCadastroModel));
             }
 
             try
@@ -508,7 +510,7 @@ namespace DraraTro.Controllers
             decimal.TryParse(pPedidoCadastroModel.PedidoTotalSaldo, out decTempPedidoTotalSaldo);
             decimal.TryParse(pPedidoCadastroModel.PedidoTotalPago, out decTempPedidoPago);
 
-            if (decTempPedidoTotalSaldo == 0 || decTempPedidoPago == 0)
+            if (decTempPedidoTotalSaldo == 0)
             {
                 if (pPedidoCadastroModel.IdPedido > 0)
                 {

@@ -50,6 +50,9 @@ namespace DraraTro.Controllers
                     {                        
                         itensPedido = repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == grade.Pedido_Venda && x.Sequencia_Item == grade.Sequencia_Item && x.Cancelado == false && (x.Sequencia_Agrupamento == null || x.Sequencia_Agrupamento == 0))
                             .FirstOrDefault();
+                        // A cancelled item's grade row is not listed.
+                        if (itensPedido == null)
+                            continue;
                         quantidadeItem = grade.Quantidade;
 
                         var item = new SelecaoItemPedido();

@@ -164,7 +164,7 @@ namespace DraraTro.Controllers
                     pedido.Cliente_Email = item.Pedido_Venda.Entidade_Cliente.Email_Principal;
                     pedido.Cliente_Bairro = item.Pedido_Venda.Entidade_Cliente.Bairro;
 
-                    pedido.Cliente_Fone = string.Format("{0}({1})", item.Pedido_Venda.Entidade_Cliente.Fone1_Ddd, item.Pedido_Venda.Entidade_Cliente.Fone1_Numero);
+                    pedido.Cliente_Fone = string.Format("({0}){1}", item.Pedido_Venda.Entidade_Cliente.Fone1_Ddd, item.Pedido_Venda.Entidade_Cliente.Fone1_Numero);
                     if (!string.IsNullOrEmpty(item.Pedido_Venda.Entidade_Cliente.Celular_Numero))
                     {
                         pedido.Cliente_Fone = String.Format("{0}/({1}){2}", pedido.Cliente_Fone, item.Pedido_Venda.Entidade_Cliente.Celular_Ddd, item.Pedido_Venda.Entidade_Cliente.Celular_Numero);
@@ -387,7 +387,7 @@ namespace DraraTro.Controllers
         public JsonResult AtualizarQuantidadeValor(PedidoCadastroModel pPedidoCadastroModel, int IdProduto, int sequencia, int operacao)
         {
             COM_Grade_Pedido_Venda gradePedido = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda.Id_Pedido_Venda == pPedidoCadastroModel.IdPedido && x.ProdutoVariacao.Produto.Id_Produto == IdProduto && x.Sequencia_Item == sequencia).FirstOrDefault();
-            if (gradePedido.Quantidade == 0)
+            if (gradePedido == null || gradePedido.Quantidade == 0)
                 return null;
 
             switch (operacao)

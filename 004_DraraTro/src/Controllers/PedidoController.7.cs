@@ -179,8 +179,8 @@ namespace DraraTro.Controllers
                 modelo.fone = filial.Fone1_Ddd + filial.Fone1_Numero;
                 modelo.codigo = pedido.Nsu.ToString();
                 modelo.atendente = usuarioLogado.Nome;
-                modelo.valorsubtotal = string.Format("{0:#.00}", pedido.ValorTotalBrutoPedido);
-                modelo.valortotal = string.Format("{0:#.00}", pedido.ValorTotalPedido);
+                modelo.valorsubtotal = string.Format("{0:0.00}", pedido.ValorTotalBrutoPedido);
+                modelo.valortotal = string.Format("{0:0.00}", pedido.ValorTotalPedido);
 
                 foreach (var item in pedido.ItensPedidoVenda.Where(x => x.Cancelado == false).OrderBy(x => x.Sequencia_Item))
                 {
@@ -188,7 +188,7 @@ namespace DraraTro.Controllers
                     data.descricao = item.Produto.Nome;
                     data.qtde = item.QuantidadeItem.ToString();
                     data.desconto = item.GradePedidoVenda.Sum(x => x.Valor_Total_Descontos).ToString();
-                    data.valor = string.Format("{0:#.00}", item.ValorTotalComDescontoItem);
+                    data.valor = string.Format("{0:0.00}", item.ValorTotalComDescontoItem);
                     modelo.list.Add(data);
                 }
             }

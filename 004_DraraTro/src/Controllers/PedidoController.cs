@@ -15,6 +15,7 @@ using static DraraTro.Helpers.AutoCompleteHelper;
 
 namespace DraraTro.Controllers
 {
+    [Authorize]
     public partial class PedidoController : Controller
     {
         public bool loginInicial;
@@ -47,8 +48,8 @@ namespace DraraTro.Controllers
             {
                 DataHoraGeracao = DateTime.Today.ToString(),
                 DataHoraGeracaoFin = DateTime.Today.ToString(),
-                DataEntrega = DateTime.UtcNow.Date.ToString("dd/MM/yyyy"),
-                DataEntregaFin = DateTime.UtcNow.Date.ToString("dd/MM/yyyy"),
+                DataEntrega = DateTime.Today.ToString("dd/MM/yyyy"),
+                DataEntregaFin = DateTime.Today.ToString("dd/MM/yyyy"),
 
                 // verificar se o usuário pode excluir os deliverys
                 PodeExcluir = repositorio.Consulta<SIS_Permissao_Acesso_Perfil_Usuario>(x => x.Id_Perfil_Usuario == usuarioLogado.Id_Perfil_Usuario && x.Id_Permissao_Acesso.Equals("14.5")).ToList().Count > 0
@@ -104,7 +105,7 @@ namespace DraraTro.Controllers
 
             string nomeCliente = pedidoModel.NomeCliente != null ? pedidoModel.NomeCliente.ToString() : "";
 
-            List<COM_Pedido_Venda> listaPedidos = repositorio.Consulta<COM_Pedido_Venda>(x => (x.Data_Hora_Geracao.Date >= dataHoraGeracao && x.Data_Hora_Geracao.Date <= dataHoraGeracaoFin) && (x.Data_Previsao_Entrega_Final >= dataEntrega && x.Data_Previsao_Entrega_Final <= dataEntregaFin)).Take(200).OrderByDescending(x => x.Data_Hora_Geracao).ToList();
+            List<COM_Pedido_Venda> listaPedidos = repositorio.Consulta<COM_Pedido_Venda>(x => (x.Data_Hora_Geracao.Date >= dataHoraGeracao && x.Data_Hora_Geracao.Date <= dataHoraGeracaoFin) && (x.Data_Previsao_Entrega_Final >= dataEntrega && x.Data_Previsao_Entrega_Final <= dataEntregaFin)).OrderByDescending(x => x.Data_Hora_Geracao).Take(200).ToList();
 
             if (situacaoEntrega > 0)
             {

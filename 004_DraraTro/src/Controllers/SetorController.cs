@@ -18,6 +18,7 @@ using SyveVio.Dominio.Entidade.Comercial;
 
 namespace DraraTro.Controllers
 {
+    [Authorize]
     public class SetorController : Controller
     {
         public IRepositorio<IEntidade> repositorio = RepositorioFactory<IEntidade>.CriarRepositorio();
@@ -228,10 +229,10 @@ namespace DraraTro.Controllers
             LGT_Hierarquia_Produto aliasHierarquiaProduto = null;
             COM_Setor aliasSetor = null;
 
-            DateTime dataIni = DateTime.Today;
-            DateTime.TryParse(setorComandaItensModel.DataConsultaIni, out dataIni);
-            DateTime dataFim = DateTime.Today;
-            DateTime.TryParse(setorComandaItensModel.DataConsultaFim, out dataFim);
+            DateTime dataIni;
+            dataIni = DateTime.TryParse(setorComandaItensModel.DataConsultaIni, out dataIni) ? dataIni : DateTime.Today;
+            DateTime dataFim;
+            dataFim = DateTime.TryParse(setorComandaItensModel.DataConsultaFim, out dataFim) ? dataFim : DateTime.Today;
 
             ItemComanda itemComanda = null;
 
@@ -303,6 +304,10 @@ namespace DraraTro.Controllers
                 if (itemPreVenda == null)
                 {
                     throw new Exception("Item de comanda inválido");
+                }
+                if (!Enum.IsDefined(typeof(SituacaoItemComanda), pSetorComandaItemModel.Situacao))
+                {
+                    throw new Exception("Situação do item inválida");
                 }
 
                 itemPreVenda.Situacao = (SituacaoItemComanda)pSetorComandaItemModel.Situacao;

@@ -336,6 +336,7 @@ namespace DraraTro.Controllers
             return _ID;
         }
 
+        [Authorize]
         public ActionResult ListaUsuarios()
         {
 
@@ -398,6 +399,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
+        [Authorize]
         public JsonResult SalvarSetorImpressora(ListaUsuarioModel listaUsuarioModel)
         {
             try
@@ -470,6 +472,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
+        [Authorize]
         public JsonResult ExcluirSetorImpressora(ListaUsuarioModel listaUsuarioModel)
         {
             try
@@ -499,6 +502,7 @@ namespace DraraTro.Controllers
         }
 
         [HttpPost]
+        [Authorize]
         public JsonResult CarregarImpressorasUsuario(ListaUsuarioModel listaUsuarioModel)
         {
             try
