@@ -505,10 +505,8 @@ namespace DraraTro.Controllers
             COM_Pedido_Venda pedidoConvertido = new COM_Pedido_Venda();
             int tempIdPedido;
             decimal decTempPedidoTotalSaldo = 0;
-            decimal decTempPedidoPago = 0;
 
             decimal.TryParse(pPedidoCadastroModel.PedidoTotalSaldo, out decTempPedidoTotalSaldo);
-            decimal.TryParse(pPedidoCadastroModel.PedidoTotalPago, out decTempPedidoPago);
 
             if (decTempPedidoTotalSaldo == 0)
             {
