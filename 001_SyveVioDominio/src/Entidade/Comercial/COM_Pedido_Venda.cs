@@ -52,12 +52,12 @@ namespace SyveVio.Dominio.Entidade.Comercial
                 // code, shows "Sem situação".
                 switch (this.Situacao)
                 {
-                    case 1: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.EmCadastramento);
-                    case 2: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Liberado);
-                    case 3: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Bloqueado);
-                    case 5: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Finalizado);
-                    case 6: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Cancelado);
-                    case 7: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Faturado);
+                    case (short)SituacaoPedidoVenda.EmCadastramento: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.EmCadastramento);
+                    case (short)SituacaoPedidoVenda.Liberado: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Liberado);
+                    case (short)SituacaoPedidoVenda.Bloqueado: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Bloqueado);
+                    case (short)SituacaoPedidoVenda.Finalizado: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Finalizado);
+                    case (short)SituacaoPedidoVenda.Cancelado: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Cancelado);
+                    case (short)SituacaoPedidoVenda.Faturado: return EnumHelper.RetornaDescricaoEnum(SituacaoPedidoVenda.Faturado);
                     default: return "Sem situação";
                 }
             }
@@ -76,8 +76,8 @@ namespace SyveVio.Dominio.Entidade.Comercial
                 // 1 is a quote and 2 is a sales order. Anything else shows "Sem operação".
                 switch (this.Operacao)
                 {
-                    case 1: return EnumHelper.RetornaDescricaoEnum(OperacaoPedidoVenda.Orcamento);
-                    case 2: return EnumHelper.RetornaDescricaoEnum(OperacaoPedidoVenda.PedidoVenda);
+                    case (short)OperacaoPedidoVenda.Orcamento: return EnumHelper.RetornaDescricaoEnum(OperacaoPedidoVenda.Orcamento);
+                    case (short)OperacaoPedidoVenda.PedidoVenda: return EnumHelper.RetornaDescricaoEnum(OperacaoPedidoVenda.PedidoVenda);
                     default: return "Sem operação";
                 }
             }
@@ -128,10 +128,10 @@ namespace SyveVio.Dominio.Entidade.Comercial
             {
                 switch (this.Situacao)
                 {
-                    case 1: case 3: return "on-hold";
-                    case 2: return "processing";
-                    case 5: case 7: return "completed";
-                    case 6: return "cancelled";
+                    case (short)SituacaoPedidoVenda.EmCadastramento: case (short)SituacaoPedidoVenda.Bloqueado: return "on-hold";
+                    case (short)SituacaoPedidoVenda.Liberado: return "processing";
+                    case (short)SituacaoPedidoVenda.Finalizado: case (short)SituacaoPedidoVenda.Faturado: return "completed";
+                    case (short)SituacaoPedidoVenda.Cancelado: return "cancelled";
                     default: return String.Empty;
                 }
             }
