@@ -170,7 +170,7 @@ namespace DraraTro.Controllers
 
                         prod.IdVariacao = variacao.Id_Variacao.ToString();
 
-                        foreach (var sinonimo in p.ProdutoSinonios)
+                        foreach (var sinonimo in p.ProdutoSinonimos)
                         {
                             prod.Codigo = sinonimo.Codigo_Barras;
                         }

@@ -108,7 +108,7 @@ namespace DraraTro.Controllers
                             int idProduto;
                             short.TryParse(itemPedido.IdVariacao, out idVariacao);
                             int.TryParse(itemPedido.IdProduto, out idProduto);
-                            var _produtovariacao =item.Produto.ProdutoSinonios.FirstOrDefault(x => x.Id_Variacao == idVariacao && x.Produto.Id_Produto == idProduto);
+                            var _produtovariacao =item.Produto.ProdutoSinonimos.FirstOrDefault(x => x.Id_Variacao == idVariacao && x.Produto.Id_Produto == idProduto);
                             if (_produtovariacao!=null)
                             {
                                 itemPedido.Codigo = _produtovariacao.Codigo_Barras;

@@ -255,9 +255,9 @@ namespace SyveVio.Dominio.Entidade.Fiscal
         /// </summary>
         public virtual void AdicionarInfoComplementar(FIS_Informacao_Complementar_Nota_Fiscal infoComplementar)
         {
-            FIS_Informacao_Complementar_Nota_Fiscal infooAux = InformacoesComplementares.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == Id_Nota_Fiscal && x.Texto == infoComplementar.Texto).FirstOrDefault();
+            FIS_Informacao_Complementar_Nota_Fiscal infoAux = InformacoesComplementares.Where(x => x.Nota_Fiscal.Id_Nota_Fiscal == Id_Nota_Fiscal && x.Texto == infoComplementar.Texto).FirstOrDefault();
 
-            if (infooAux != null)
+            if (infoAux != null)
                 return;
 
             infoComplementar.Nota_Fiscal = this;

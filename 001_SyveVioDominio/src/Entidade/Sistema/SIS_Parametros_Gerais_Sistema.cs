@@ -155,12 +155,8 @@ namespace SyveVio.Dominio.Entidade.Sistema
         /// </summary>
         public virtual Boolean? Pedido_Venda_Ativo { get; set; }
 
-        /// <summary>
-        /// Both names are mapped as spelled, so renaming either property changes the column name
-        /// that the mapping must match.
-        /// </summary>
-        public virtual string Porta_Imporessora_Etiqueta { get; set; }
-        public virtual string Lauoyt_Etiqueta_Padrao { get; set; }
+        public virtual string Porta_Impressora_Etiqueta { get; set; }
+        public virtual string Layout_Etiqueta_Padrao { get; set; }
         /// <summary>
         /// Nullable; no value means no validity date has been recorded.
         /// </summary>

@@ -16,10 +16,9 @@ namespace SyveVio.Dominio.Entidades.Logistica
         #region Propriedades
 
         /// <summary>
-        /// Barcode synonyms of the product. The name is kept as it stands because the ORM mapping
-        /// may refer to it.
+        /// Barcode synonyms of the product.
         /// </summary>
-        public virtual IList<LGT_Produto_Sinonimo> ProdutoSinonios { get; set; }
+        public virtual IList<LGT_Produto_Sinonimo> ProdutoSinonimos { get; set; }
         public virtual int Id_Produto { get; set; }
         public virtual string Nome { get; set; }
         public virtual short Situacao { get; set; }
@@ -116,7 +115,7 @@ namespace SyveVio.Dominio.Entidades.Logistica
         public LGT_Produto()
         {
             // Starts with an empty list so that synonyms can be added without a null check.
-            this.ProdutoSinonios = new List<LGT_Produto_Sinonimo>();
+            this.ProdutoSinonimos = new List<LGT_Produto_Sinonimo>();
         }
 
         #endregion

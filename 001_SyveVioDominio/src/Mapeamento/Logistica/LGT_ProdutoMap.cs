@@ -77,7 +77,7 @@ namespace SyveVio.Dominio.Mapeamento.Logistica
             References(x => x.Hierarquia_Produto, "id_hierarquia_produto");
 
             // Read side only: each barcode writes its own id_produto through its key.
-            HasMany(x => x.ProdutoSinonios).KeyColumn("id_produto").Inverse();
+            HasMany(x => x.ProdutoSinonimos).KeyColumn("id_produto").Inverse();
         }
     }
 }

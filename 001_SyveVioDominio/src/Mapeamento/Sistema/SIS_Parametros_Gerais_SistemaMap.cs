@@ -52,10 +52,10 @@ namespace SyveVio.Dominio.Mapeamento.Sistema
             this.Map(x => x.Hash_Md5_Paf_Ecf, "hash_md5_paf_ecf").Length(32).Not.Nullable();
             this.Map(x => x.Pre_Venda_Ativo, "pre_venda_ativo");
             this.Map(x => x.Pedido_Venda_Ativo, "pedido_venda_ativo");
-            this.Map(x => x.Porta_Imporessora_Etiqueta, "porta_imporessora_etiqueta").Length(20);
+            this.Map(x => x.Porta_Impressora_Etiqueta, "porta_imporessora_etiqueta").Length(20);
             // Int32.MaxValue asks for the largest text type the database dialect offers, so a
             // layout is not cut at a fixed size.
-            this.Map(x => x.Lauoyt_Etiqueta_Padrao, "lauoyt_etiqueta_padrao").Length(Int32.MaxValue);
+            this.Map(x => x.Layout_Etiqueta_Padrao, "lauoyt_etiqueta_padrao").Length(Int32.MaxValue);
             this.Map(x => x.Data_Validade_Sistema, "data_validade_sistema");
             this.Map(x => x.Contrasenha_Portal, "contrasenha_portal").Length(60);
             this.Map(x => x.Integra_Modamix, "integra_modamix");
