@@ -1,4 +1,4 @@
--- Schema of every table named by the FluentNHibernate maps in 001_SyveVioDominio/src/Mapeamento.
+-- Schema of every table named by the FluentNHibernate maps in SyveVio.Dominio/Mapeamento.
 -- Table and column names follow the maps. Only primary keys are NOT NULL; no foreign keys.
 -- Enum properties mapped without CustomType are stored by their member NAME (varchar);
 -- those with CustomType store the number (smallint).
