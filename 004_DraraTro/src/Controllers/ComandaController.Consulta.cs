@@ -41,7 +41,7 @@ namespace DraraTro.Controllers
 
             dataInicial = DateTime.TryParse(pComandaConsultaModel.DataInicial, out dataInicial) ? dataInicial : DateTime.Now.Date;
             dataFinal = DateTime.TryParse(pComandaConsultaModel.DataFinal, out dataFinal) ? dataFinal : DateTime.Now.Date;
-            situacao = short.TryParse(pComandaConsultaModel.ComandaSituacao, out situacao) ? situacao : (short)1;
+            situacao = short.TryParse(pComandaConsultaModel.ComandaSituacao, out situacao) ? situacao : (short)SituacaoPreVenda.EmEdicao;
 
             List<COM_Pre_Venda> comandas = repositorio
                 .Consulta<COM_Pre_Venda>(x => x.Data_Hora_Cadastro >= dataInicial
@@ -131,11 +131,11 @@ namespace DraraTro.Controllers
             item.Descricao = "(todas as situações)";
             pComandaConsultaModel.Situacoes.Add(item);
 
-            foreach (var r in EnumHelper.RetornaListaDeItensDoEnumerado(typeof(SituacaoPreVenda)))
+            foreach (var itemEnumerado in EnumHelper.RetornaListaDeItensDoEnumerado(typeof(SituacaoPreVenda)))
             {
                 var situacao = new ComandaSituacao();
-                situacao.Valor = r.ID.ToString();
-                situacao.Descricao = r.Descricao;
+                situacao.Valor = itemEnumerado.ID.ToString();
+                situacao.Descricao = itemEnumerado.Descricao;
                 pComandaConsultaModel.Situacoes.Add(situacao);
             }
         }
@@ -176,12 +176,12 @@ namespace DraraTro.Controllers
             }
 
             var entidades = repositorio.Consulta<PES_Entidade>(x => x.Nome.Contains(parametros) && x.Ativo == true).Take(20);
-            foreach (PES_Entidade e in entidades)
+            foreach (PES_Entidade entidade in entidades)
             {
                 AutoCompleteHelper.ClienteAutoCompleteItem item = new AutoCompleteHelper.ClienteAutoCompleteItem();
-                item.Id = e.Id_Entidade;
-                item.Nome = e.Nome;
-                item.Telefone = string.Format("({0}) {1} ou ({2}) {3}", e.Fone1_Ddd, e.Fone1_Numero, e.Celular_Ddd, e.Celular_Numero);
+                item.Id = entidade.Id_Entidade;
+                item.Nome = entidade.Nome;
+                item.Telefone = string.Format("({0}) {1} ou ({2}) {3}", entidade.Fone1_Ddd, entidade.Fone1_Numero, entidade.Celular_Ddd, entidade.Celular_Numero);
                 lista.Add(item);
             }
 
@@ -308,9 +308,9 @@ namespace DraraTro.Controllers
             transferenciaModel.ExibirTecladoNumerico = true;
             transferenciaModel.ModoOperacaoTecladoNumerico = "1";
 
-            ComandaTransferenciaComandasModel fechamentoModel = new ComandaTransferenciaComandasModel();
-            fechamentoModel.ExibirTecladoNumerico = true;
-            fechamentoModel.ModoOperacaoTecladoNumerico = "1";
+            ComandaTransferenciaComandasModel transferenciaComandasModel = new ComandaTransferenciaComandasModel();
+            transferenciaComandasModel.ExibirTecladoNumerico = true;
+            transferenciaComandasModel.ModoOperacaoTecladoNumerico = "1";
 
             CarregarConfiguracoes();
             if (loginInicial)
@@ -318,8 +318,8 @@ namespace DraraTro.Controllers
                 transferenciaModel.UsuarioTransferencia = ValidarCredenciaisVendedor(usuarioLogado.Login, usuarioLogado.Senha);
                 transferenciaModel.ExibirTecladoNumerico = false;
 
-                fechamentoModel.UsuarioTransferencia = ValidarCredenciaisVendedor(usuarioLogado.Login, usuarioLogado.Senha);
-                fechamentoModel.ExibirTecladoNumerico = false;
+                transferenciaComandasModel.UsuarioTransferencia = ValidarCredenciaisVendedor(usuarioLogado.Login, usuarioLogado.Senha);
+                transferenciaComandasModel.ExibirTecladoNumerico = false;
             }
 
             var json = JsonHelper.ConverterParaJson(transferenciaModel);
@@ -360,7 +360,7 @@ namespace DraraTro.Controllers
                     repositorio
                     .Consulta<COM_Pre_Venda>(
                     x => x.Codigo_Localizador.Equals(transferenciaModel.CodigoLocalizadorOriginal)
-                    && (x.Situacao == 1 || x.Situacao == 2)
+                    && (x.Situacao == (short)SituacaoPreVenda.EmEdicao || x.Situacao == (short)SituacaoPreVenda.Concluida)
                     && x.Filial.Id_Filial == transferenciaModel.UsuarioTransferencia.IdFilial)
                     .FirstOrDefault();
 
@@ -440,14 +440,14 @@ namespace DraraTro.Controllers
         {
             COM_Pre_Venda comandaNova = CarregarNovaComanda(transferenciaModel.CodigoLocalizadorNovo, transferenciaModel.UsuarioTransferencia);
 
-            foreach (ItemComanda novoItem in transferenciaModel.ListaItensComanda)
+            foreach (ItemComanda itemSelecionado in transferenciaModel.ListaItensComanda)
             {
-                if (novoItem.Selecionado)
+                if (itemSelecionado.Selecionado)
                 {
-                    COM_Item_Pre_Venda item = repositorio.Retorna<COM_Item_Pre_Venda>(novoItem.IdItemComanda);
+                    COM_Item_Pre_Venda item = repositorio.Retorna<COM_Item_Pre_Venda>(itemSelecionado.IdItemComanda);
                     // Only items still on the original tab move: not cancelled, of that open tab of the branch.
                     if (item != null && !item.Cancelado && item.Pre_Venda.Codigo_Localizador.Equals(transferenciaModel.CodigoLocalizadorOriginal)
-                        && (item.Pre_Venda.Situacao == 1 || item.Pre_Venda.Situacao == 2) && item.Pre_Venda.Filial.Id_Filial == transferenciaModel.UsuarioTransferencia.IdFilial)
+                        && (item.Pre_Venda.Situacao == (short)SituacaoPreVenda.EmEdicao || item.Pre_Venda.Situacao == (short)SituacaoPreVenda.Concluida) && item.Pre_Venda.Filial.Id_Filial == transferenciaModel.UsuarioTransferencia.IdFilial)
                     {
                         item.Cancelado = true;
                         repositorio.Salva(item);

@@ -67,7 +67,7 @@ namespace DraraTro.Controllers
                         .JoinAlias(() => aliasProduto.Hierarquia_Produto, () => aliasHierarquia)
                         .Where(() => aliasHierarquia.Id_Hierarquia_Produto == itemSelecionado.IdHierarquia &&
                                       aliasProduto.Integrar_Tablet == true &&
-                                      aliasProduto.Situacao == 1
+                                      aliasProduto.Situacao == (short)Enumerados.SituacaoProduto.Ativo
                         ).List();
                     foreach (var produtoVariacao in lista)
                     {
@@ -76,8 +76,7 @@ namespace DraraTro.Controllers
                         item.IdProduto = produtoVariacao.Produto.Id_Produto.ToString();
                         item.IdVariacao = produtoVariacao.Id_Variacao.ToString();
                         item.PossuiCasasDecimais = produtoVariacao.Produto.Unidade_Medida.Casas_Decimais > 0;
-                        string precoVenda = string.Format("(R$ {0})", produtoVariacao.Produto.Preco_Venda.ToString("n2"));
-                        item.Preco = precoVenda;
+                        item.Preco = string.Format("(R$ {0})", produtoVariacao.Produto.Preco_Venda.ToString("n2"));
 
                         string nome = string.Empty;
                         string nomeSemCortar = string.Empty;
@@ -100,11 +99,11 @@ namespace DraraTro.Controllers
 
                         //Validar se o produto tem insumos
                         item.ProdutoInsumo = false;
-                        List<LGT_Produto_Insumo> produtoInsumo = this.repositorio.Consulta<LGT_Produto_Insumo>(x => x.Id_Produto == int.Parse(item.IdProduto) && x.TipoInsumo != 0).ToList();
-                        if (produtoInsumo.Count > 0)
+                        List<LGT_Produto_Insumo> listaInsumos = this.repositorio.Consulta<LGT_Produto_Insumo>(x => x.Id_Produto == int.Parse(item.IdProduto) && x.TipoInsumo != 0).ToList();
+                        if (listaInsumos.Count > 0)
                         {
                             item.ProdutoInsumo = true;
-                            foreach (var insumo in produtoInsumo)
+                            foreach (var insumo in listaInsumos)
                             {
                                 InsumoModel insumoModel = new InsumoModel();
                                 insumoModel.IdProduto = item.IdProduto;
@@ -137,9 +136,9 @@ namespace DraraTro.Controllers
                 int id_variacao = 0;
                 int.TryParse(itemSelecionado.IdProduto, out id_produto);
                 int.TryParse(itemSelecionado.IdVariacao, out id_variacao);
-                int id_item_pre_venda = 0;
+                int sequencia = 0;
 
-                AdicionarItem(pComandaModel, id_produto, id_variacao, itemSelecionado.Quantidade, id_item_pre_venda);
+                AdicionarItem(pComandaModel, id_produto, id_variacao, itemSelecionado.Quantidade, sequencia);
 
                 this.ListarItensComanda(pComandaModel);
             }
@@ -304,12 +303,12 @@ namespace DraraTro.Controllers
                 throw new Exception("Não foi possível localizar a comanda");
             }
 
-            List<COM_Item_Pre_Venda> lsItensVnd = this.repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == idComanda).ToList();
-            if (lsItensVnd.Count <= 0)
+            List<COM_Item_Pre_Venda> itensComanda = this.repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == idComanda).ToList();
+            if (itensComanda.Count <= 0)
             {
                 throw new Exception("Não é possível finalizar a comanda, pois ela não possui itens");
             }
-            if (lsItensVnd.Sum(x => x.Valor_Total_Liquido) <= 0)
+            if (itensComanda.Sum(x => x.Valor_Total_Liquido) <= 0)
             {
                 throw new Exception("Não é possível finalizar a comanda, pois o total é igual a zero");
             }

@@ -61,9 +61,9 @@ namespace DraraTro.Controllers
                                                                                        + (i.Nome_Completo_Item != null ? i.Nome_Completo_Item.Replace("Diversos", "") : i.Produto_Variacao.Produto.Nome)))
                                }).ToList();
 
-            foreach (var ml in itens.Where(x => x.Sequencia == 0))
+            foreach (var itemSemSequencia in itens.Where(x => x.Sequencia == 0))
             {
-                listaAgrupa.Add(ml);
+                listaAgrupa.Add(itemSemSequencia);
             }
 
             // Ordering by the first row's id puts combined lines and single items back in the
@@ -81,8 +81,8 @@ namespace DraraTro.Controllers
             // sector together, so the printer loop below sends each printer's items as one batch.
             List<COM_Item_Pre_Venda> listaPedidos = listaAgrupa.OrderBy(x => x.Produto_Variacao.Produto.Hierarquia_Produto.Setor != null ? x.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Id_Setor : 0).ToList();
 
-            List<COM_Item_Pre_Venda> listaAux = new List<COM_Item_Pre_Venda>();
-            List<COM_Item_Pre_Venda> listaAux2 = new List<COM_Item_Pre_Venda>();
+            List<COM_Item_Pre_Venda> itensImprimir = new List<COM_Item_Pre_Venda>();
+            List<COM_Item_Pre_Venda> itensMarcarImpressos = new List<COM_Item_Pre_Venda>();
 
             foreach (COM_Item_Pre_Venda item in listaPedidos)
             {
@@ -90,52 +90,52 @@ namespace DraraTro.Controllers
                 // nor flagged.
                 if (item.Produto_Variacao.Produto.Hierarquia_Produto.Setor != null && item.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Impressora != null)
                 {
-                    listaAux.Add(item);
+                    itensImprimir.Add(item);
                     // Every row with this item's sequence is collected again from the repository,
                     // cancelled ones included, so each source row of a combined line is flagged
                     // once it has printed; a single item (sequence 0) is only its own row.
-                    foreach (COM_Item_Pre_Venda nao in repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Sequencia == item.Sequencia && (item.Sequencia > 0 || x.Id_Item_Pre_Venda == item.Id_Item_Pre_Venda)).ToList())
+                    foreach (COM_Item_Pre_Venda itemMesmaSequencia in repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == preVenda.Id_Pre_Venda && x.Sequencia == item.Sequencia && (item.Sequencia > 0 || x.Id_Item_Pre_Venda == item.Id_Item_Pre_Venda)).ToList())
                     {
-                        listaAux2.Add(nao);
+                        itensMarcarImpressos.Add(itemMesmaSequencia);
                     }
                 }
             }
 
-            if (listaAux.Count > 0)
+            if (itensImprimir.Count > 0)
             {
-                int impressoraAtual = 0;
-                List<COM_Item_Pre_Venda> listaMesmo = new List<COM_Item_Pre_Venda>();
-                SIS_Impressoras impress = null;
-                COM_Setor setorImpress = null;
-                foreach (COM_Item_Pre_Venda item in listaAux)
+                int idImpressoraAtual = 0;
+                List<COM_Item_Pre_Venda> itensMesmaImpressora = new List<COM_Item_Pre_Venda>();
+                SIS_Impressoras impressora = null;
+                COM_Setor setor = null;
+                foreach (COM_Item_Pre_Venda item in itensImprimir)
                 {
-                    impress = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Impressora;
-                    setorImpress = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor;
+                    impressora = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor.Impressora;
+                    setor = item.Produto_Variacao.Produto.Hierarquia_Produto.Setor;
                     // The configured printer may be replaced here, and grouping uses the id of the
                     // printer that comes back.
-                    impress = ImpressoraRN(impress, setorImpress, false);
+                    impressora = ImpressoraRN(impressora, setor, false);
 
                     // When the printer changes, the batch gathered so far goes to the previous
                     // printer, which is looked up again by id because only its id was kept.
-                    if (impressoraAtual > 0 && impressoraAtual != impress.Id_Impressora)
+                    if (idImpressoraAtual > 0 && idImpressoraAtual != impressora.Id_Impressora)
                     {
-                        SIS_Impressoras impressoratmp = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == impressoraAtual).FirstOrDefault();
-                        ImprimirItemComanda(listaMesmo, impressoratmp, false);
-                        listaMesmo = new List<COM_Item_Pre_Venda>();
+                        SIS_Impressoras impressoraAnterior = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == idImpressoraAtual).FirstOrDefault();
+                        ImprimirItemComanda(itensMesmaImpressora, impressoraAnterior, false);
+                        itensMesmaImpressora = new List<COM_Item_Pre_Venda>();
                     }
-                    listaMesmo.Add(item);
-                    impressoraAtual = impress.Id_Impressora;
+                    itensMesmaImpressora.Add(item);
+                    idImpressoraAtual = impressora.Id_Impressora;
                 }
                 // The last batch is printed after the loop because no printer change follows it.
-                // listaAux is known to be non-empty here, so impress is set.
-                ImprimirItemComanda(listaMesmo, impress, false);
+                // itensImprimir is known to be non-empty here, so impressora is set.
+                ImprimirItemComanda(itensMesmaImpressora, impressora, false);
 
                 // Rows are flagged only after every batch has printed. If printing throws, nothing
                 // is flagged and the items stay pending.
-                foreach (COM_Item_Pre_Venda o in listaAux2)
+                foreach (COM_Item_Pre_Venda itemImpresso in itensMarcarImpressos)
                 {
-                    o.Imprimir = false;
-                    repositorio.Salva(o);
+                    itemImpresso.Imprimir = false;
+                    repositorio.Salva(itemImpresso);
                 }
             }
         }

@@ -23,12 +23,12 @@ namespace DraraTro.Controllers
             LGT_Produto_Variacao produtoVariacao;
             LGT_Produto_Sinonimo produtoSinonimo;
 
-            decimal intQuantidade = 0;
+            decimal quantidadeItem = 0;
 
             if (!string.IsNullOrEmpty(quantidade))
-                decimal.TryParse(quantidade, out intQuantidade);
+                decimal.TryParse(quantidade, out quantidadeItem);
             else
-                decimal.TryParse(pComandaModel.QuantidadeAdicao, out intQuantidade);
+                decimal.TryParse(pComandaModel.QuantidadeAdicao, out quantidadeItem);
 
             COM_Pre_Venda comanda = this.repositorio.Retorna<COM_Pre_Venda>(pComandaModel.ComandaId);
 
@@ -52,7 +52,7 @@ namespace DraraTro.Controllers
             if (produtoSinonimo == null)
                 throw new Exception("Não foi possível carregar o produto sinônimo");
 
-            if (intQuantidade <= 0)
+            if (quantidadeItem <= 0)
                 throw new Exception("A quantidade deve ser maior que zero");
 
             if (!sequencia.HasValue || (sequencia.HasValue && sequencia.Value == 0))
@@ -66,9 +66,9 @@ namespace DraraTro.Controllers
 
             LGT_Cadastro_Logistico_Produto multiplicador = this.repositorio.Consulta<LGT_Cadastro_Logistico_Produto>(x => x.Id_Produto == produtoVariacao.Produto.Id_Produto && x.Sigla_Unidade_Logistica.Equals(produtoSinonimo.Sigla_Unidade_Logistica)).FirstOrDefault();
 
-            string[] v = intQuantidade.ToString(CultureInfo.InvariantCulture).Split('.');
-            if (v.Length >= 2 && v[1].Length > produtoVariacao.Produto.Unidade_Medida.Casas_Decimais)
-                intQuantidade = Math.Round(intQuantidade, (int)produtoVariacao.Produto.Unidade_Medida.Casas_Decimais);
+            string[] partesQuantidade = quantidadeItem.ToString(CultureInfo.InvariantCulture).Split('.');
+            if (partesQuantidade.Length >= 2 && partesQuantidade[1].Length > produtoVariacao.Produto.Unidade_Medida.Casas_Decimais)
+                quantidadeItem = Math.Round(quantidadeItem, produtoVariacao.Produto.Unidade_Medida.Casas_Decimais);
 
             COM_Item_Pre_Venda itemPreVenda = new COM_Item_Pre_Venda();
             itemPreVenda.Pre_Venda = comanda;
@@ -77,8 +77,8 @@ namespace DraraTro.Controllers
             itemPreVenda.Codigo_Sinonimo = produtoSinonimo.Codigo_Barras;
             itemPreVenda.Sigla_Unidade_Logistica = produtoSinonimo.Sigla_Unidade_Logistica;
             itemPreVenda.Sigla_Unidade_Logistica_Secundaria = produtoSinonimo.Sigla_Unidade_Logistica;
-            itemPreVenda.Quantidade_Primaria = multiplicador != null ? intQuantidade * multiplicador.Multiplicador : intQuantidade;
-            itemPreVenda.Quantidade_Secundaria = intQuantidade;
+            itemPreVenda.Quantidade_Primaria = multiplicador != null ? quantidadeItem * multiplicador.Multiplicador : quantidadeItem;
+            itemPreVenda.Quantidade_Secundaria = quantidadeItem;
             itemPreVenda.Valor_Unitario_Bruto = Math.Round(produtoVariacao.Produto.Preco_Venda, 2);
             itemPreVenda.Valor_Unitario_Liquido = Math.Round(produtoVariacao.Produto.Preco_Venda, 2);
             itemPreVenda.Valor_Total_Liquido = Math.Round((itemPreVenda.Valor_Unitario_Liquido * itemPreVenda.Quantidade_Primaria), 2);
@@ -162,13 +162,13 @@ namespace DraraTro.Controllers
                                 {
                                     if (paramsGerais.Tipo_Informacao_Etiqueta_Balanca.HasValue)
                                     {
-                                        string AuxCodigoProduto = pComandaModel.CodigoBarrasInformado.Substring(1, (int)paramsGerais.Caracteres_Codigo_Produto_Balanca.Value);
+                                        string codigoProdutoBalanca = pComandaModel.CodigoBarrasInformado.Substring(1, paramsGerais.Caracteres_Codigo_Produto_Balanca.Value);
 
                                         Valor = pComandaModel.CodigoBarrasInformado.Substring(7, 5);
 
-                                        int AuxCodigo;
-                                        int.TryParse(AuxCodigoProduto, out AuxCodigo);
-                                        pComandaModel.CodigoBarrasInformado = AuxCodigo.ToString();
+                                        int codigoProduto;
+                                        int.TryParse(codigoProdutoBalanca, out codigoProduto);
+                                        pComandaModel.CodigoBarrasInformado = codigoProduto.ToString();
                                     }
                                 }
                             }
@@ -182,7 +182,7 @@ namespace DraraTro.Controllers
 
                 if (pComandaModel.CodigoBarrasDigitado)
                 {
-                    produtoSinonimo = this.repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pComandaModel.CodigoBarrasInformado) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == 1).FirstOrDefault();
+                    produtoSinonimo = this.repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pComandaModel.CodigoBarrasInformado) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoProduto.Ativo).FirstOrDefault();
 
                     if (produtoSinonimo == null)
                         throw new Exception("Produto não encontrado");
@@ -193,7 +193,7 @@ namespace DraraTro.Controllers
                     if (pComandaModel.CodigoBarras == null || string.IsNullOrEmpty(pComandaModel.CodigoBarras.Codigo))
                         throw new Exception("Código de barras é obrigatório");
 
-                    produtoSinonimo = this.repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pComandaModel.CodigoBarras.Codigo) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == 1).FirstOrDefault();
+                    produtoSinonimo = this.repositorio.Consulta<LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(pComandaModel.CodigoBarras.Codigo) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoProduto.Ativo).FirstOrDefault();
 
                     if (produtoSinonimo == null)
                         throw new Exception("Produto não encontrado");
@@ -204,17 +204,17 @@ namespace DraraTro.Controllers
                 if (Valor != "")
                 {
                     double CalculaValorTotal = (double)produtoSinonimo.Produto.Preco_Venda;
-                    double CalculaValorTotalAux = 0;
+                    double valorEtiqueta = 0;
 
-                    double.TryParse(Valor, out CalculaValorTotalAux);
+                    double.TryParse(Valor, out valorEtiqueta);
 
                     switch (paramsGerais.Tipo_Informacao_Etiqueta_Balanca.Value)
                     {
                         case (short)TipoInformacaoEtiquetaBalanca.Peso:
-                            CalculaValorTotal = Math.Round(CalculaValorTotalAux / 1000, 3); //calcula kilo
+                            CalculaValorTotal = Math.Round(valorEtiqueta / 1000, 3); //calcula kilo
                             break;
                         case (short)TipoInformacaoEtiquetaBalanca.PrecoTotal:
-                            CalculaValorTotal = Math.Round(CalculaValorTotalAux / 100, 2); // passa a dar o valor em reais
+                            CalculaValorTotal = Math.Round(valorEtiqueta / 100, 2); // passa a dar o valor em reais
                             CalculaValorTotal = Math.Round(CalculaValorTotal / (double)produtoSinonimo.Produto.Preco_Venda, 3, MidpointRounding.AwayFromZero); //transforma o resultado em kilo
                             break;
                     }
@@ -495,14 +495,14 @@ namespace DraraTro.Controllers
 
                 if (retorno.Count > 0)
                 {
-                    foreach (LGT_Produto_Classificacao produto in retorno)
+                    foreach (LGT_Produto_Classificacao produtoClassificacao in retorno)
                     {
                         ItemClassificacao itemClas = new ItemClassificacao()
                         {
-                            DescricaoItemClassificacao = produto.Item_Classificacao.Descricao,
-                            IdItemClassificacao = produto.Item_Classificacao.Id_Item,
-                            IdProduto = produto.Produto.Id_Produto,
-                            Marcado = VerificarClassificacaoMarcada(produto.Item_Classificacao, itemPreVenda.Observacoes)                            
+                            DescricaoItemClassificacao = produtoClassificacao.Item_Classificacao.Descricao,
+                            IdItemClassificacao = produtoClassificacao.Item_Classificacao.Id_Item,
+                            IdProduto = produtoClassificacao.Produto.Id_Produto,
+                            Marcado = VerificarClassificacaoMarcada(produtoClassificacao.Item_Classificacao, itemPreVenda.Observacoes)                            
                         };
 
                         pComandaModel.ListaItensClassificacao.Add(itemClas);
@@ -513,12 +513,12 @@ namespace DraraTro.Controllers
             return pComandaModel;
         }
 
-        private bool VerificarClassificacaoMarcada(LGT_Item_Classificacao_Produto descricaoClassificacao, string observacaoItemComanda)
+        private bool VerificarClassificacaoMarcada(LGT_Item_Classificacao_Produto itemClassificacao, string observacaoItemComanda)
         {
             if (observacaoItemComanda == null)
                 observacaoItemComanda = "";
 
-            if (observacaoItemComanda.Contains(descricaoClassificacao.Descricao))
+            if (observacaoItemComanda.Contains(itemClassificacao.Descricao))
                 return true;
             else
                 return false;

@@ -113,7 +113,7 @@ namespace DraraTro.Controllers
         {
             transferenciaModel = new ComandaTransferenciaItensModel();
             transferenciaModel.ExibirTecladoNumerico = true;
-            transferenciaModel.ModoOperacaoTecladoNumerico =1.ToString();
+            transferenciaModel.ModoOperacaoTecladoNumerico = "1";
 
             CarregarConfiguracoes();
 
@@ -138,30 +138,30 @@ namespace DraraTro.Controllers
                     throw new Exception("Este usuário não tem permissão para transferir comandas");
                 }
 
-                var idMesaAntiga = !string.IsNullOrEmpty(transferenciaModel.CodigoMesaOriginal.ToString()) ? int.Parse(transferenciaModel.CodigoMesaOriginal.ToString()):0;
-                var idMesaNova = !string.IsNullOrEmpty(transferenciaModel.CodigoMesaNova.ToString()) ? int.Parse(transferenciaModel.CodigoMesaNova.ToString()):0;
-                if (idMesaAntiga <= 0)
+                var codigoMesaAntiga = !string.IsNullOrEmpty(transferenciaModel.CodigoMesaOriginal.ToString()) ? int.Parse(transferenciaModel.CodigoMesaOriginal.ToString()):0;
+                var codigoMesaNova = !string.IsNullOrEmpty(transferenciaModel.CodigoMesaNova.ToString()) ? int.Parse(transferenciaModel.CodigoMesaNova.ToString()):0;
+                if (codigoMesaAntiga <= 0)
                 {
                     throw new Exception("Informe uma mesa antiga!");
                 }
 
-                if (idMesaNova <= 0)
+                if (codigoMesaNova <= 0)
                 {
                     throw new Exception("Informe uma mesa nova!");
                 }
 
-                var filialMesaOriginal = repositorio
-                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(idMesaAntiga.ToString())).FirstOrDefault();
+                var mesaOriginal = repositorio
+                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(codigoMesaAntiga.ToString())).FirstOrDefault();
 
-                var filialMesaNova = repositorio
-                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(idMesaNova.ToString())).FirstOrDefault();
+                var mesaNova = repositorio
+                        .Consulta<COM_Mesa>(x => x.Codigo_Mesa == short.Parse(codigoMesaNova.ToString())).FirstOrDefault();
 
-                if (filialMesaOriginal == null || filialMesaNova == null)
+                if (mesaOriginal == null || mesaNova == null)
                 {
                     throw new Exception("Código de mesa não cadastrado");
                 }
 
-                if (filialMesaOriginal.Filial != filialMesaNova.Filial)
+                if (mesaOriginal.Filial != mesaNova.Filial)
                 {
                     throw new Exception("Informe mesas que sejam da mesma filial! ");
                 }
@@ -227,9 +227,9 @@ namespace DraraTro.Controllers
                      (x => x.Pre_Venda.Id_Pre_Venda == comanda.Id_Pre_Venda && !x.Cancelado).ToList();
 
                 decimal valorTotalComanda = 0;
-                foreach (var produto in itensComanda)
+                foreach (var itemPreVenda in itensComanda)
                 {
-                    valorTotalComanda += produto.Valor_Total_Liquido;
+                    valorTotalComanda += itemPreVenda.Valor_Total_Liquido;
                 }
 
                 item.Total = valorTotalComanda;
@@ -238,7 +238,7 @@ namespace DraraTro.Controllers
                 {
                     if (comanda.Valor_Taxa_Servico != null)
                     {
-                        item.Total = valorTotalComanda + decimal.Parse(comanda.Valor_Taxa_Servico.ToString());
+                        item.Total = valorTotalComanda + comanda.Valor_Taxa_Servico.Value;
                     }
                 }
 
@@ -337,7 +337,7 @@ namespace DraraTro.Controllers
         {
             transferenciaModel = new ComandaTransferenciaComandasModel();
             transferenciaModel.ExibirTecladoNumerico = true;
-            transferenciaModel.ModoOperacaoTecladoNumerico = 1.ToString();
+            transferenciaModel.ModoOperacaoTecladoNumerico = "1";
 
             CarregarConfiguracoes();
 
@@ -354,8 +354,8 @@ namespace DraraTro.Controllers
 
         private void CarregarConfiguracoes()
         {
-            var loginUsuario = UsuarioHelper.UsuarioLogado;
-            var configuracaoFilial = repositorio.Retorna<PES_Configuracao_Filial>(loginUsuario.Filial_Trabalho.Id_Filial);
+            var usuarioAtual = UsuarioHelper.UsuarioLogado;
+            var configuracaoFilial = repositorio.Retorna<PES_Configuracao_Filial>(usuarioAtual.Filial_Trabalho.Id_Filial);
 
             if (configuracaoFilial.Login_Inicial == true)
             {
@@ -378,7 +378,7 @@ namespace DraraTro.Controllers
                 this.numeroMaximoComanda = configuracaoFilial.Numero_Maximo_Comanda;
             }
 
-            this.usuarioLogado = loginUsuario;
+            this.usuarioLogado = usuarioAtual;
             this.configuracaoFilial = configuracaoFilial;
         }
 
@@ -412,14 +412,14 @@ namespace DraraTro.Controllers
 
             foreach (var item in pComandaModel.ListaComandaItens)
             {
-                PedidoItemImpressaoModel data = new PedidoItemImpressaoModel();
+                PedidoItemImpressaoModel itemImpressao = new PedidoItemImpressaoModel();
 
-                data.descricao = item.NomeItem;
-                data.desconto = item.Desconto.ToString();
-                data.qtde = item.Quantidade.ToString();
-                data.valor = string.Format("{0:0.00}" ,item.Total);
+                itemImpressao.descricao = item.NomeItem;
+                itemImpressao.desconto = item.Desconto.ToString();
+                itemImpressao.qtde = item.Quantidade.ToString();
+                itemImpressao.valor = string.Format("{0:0.00}" ,item.Total);
 
-                resultado.list.Add(data);
+                resultado.list.Add(itemImpressao);
             }
 
             return Json(JsonHelper.ConverterParaJson(resultado));
@@ -463,14 +463,14 @@ namespace DraraTro.Controllers
                 // insere cada item na comanda
                 foreach (var item in listaItensDivisao)
                 {
-                    int itemId = 0;
+                    int produtoId = 0;
                     int variacaoId = 0;
 
-                    int.TryParse(item.IdProduto, out itemId);
+                    int.TryParse(item.IdProduto, out produtoId);
                     int.TryParse(item.IdVariacao, out variacaoId);
 
 
-                    AdicionarItem(pComandaModel, itemId, variacaoId, item.Quantidade, sequenciaItem);
+                    AdicionarItem(pComandaModel, produtoId, variacaoId, item.Quantidade, sequenciaItem);
                 }
              
                 pComandaModel.ListaItensDivisao = new List<SelecaoItemPedido>();

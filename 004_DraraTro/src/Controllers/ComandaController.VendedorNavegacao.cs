@@ -220,8 +220,8 @@ namespace DraraTro.Controllers
 
             if (pComandaModel.ComandaId > 0)
             {
-                var IPVagrupado = repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == pComandaModel.ComandaId && x.Cancelado == false).OrderBy(x => x.Sequencia).ToList();
-                pComandaModel.ListaComandaItens = IPVagrupado.Where(x => x.Sequencia > 0).GroupBy(x => x.Sequencia)
+                var itensPreVenda = repositorio.Consulta<COM_Item_Pre_Venda>(x => x.Pre_Venda.Id_Pre_Venda == pComandaModel.ComandaId && x.Cancelado == false).OrderBy(x => x.Sequencia).ToList();
+                pComandaModel.ListaComandaItens = itensPreVenda.Where(x => x.Sequencia > 0).GroupBy(x => x.Sequencia)
                         .Select(j => new ItemComanda
                         {
                             IdItemComanda = j.First().Id_Item_Pre_Venda,
@@ -247,33 +247,33 @@ namespace DraraTro.Controllers
                             }))
                         }).ToList();
 
-                foreach (COM_Item_Pre_Venda nSeq in IPVagrupado.Where(x => x.Sequencia == 0).ToList())
+                foreach (COM_Item_Pre_Venda itemSemSequencia in itensPreVenda.Where(x => x.Sequencia == 0).ToList())
                 {
-                    ItemComanda nitem = new ItemComanda
+                    ItemComanda itemComanda = new ItemComanda
                     {
-                        IdItemComanda = nSeq.Id_Item_Pre_Venda,
-                        NomeItem = string.Format("{0} {1}", nSeq.Produto_Variacao.Produto.Nome, nSeq.Produto_Variacao.Nome).Replace("Diversos", ""),
-                        ValorUnitario = nSeq.Valor_Unitario_Bruto,
-                        Quantidade = nSeq.Quantidade_Primaria,
-                        Desconto = nSeq.Valor_Unitario_Bruto - nSeq.Valor_Unitario_Liquido,
-                        Total = nSeq.Valor_Total_Liquido,
-                        Imprimir = nSeq.Imprimir,
-                        Observacao = nSeq.Observacoes
+                        IdItemComanda = itemSemSequencia.Id_Item_Pre_Venda,
+                        NomeItem = string.Format("{0} {1}", itemSemSequencia.Produto_Variacao.Produto.Nome, itemSemSequencia.Produto_Variacao.Nome).Replace("Diversos", ""),
+                        ValorUnitario = itemSemSequencia.Valor_Unitario_Bruto,
+                        Quantidade = itemSemSequencia.Quantidade_Primaria,
+                        Desconto = itemSemSequencia.Valor_Unitario_Bruto - itemSemSequencia.Valor_Unitario_Liquido,
+                        Total = itemSemSequencia.Valor_Total_Liquido,
+                        Imprimir = itemSemSequencia.Imprimir,
+                        Observacao = itemSemSequencia.Observacoes
                     };
-                    if (nSeq.Nome_Completo_Item != null)
-                        nitem.NomeItem = string.Format("{0}", nSeq.Nome_Completo_Item).Replace("Diversos", "");
-                    pComandaModel.ListaComandaItens.Add(nitem);
+                    if (itemSemSequencia.Nome_Completo_Item != null)
+                        itemComanda.NomeItem = itemSemSequencia.Nome_Completo_Item.Replace("Diversos", "");
+                    pComandaModel.ListaComandaItens.Add(itemComanda);
                 }
                 pComandaModel.ListaComandaItens = pComandaModel.ListaComandaItens.OrderBy(x => x.IdItemComanda).ToList();
 
                 decimal totalComanda = 0;
                 decimal totaldesconto = 0;
                 decimal totalliquido = 0;
-                if (IPVagrupado.Count() > 0)
+                if (itensPreVenda.Count() > 0)
                 {
 
-                    totalComanda = IPVagrupado.Sum(x => x.Valor_Unitario_Bruto * x.Quantidade_Primaria);
-                    totalliquido = IPVagrupado.Sum(x => x.Valor_Total_Liquido);
+                    totalComanda = itensPreVenda.Sum(x => x.Valor_Unitario_Bruto * x.Quantidade_Primaria);
+                    totalliquido = itensPreVenda.Sum(x => x.Valor_Total_Liquido);
                     totaldesconto = totalComanda - totalliquido;
                 }
                 else

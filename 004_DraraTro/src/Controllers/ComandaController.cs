@@ -105,8 +105,7 @@ namespace DraraTro.Controllers
         {
             if (pComandaModel.CodigoBarras != null)
             {
-                int idProduto = 0;
-                int.TryParse(pComandaModel.CodigoBarras.Id.ToString(), out idProduto);
+                int idProduto = pComandaModel.CodigoBarras.Id;
 
                 var listaInsumos = repositorio.Consulta<SyveVio.Dominio.Entidade.Logistica.LGT_Produto_Insumo>(x => x.Id_Produto == idProduto && x.TipoInsumo != 0).ToList();
 
@@ -152,7 +151,7 @@ namespace DraraTro.Controllers
             }
             else
             {
-                var produtos = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto>(x => x.Nome.Contains(parametros) && x.Integrar_Tablet == true && x.Hierarquia_Produto.Integrar == true && x.Situacao == 1).Take(20);
+                var produtos = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto>(x => x.Nome.Contains(parametros) && x.Integrar_Tablet == true && x.Hierarquia_Produto.Integrar == true && x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoProduto.Ativo).Take(20);
                 if (produtos.Count() > 0)
                 {
                     foreach (var p in produtos)
@@ -181,35 +180,34 @@ namespace DraraTro.Controllers
                         }
 
                         // verifica se tem produto insumo
-                        if (repositorio.Consulta<SyveVio.Dominio.Entidade.Logistica.LGT_Produto_Insumo>(x => x.Id_Produto == int.Parse(prod.Id.ToString()) && x.TipoInsumo != 0).ToList().Count > 0)
+                        if (repositorio.Consulta<SyveVio.Dominio.Entidade.Logistica.LGT_Produto_Insumo>(x => x.Id_Produto == prod.Id && x.TipoInsumo != 0).ToList().Count > 0)
                         {
                             prod.ProdutoInsumo = true;
                         }
 
-                        var dadosPreco = string.Format("(R$ {0})", p.Preco_Venda.ToString("n2"));
-                        prod.Preco = dadosPreco;
+                        prod.Preco = string.Format("(R$ {0})", p.Preco_Venda.ToString("n2"));
 
                         resultado.Add(prod);
                     }
                 }
                 else
                 {
-                    string parametrosTemp = "";
+                    string codigoProdutoBalanca = "";
                     var parametroGeral = repositorio.Consulta<SIS_Parametros_Gerais_Sistema>().FirstOrDefault();
                     if (parametroGeral.Identificador_Produto_Pesavel != null)
                         if (parametros.StartsWith(parametroGeral.Identificador_Produto_Pesavel.Value.ToString()) && parametros.Length == 13)
                             if (parametroGeral.Caracteres_Codigo_Produto_Balanca != null)
                                 if (parametroGeral.Tipo_Informacao_Etiqueta_Balanca != null)
                                 {
-                                    int parametroInformativo = 0;
-                                    int.TryParse(parametros.Substring(1, (int)parametroGeral.Caracteres_Codigo_Produto_Balanca.Value), out parametroInformativo);
-                                    parametrosTemp = parametroInformativo.ToString();
+                                    int codigoProduto = 0;
+                                    int.TryParse(parametros.Substring(1, parametroGeral.Caracteres_Codigo_Produto_Balanca.Value), out codigoProduto);
+                                    codigoProdutoBalanca = codigoProduto.ToString();
                                 }
 
-                    var produtosSinonimo = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(parametros) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == 1).Take(20);
+                    var produtosSinonimo = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(parametros) && x.Produto.Integrar_Tablet == true && x.Produto.Hierarquia_Produto.Integrar == true && x.Produto.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoProduto.Ativo).Take(20);
                     if (produtosSinonimo.Count() == 0)
                     {
-                        produtosSinonimo = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(parametrosTemp)).Take(20);
+                        produtosSinonimo = repositorio.Consulta<SyveVio.Dominio.Entidades.Logistica.LGT_Produto_Sinonimo>(x => x.Codigo_Barras.Equals(codigoProdutoBalanca)).Take(20);
                         if (produtosSinonimo.Count() > 0)
                         {
                             foreach (var p in produtosSinonimo)
@@ -286,9 +284,8 @@ namespace DraraTro.Controllers
                     var diaDe = DateTime.Today;
                     var diaAte = new DateTime(diaDe.Year, diaDe.Month, diaDe.Day, 23, 59, 59);
                     var listaComandasDia = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Filial == usuarioLogado.Filial_Trabalho && x.Data_Hora_Cadastro >= diaDe && x.Data_Hora_Cadastro <= diaAte).ToList();
-                    var codComandaMenorAtivaDia = 0;
+                    var codComandaMenorLivreDia = 0;
                     var codComandaMaiorAtivaDia = 0;
-                    var codComandaMenorAtiva = 0;
                     if (listaComandasDia.Count > 0)
                     {   
                         
@@ -301,14 +298,14 @@ namespace DraraTro.Controllers
                                 codComandaMaiorAtivaDia = codigoComanda;
                             }
                             
-                            if (c.Situacao == 3 || c.Situacao == 4)
+                            if (c.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.PagamentoRealizado || c.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Cancelada)
                             {
-                                var comandaAtivaDia = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Filial == usuarioLogado.Filial_Trabalho && x.Data_Hora_Cadastro >= diaDe && x.Data_Hora_Cadastro <= diaAte && x.Codigo_Localizador == codigoComanda.ToString() && (x.Situacao == 1 || x.Situacao == 2)).FirstOrDefault();
+                                var comandaAtivaDia = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Filial == usuarioLogado.Filial_Trabalho && x.Data_Hora_Cadastro >= diaDe && x.Data_Hora_Cadastro <= diaAte && x.Codigo_Localizador == codigoComanda.ToString() && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida)).FirstOrDefault();
                                 if (comandaAtivaDia == null)
                                 {
-                                   if (codComandaMenorAtivaDia == 0 || codComandaMenorAtivaDia > codigoComanda)
+                                   if (codComandaMenorLivreDia == 0 || codComandaMenorLivreDia > codigoComanda)
                                     {
-                                        codComandaMenorAtivaDia = codigoComanda; //Id da comanda livre para reutilizar
+                                        codComandaMenorLivreDia = codigoComanda; //Id da comanda livre para reutilizar
                                     }
                                 }
                             }
@@ -318,10 +315,10 @@ namespace DraraTro.Controllers
 
                         if (codComandaMaiorAtivaDia > numeroMaximoComanda) //se a proxima comanda não ativa for maior que o numero maximo de comandas
                         {
-                            if (codComandaMenorAtivaDia == 0)
+                            if (codComandaMenorLivreDia == 0)
                                 throw new Exception("Não possui numeração de comandas disponíveis abaixo da faixa definida de " + numeroMaximoComanda.ToString());
 
-                            comanda = CriarNovaComanda(codComandaMenorAtivaDia.ToString(), pComandaModel.Vendedor);
+                            comanda = CriarNovaComanda(codComandaMenorLivreDia.ToString(), pComandaModel.Vendedor);
 
                             pComandaModel.ComandaCodigoBusca = comanda.Codigo_Localizador;
 
@@ -335,8 +332,7 @@ namespace DraraTro.Controllers
                     }
                     else // se não encontrou nenhuma comanda no dia faz a primeira comanda
                     {
-                        codComandaMenorAtiva = 1;
-                        comanda = CriarNovaComanda(codComandaMenorAtiva.ToString(), pComandaModel.Vendedor);
+                        comanda = CriarNovaComanda("1", pComandaModel.Vendedor);
 
                         pComandaModel.ComandaCodigoBusca = comanda.Codigo_Localizador;
                     }
@@ -357,7 +353,7 @@ namespace DraraTro.Controllers
             if (string.IsNullOrEmpty(pComandaModel.ComandaCodigoBusca))
                 throw new Exception("Informe o código da comanda");
 
-            comanda = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Codigo_Localizador.Equals(pComandaModel.ComandaCodigoBusca) && (x.Situacao == 1 || x.Situacao == 2) && x.Filial.Id_Filial == pComandaModel.Vendedor.IdFilial).FirstOrDefault(); 
+            comanda = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Codigo_Localizador.Equals(pComandaModel.ComandaCodigoBusca) && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida) && x.Filial.Id_Filial == pComandaModel.Vendedor.IdFilial).FirstOrDefault(); 
 
             if (comanda == null)
             {
@@ -368,7 +364,7 @@ namespace DraraTro.Controllers
                     throw new Exception("Não foi possível criar a comanda");
                 }
             }
-            else if (comanda.Situacao == 2)
+            else if (comanda.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida)
             {
                 pComandaModel.ComandaConcluida = true;
             }
@@ -402,7 +398,7 @@ namespace DraraTro.Controllers
                 SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda comanda = null;
                 pComandaModel.Vendedor = VendedorAutenticado(pComandaModel.Vendedor);
 
-                comanda = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Codigo_Localizador.Equals(pComandaModel.ComandaCodigo) && (x.Situacao == 1 || x.Situacao == 2) && x.Filial.Id_Filial == pComandaModel.Vendedor.IdFilial).FirstOrDefault();
+                comanda = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Codigo_Localizador.Equals(pComandaModel.ComandaCodigo) && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida) && x.Filial.Id_Filial == pComandaModel.Vendedor.IdFilial).FirstOrDefault();
 
                 var mesaAtual = new SyveVio.Dominio.Entidade.Comercial.COM_Mesa();
                 mesaAtual.Filial = UsuarioHelper.UsuarioLogado.Filial_Trabalho;
@@ -435,7 +431,7 @@ namespace DraraTro.Controllers
 
         private void AtualizarStatusMesa(SyveVio.Dominio.Entidade.Comercial.COM_Mesa mesa)
         {
-            var comandasAbertas = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Mesa.Id_Mesa == mesa.Id_Mesa && (x.Situacao == 1 || x.Situacao == 2)).ToList();
+            var comandasAbertas = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Mesa.Id_Mesa == mesa.Id_Mesa && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida)).ToList();
             if (comandasAbertas.Count <= 0)
             {
                 mesa.Situacao = SyveVio.Dominio.Entidades.Enumerados.SituacaoMesa.Livre;
@@ -451,7 +447,7 @@ namespace DraraTro.Controllers
 
         private void AtualizarComandaParaEdicao(SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda comanda)
         {
-            comanda.Situacao = 1;
+            comanda.Situacao = (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao;
             repositorio.Salva(comanda);
         }
 
@@ -467,7 +463,7 @@ namespace DraraTro.Controllers
             comanda.Entregue = false;
             comanda.Cpf_Cnpj_Entidade_Cliente = string.Empty;
             comanda.Situacao_Replicacao_Multiloja = 0;
-            comanda.Situacao = 1;
+            comanda.Situacao = (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao;
             comanda.Nsu = GerarNsuComanda();
 
             repositorio.Salva(comanda);
