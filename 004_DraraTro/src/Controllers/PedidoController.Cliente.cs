@@ -48,19 +48,19 @@ namespace DraraTro.Controllers
 
             foreach (var operadoraCartaoDebito in listaOperadorasCartaoDebito)
             {
-                ColletionItem itemCredito = new ColletionItem();
-                itemCredito.Id = operadoraCartaoDebito.Id_Operadora_Cartao;
-                itemCredito.Descricao = operadoraCartaoDebito.Nome;
+                ColletionItem itemDebito = new ColletionItem();
+                itemDebito.Id = operadoraCartaoDebito.Id_Operadora_Cartao;
+                itemDebito.Descricao = operadoraCartaoDebito.Nome;
 
                 if (operadoraCartaoDebito.Padrao)
                 {
                     pPedidoCadastroModel.OperadoraPadraoDebito = operadoraCartaoDebito.Id_Operadora_Cartao.ToString();
                 }
 
-                pPedidoCadastroModel.ListaOperadorasCartaoDebito.Add(itemCredito);
+                pPedidoCadastroModel.ListaOperadorasCartaoDebito.Add(itemDebito);
             }
 
-            pPedidoCadastroModel.IdOperadoraCartao = int.Parse(pPedidoCadastroModel.ListaOperadorasCartaoDebito.FirstOrDefault().Id.ToString());
+            pPedidoCadastroModel.IdOperadoraCartao = pPedidoCadastroModel.ListaOperadorasCartaoDebito.FirstOrDefault().Id;
         }
 
         [HttpPost]
@@ -94,18 +94,18 @@ namespace DraraTro.Controllers
                             }
                             else
                             {
-                                var isertado = CadastrarNovoCliente(pPedidoCadastroModel);
+                                var clienteCadastrado = CadastrarNovoCliente(pPedidoCadastroModel);
 
-                                if (isertado != null)
+                                if (clienteCadastrado != null)
                                 {
-                                    pPedidoCadastroModel.Cliente.Id = isertado.Id_Entidade;
-                                    pPedidoCadastroModel.Cliente.Nome = isertado.Nome;
+                                    pPedidoCadastroModel.Cliente.Id = clienteCadastrado.Id_Entidade;
+                                    pPedidoCadastroModel.Cliente.Nome = clienteCadastrado.Nome;
 
                                     CidadeAutoCompleteItem cidade = new CidadeAutoCompleteItem();
 
-                                    if (isertado != null)
+                                    if (clienteCadastrado != null)
                                     {
-                                        var local = isertado.Cidade;
+                                        var local = clienteCadastrado.Cidade;
                                         cidade.Id = local.Id_Cidade;
                                         cidade.Nome = local.Nome;
                                     }
@@ -170,7 +170,7 @@ namespace DraraTro.Controllers
 
                 itemDesconto = new ItemDescontoPedido();
 
-                itemDesconto.IdItemPedido = int.Parse(itemPedido.IdProduto.ToString());
+                itemDesconto.IdItemPedido = int.Parse(itemPedido.IdProduto);
                 itemDesconto.NomeItem = string.Format("{0} {1}", itemPedido.Produto.Nome, itemPedido.Produto.Nome);
                 itemDesconto.ValorUnitarioBruto = itemPedido.Valor_Unitario;
                 itemDesconto.ValorUnitarioLiquido = itemPedido.Valor_Unitario_Com_Desconto > 0 ? itemPedido.Valor_Unitario_Com_Desconto : itemPedido.Valor_Unitario_Liquido_Tributavel;
@@ -203,7 +203,7 @@ namespace DraraTro.Controllers
 
         private void AdicionarDescontoItemPedido(PedidoCadastroModel pPedidoCadastroModel, ItemDescontoPedido itemDesconto, int sequencia)
         {
-            var itemPedidoVenda = repositorio.Retorna<LGT_Produto>(itemDesconto.IdItemPedido);
+            var produto = repositorio.Retorna<LGT_Produto>(itemDesconto.IdItemPedido);
 
             COM_Pedido_Venda pedido = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
 
@@ -284,7 +284,7 @@ namespace DraraTro.Controllers
                         pPedidoCadastroModel.Cliente.Telefone:"";
                     entidade.Ativo = true;
                     entidade.Tipo_Entidade = TipoEntidade.PessoaFisica;
-                    entidade.Id_Usuario_Alteracao = ((Nullable<Int16>)usuarioLogado.Id_Usuario);
+                    entidade.Id_Usuario_Alteracao = usuarioLogado.Id_Usuario;
                     entidade.Data_Hora_Cadastro = DateTime.Now;
                     entidade.Logradouro = pPedidoCadastroModel.Logradouro!=null? pPedidoCadastroModel.Logradouro:"";
                     entidade.Bairro = pPedidoCadastroModel.Bairro != null ? pPedidoCadastroModel.Bairro : "";
@@ -326,7 +326,7 @@ namespace DraraTro.Controllers
                     pessoaFisica.Cpf = "";
                     pessoaFisica.Ie = "";
                     pessoaFisica.IndicadorIE = 0;
-                    pessoaFisica.Sexo = 1;
+                    pessoaFisica.Sexo = (short)Sexo.Masculino;
                     pessoaFisica.Data_Nascimento = null;
 
                     repositorio.Salva<PES_Pessoa_Fisica>(pessoaFisica);
@@ -426,11 +426,11 @@ namespace DraraTro.Controllers
                 pedido.Data_Previsao_Entrega_Inicial = DateTime.Today;
                 pedido.Data_Hora_Geracao = DateTime.Now;
                 pedido.Observacao = string.Empty;
-                pedido.Situacao = 1;
+                pedido.Situacao = (short)SituacaoPedidoVenda.EmCadastramento;
                 pedido.Usuario_Geracao = usuarioLogado;
                 pedido.Origem_Pedido_Venda = OrigemPedidoVenda.Delivery;
                 pedido.Situacao_Entrega = SituacaoEntregaPedido.EmSeparacao;
-                pedido.Operacao = 2;
+                pedido.Operacao = (short)OperacaoPedidoVenda.PedidoVenda;
                 pedido.Nome_Cliente_Orcamento = cliente.Nome.ToString();
                 pedido.Nome_Contato_Cliente_Orcamento = string.Empty;
                 pedido.Codigo_Pedido_Cliente = string.Empty;
@@ -548,13 +548,11 @@ namespace DraraTro.Controllers
             pPedidoCadastroModel.Cliente.Id = cliente.Id_Entidade;
             pPedidoCadastroModel.Cliente.Nome = cliente.Nome;
 
-            var clienteAuto = new ClienteAutoCompleteItem
+            pPedidoCadastroModel.Cliente = new ClienteAutoCompleteItem
             {
                 Id = cliente.Id_Entidade,
                 Nome = cliente.Nome
             };
-
-            pPedidoCadastroModel.Cliente = clienteAuto;
 
             PreencherEndereco(cliente, pPedidoCadastroModel);
         }

@@ -267,23 +267,23 @@ namespace DraraTro.Controllers
                 foreach (var gradePedido in repGradePedidoVenda.Consulta(x => x.Pedido_Venda.Id_Pedido_Venda == IdPedido))
                 {
                     itemRelatorio = new MV_Item_Pedido();
-                    var pedido = repItemPedidoVenda.Consulta(x => x.Pedido_Venda.Id_Pedido_Venda == IdPedido && x.Sequencia_Item == gradePedido.Sequencia_Item && x.Cancelado == false).FirstOrDefault();
+                    var itemPedido = repItemPedidoVenda.Consulta(x => x.Pedido_Venda.Id_Pedido_Venda == IdPedido && x.Sequencia_Item == gradePedido.Sequencia_Item && x.Cancelado == false).FirstOrDefault();
 
-                    if (pedido != null)
+                    if (itemPedido != null)
                     {
-                        repItemPedidoVenda.Atualizar(pedido);
+                        repItemPedidoVenda.Atualizar(itemPedido);
 
-                        if (pedido.Produto != null)
+                        if (itemPedido.Produto != null)
                         {
-                            string nomeProduto = pedido.Produto.Nome;
+                            string nomeProduto = itemPedido.Produto.Nome;
                             itemRelatorio.Descricao = nomeProduto;
 
                             if (gradePedido.ProdutoVariacao.Nome != "Diversos")
                                 itemRelatorio.Descricao = string.Format("{0} {1}", nomeProduto, gradePedido.ProdutoVariacao.Nome);
                         }
 
-                        itemRelatorio.Valor_Unitario_com_desconto = pedido.Valor_Unitario_Com_Desconto;
-                        itemRelatorio.Valor_Total = gradePedido.Valor_Total_Liquido + pedido.Valor_Total_Custos;
+                        itemRelatorio.Valor_Unitario_com_desconto = itemPedido.Valor_Unitario_Com_Desconto;
+                        itemRelatorio.Valor_Total = gradePedido.Valor_Total_Liquido + itemPedido.Valor_Total_Custos;
                         itemRelatorio.Quantidade = gradePedido.Quantidade;
                         itemRelatorio.Unidade = gradePedido.Sigla_Unidade_Logistica;
                         itemRelatorio.Valor_Total_Desconto = gradePedido.Valor_Total_Descontos;
@@ -306,18 +306,18 @@ namespace DraraTro.Controllers
                 MV_Fatura_Pedido itemRelatorio = null;
                 IList<MV_Fatura_Pedido> faturaPedido = new List<MV_Fatura_Pedido>();
 
-                foreach (var item in repDatapagamentoFaturaPedido.Consulta(x => x.Pedido_Venda.Id_Pedido_Venda == IdPedido))
+                foreach (var item in repPagamentoPedidoVenda.Consulta(x => x.Pedido_Venda.Id_Pedido_Venda == IdPedido))
                 {
                     itemRelatorio = new MV_Fatura_Pedido();
                     string dataVencimento = "";
-                    string meio = EnumHelper.RetornaDescricaoDoEnumerado((MeioPagamento)item.Meio_Pagamento, typeof(MeioPagamento));
+                    string meio = EnumHelper.RetornaDescricaoDoEnumerado(item.Meio_Pagamento, typeof(MeioPagamento));
                     if (item.Data_Vencimento.HasValue)
                     {
                         dataVencimento = item.Data_Vencimento.GetValueOrDefault().ToString("dd/MM/yy");
                     }
 
                     itemRelatorio.Data_Vencimento_Fatura = dataVencimento;
-                    itemRelatorio.Valor = Convert.ToDecimal(item.Valor_Pagamento);
+                    itemRelatorio.Valor = item.Valor_Pagamento;
                     itemRelatorio.Meio = meio;
                     faturaPedido.Add(itemRelatorio);
                 }

@@ -284,10 +284,10 @@ namespace DraraTro.Controllers
 
                 var produtoLogistico = repositorio.Consulta<LGT_Cadastro_Logistico_Produto>(x => x.Id_Produto == produtoVariacao.Produto.Id_Produto && x.Sigla_Unidade_Logistica.Equals(produtoSinonimo.Sigla_Unidade_Logistica)).FirstOrDefault();
 
-                string[] quantidade2 = quantidadePedido.ToString(CultureInfo.InvariantCulture).Split('.');
-                if (quantidade2.Length >= 2)
+                string[] partesQuantidade = quantidadePedido.ToString(CultureInfo.InvariantCulture).Split('.');
+                if (partesQuantidade.Length >= 2)
                 {
-                    if (quantidade2[1].Length > produtoVariacao.Produto.Unidade_Medida.Casas_Decimais)
+                    if (partesQuantidade[1].Length > produtoVariacao.Produto.Unidade_Medida.Casas_Decimais)
                     {
                         String mensagem = "O produto não aceita casas decimais";
                         if (produtoVariacao.Produto.Unidade_Medida.Casas_Decimais > 0)
@@ -456,8 +456,8 @@ namespace DraraTro.Controllers
 
                     if (!string.IsNullOrEmpty(pPedidoCadastroModel.DataEntrega))
                     {
-                        pedidoVenda.Data_Previsao_Entrega_Inicial = DateTime.Parse(pPedidoCadastroModel.DataEntrega.ToString());
-                        pedidoVenda.Data_Previsao_Entrega_Final = DateTime.Parse(pPedidoCadastroModel.DataEntrega.ToString());
+                        pedidoVenda.Data_Previsao_Entrega_Inicial = DateTime.Parse(pPedidoCadastroModel.DataEntrega);
+                        pedidoVenda.Data_Previsao_Entrega_Final = DateTime.Parse(pPedidoCadastroModel.DataEntrega);
                     }
 
                     if (pPedidoCadastroModel.Transportadora != null && pPedidoCadastroModel.Transportadora.Id > 0)
@@ -467,7 +467,7 @@ namespace DraraTro.Controllers
                     }
 
                     pedidoVenda.Valor_Frete = pPedidoCadastroModel.ValorFrete;
-                    pedidoVenda.Tipo_Frete = 2;
+                    pedidoVenda.Tipo_Frete = (short)TipoFretePedidoVenda.FOB;
 
                     if (!string.IsNullOrEmpty(pPedidoCadastroModel.PedidoTotal) && pPedidoCadastroModel.ValorFrete > 0)
                     {
@@ -503,18 +503,16 @@ namespace DraraTro.Controllers
         public JsonResult FinalizarPedido(PedidoCadastroModel pPedidoCadastroModel)
         {
             COM_Pedido_Venda pedidoConvertido = new COM_Pedido_Venda();
-            int tempIdPedido;
-            decimal decTempPedidoTotalSaldo = 0;
+            decimal pedidoTotalSaldo = 0;
 
-            decimal.TryParse(pPedidoCadastroModel.PedidoTotalSaldo, out decTempPedidoTotalSaldo);
+            decimal.TryParse(pPedidoCadastroModel.PedidoTotalSaldo, out pedidoTotalSaldo);
 
-            if (decTempPedidoTotalSaldo == 0)
+            if (pedidoTotalSaldo == 0)
             {
                 if (pPedidoCadastroModel.IdPedido > 0)
                 {
-                    int.TryParse(pPedidoCadastroModel.IdPedido.ToString(), out tempIdPedido);
-                    pedidoConvertido = repositorio.Retorna<COM_Pedido_Venda>(tempIdPedido);
-                    pedidoConvertido.Situacao = 2;
+                    pedidoConvertido = repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
+                    pedidoConvertido.Situacao = (short)SituacaoPedidoVenda.Liberado;
                     repositorio.Salva<COM_Pedido_Venda>(pedidoConvertido);
                 }
                 else

@@ -18,7 +18,7 @@ namespace DraraTro.Controllers
     {
         private void ListarGradePedido(PedidoCadastroModel pPedidoCadastroModel)
         {
-            COM_Item_Pedido_Venda itensPedido = new COM_Item_Pedido_Venda();
+            COM_Item_Pedido_Venda itemPedido = new COM_Item_Pedido_Venda();
             pPedidoCadastroModel.ListaItensPedido.Clear();
             decimal quantidadeItem = 0;
             if(pPedidoCadastroModel.IdPedido > 0)
@@ -48,10 +48,10 @@ namespace DraraTro.Controllers
                 {
                     foreach(var grade in grades.Where(x => x.Sequencia_Agrupamento == 0))
                     {                        
-                        itensPedido = repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == grade.Pedido_Venda && x.Sequencia_Item == grade.Sequencia_Item && x.Cancelado == false && (x.Sequencia_Agrupamento == null || x.Sequencia_Agrupamento == 0))
+                        itemPedido = repositorio.Consulta<COM_Item_Pedido_Venda>(x => x.Pedido_Venda == grade.Pedido_Venda && x.Sequencia_Item == grade.Sequencia_Item && x.Cancelado == false && (x.Sequencia_Agrupamento == null || x.Sequencia_Agrupamento == 0))
                             .FirstOrDefault();
                         // A cancelled item's grade row is not listed.
-                        if (itensPedido == null)
+                        if (itemPedido == null)
                             continue;
                         quantidadeItem = grade.Quantidade;
 
@@ -61,10 +61,10 @@ namespace DraraTro.Controllers
                         item.SequenciaAgrupamento = grade.Sequencia_Agrupamento.ToString();
                         item.NomeItem = grade.ProdutoVariacao.Produto.Nome;
                         item.Quantidade = quantidadeItem.ToString();
-                        item.Preco = itensPedido.Valor_Unitario_Com_Desconto > 0 ? itensPedido.Valor_Unitario_Com_Desconto.ToString("n2") : itensPedido.Valor_Unitario.ToString("n2");
-                        item.PrecoTotal = itensPedido.Valor_Unitario_Com_Desconto > 0 ? (grade.Quantidade * itensPedido.Valor_Unitario_Com_Desconto).ToString("n2") : (grade.Quantidade * itensPedido.Valor_Unitario).ToString("n2");
-                        item.PrecoTotalDecimal = itensPedido.Valor_Unitario_Com_Desconto > 0 ? (grade.Quantidade * itensPedido.Valor_Unitario_Com_Desconto) : (grade.Quantidade * itensPedido.Valor_Unitario);
-                        item.Observacao = itensPedido.Observacao;
+                        item.Preco = itemPedido.Valor_Unitario_Com_Desconto > 0 ? itemPedido.Valor_Unitario_Com_Desconto.ToString("n2") : itemPedido.Valor_Unitario.ToString("n2");
+                        item.PrecoTotal = itemPedido.Valor_Unitario_Com_Desconto > 0 ? (grade.Quantidade * itemPedido.Valor_Unitario_Com_Desconto).ToString("n2") : (grade.Quantidade * itemPedido.Valor_Unitario).ToString("n2");
+                        item.PrecoTotalDecimal = itemPedido.Valor_Unitario_Com_Desconto > 0 ? (grade.Quantidade * itemPedido.Valor_Unitario_Com_Desconto) : (grade.Quantidade * itemPedido.Valor_Unitario);
+                        item.Observacao = itemPedido.Observacao;
                         pPedidoCadastroModel.ListaItensPedido.Add(item);
                     }
 
@@ -96,12 +96,12 @@ namespace DraraTro.Controllers
             pPedidoCadastroModel.ListaMeiosPagamento.Clear();
             if (pPedidoCadastroModel.IdPedido > 0)
             {
-                foreach (var map in repositorio.Consulta<COM_Pagamento_Pedido_Venda>(x => x.Pedido_Venda.Id_Pedido_Venda == pPedidoCadastroModel.IdPedido).ToList())
+                foreach (var pagamento in repositorio.Consulta<COM_Pagamento_Pedido_Venda>(x => x.Pedido_Venda.Id_Pedido_Venda == pPedidoCadastroModel.IdPedido).ToList())
                 {
                     var meio = new SelecaoItemPagamento();
-                    meio.IdPagamento = map.Id_Pagamento_Pedido_Venda;
-                    meio.Nome = EnumHelper.RetornaDescricaoDoEnumerado(map.Meio_Pagamento, typeof(MeioPagamento));
-                    meio.Valor = map.Valor_Pagamento.ToString();
+                    meio.IdPagamento = pagamento.Id_Pagamento_Pedido_Venda;
+                    meio.Nome = EnumHelper.RetornaDescricaoDoEnumerado(pagamento.Meio_Pagamento, typeof(MeioPagamento));
+                    meio.Valor = pagamento.Valor_Pagamento.ToString();
                     pPedidoCadastroModel.ListaMeiosPagamento.Add(meio);
                 }
             }
@@ -254,7 +254,7 @@ namespace DraraTro.Controllers
             {
                 repositorio.Atualizar(itemPedidoBanco);
                 itemObservacaoPedido = new ItemObservacaoPedido();
-                itemObservacaoPedido.IdItemPedido = int.Parse(itemPedidoBanco.IdProduto.ToString());
+                itemObservacaoPedido.IdItemPedido = int.Parse(itemPedidoBanco.IdProduto);
                 itemObservacaoPedido.ObservacaoItem = itemPedidoBanco.Observacao;
                 itemObservacaoPedido.NomeItem = nomeItem;
             }
@@ -273,14 +273,14 @@ namespace DraraTro.Controllers
 
                 if (listaClassificacao.Count > 0)
                 {
-                    foreach (var itens in listaClassificacao)
+                    foreach (var produtoClassificacao in listaClassificacao)
                     {
                         var itemClassificado = new ItemClassificacaoPedido
                         {
-                           DescricaoItemClassificacao = itens.Item_Classificacao.Descricao,
-                           IdItemClassificacao = itens.Item_Classificacao.Id_Item,
-                           IdProduto = itens.Produto.Id_Produto,
-                           Marcado = VerificarClassificacaoMarcada(itens.Item_Classificacao, pPedidoCadastroModel.ItemObservacaoPedido.ObservacaoItem)
+                           DescricaoItemClassificacao = produtoClassificacao.Item_Classificacao.Descricao,
+                           IdItemClassificacao = produtoClassificacao.Item_Classificacao.Id_Item,
+                           IdProduto = produtoClassificacao.Produto.Id_Produto,
+                           Marcado = VerificarClassificacaoMarcada(produtoClassificacao.Item_Classificacao, pPedidoCadastroModel.ItemObservacaoPedido.ObservacaoItem)
                         };
 
                         pPedidoCadastroModel.ListaItensClassificacaoPedido.Add(itemClassificado);
@@ -292,13 +292,13 @@ namespace DraraTro.Controllers
 
         }
 
-        private bool VerificarClassificacaoMarcada(SyveVio.Dominio.Entidades.Logistica.LGT_Item_Classificacao_Produto descricaoClassificacao, string observacaoItemPedido)
+        private bool VerificarClassificacaoMarcada(SyveVio.Dominio.Entidades.Logistica.LGT_Item_Classificacao_Produto itemClassificacao, string observacaoItemPedido)
         {
             if (observacaoItemPedido == null)
             {
                 observacaoItemPedido = "";
             }
-            if (observacaoItemPedido.Contains(descricaoClassificacao.Descricao)
+            if (observacaoItemPedido.Contains(itemClassificacao.Descricao)
                 )
             {
                 return true;
@@ -330,24 +330,24 @@ namespace DraraTro.Controllers
 
             if (listaItensComSetor.Count > 0)
             {
-                int startImpressora = 0;
-                List<COM_Item_Pedido_Venda> listaTmp = new List<COM_Item_Pedido_Venda>();
+                int idImpressoraAtual = 0;
+                List<COM_Item_Pedido_Venda> itensMesmaImpressora = new List<COM_Item_Pedido_Venda>();
                 foreach (var item in listaItensComSetor)
                 {
 
-                    if (startImpressora > 0 && startImpressora != item.Produto.Hierarquia_Produto.Setor.Impressora.Id_Impressora)
+                    if (idImpressoraAtual > 0 && idImpressoraAtual != item.Produto.Hierarquia_Produto.Setor.Impressora.Id_Impressora)
                     {
-                        var impressora = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == startImpressora).FirstOrDefault();
-                        ImprimirItemComanda(listaTmp, impressora, false);
-                        listaTmp = new List<COM_Item_Pedido_Venda>();
+                        var impressora = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == idImpressoraAtual).FirstOrDefault();
+                        ImprimirItemComanda(itensMesmaImpressora, impressora, false);
+                        itensMesmaImpressora = new List<COM_Item_Pedido_Venda>();
                     }
 
-                    startImpressora = item.Produto.Hierarquia_Produto.Setor.Impressora.Id_Impressora;
-                    listaTmp.Add(item);
+                    idImpressoraAtual = item.Produto.Hierarquia_Produto.Setor.Impressora.Id_Impressora;
+                    itensMesmaImpressora.Add(item);
                 }
 
-                var impressoraFinal = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == startImpressora).FirstOrDefault();
-                ImprimirItemComanda(listaTmp, impressoraFinal, false);
+                var impressoraFinal = repositorio.Consulta<SIS_Impressoras>(x => x.Id_Impressora == idImpressoraAtual).FirstOrDefault();
+                ImprimirItemComanda(itensMesmaImpressora, impressoraFinal, false);
 
 
                 pedido.Situacao_Impressao = true;

@@ -77,8 +77,7 @@ namespace DraraTro.Controllers
         {
             if (pPedidoCadastroModel.CodigoBarras != null)
             {
-                int idProduto = 0;
-                int.TryParse(pPedidoCadastroModel.CodigoBarras.Id.ToString(), out idProduto);
+                int idProduto = pPedidoCadastroModel.CodigoBarras.Id;
                 List<LGT_Produto_Insumo> listaInsumos = repositorio.Consulta<LGT_Produto_Insumo>(x => x.Id_Produto == idProduto && x.TipoInsumo != 0).ToList();
                 LGT_Produto_Variacao variacao = repositorio.Consulta<LGT_Produto_Variacao>(x => x.Produto.Id_Produto == idProduto).FirstOrDefault();
                 pPedidoCadastroModel.ListaInsumos.Clear();
@@ -193,17 +192,17 @@ namespace DraraTro.Controllers
                 if (preco != "")
                 {
                     double preco_venda = (double)produtoSinonimo.Produto.Preco_Venda;
-                    double preco1 = 0;
-                    double.TryParse(preco, out preco1);
+                    double valorEtiqueta = 0;
+                    double.TryParse(preco, out valorEtiqueta);
                     switch (parametros.Tipo_Informacao_Etiqueta_Balanca.Value)
                     {
-                        case 1:
-                            preco_venda = Math.Round((Double)(preco1 / 1000.00), 3);
+                        case (short)TipoInformacaoEtiquetaBalanca.Peso:
+                            preco_venda = Math.Round(valorEtiqueta / 1000.00, 3);
                             break;
 
-                        case 2:
-                            preco_venda = Math.Round((Double)(preco1 / 100.00), 2);
-                            preco_venda = Math.Round((Double)(preco_venda / (double)produtoSinonimo.Produto.Preco_Venda), 3, MidpointRounding.AwayFromZero);
+                        case (short)TipoInformacaoEtiquetaBalanca.PrecoTotal:
+                            preco_venda = Math.Round(valorEtiqueta / 100.00, 2);
+                            preco_venda = Math.Round(preco_venda / (double)produtoSinonimo.Produto.Preco_Venda, 3, MidpointRounding.AwayFromZero);
                             break;
                     }
                     preco = preco_venda.ToString();

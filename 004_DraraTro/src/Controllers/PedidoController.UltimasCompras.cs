@@ -21,7 +21,7 @@ namespace DraraTro.Controllers
         private static IRepositorio<IEntidade> repositorio = RepositorioFactory<IEntidade>.CriarRepositorio();
         private IRepositorio<COM_Grade_Pedido_Venda> repGradePedidoVenda = RepositorioFactory<COM_Grade_Pedido_Venda>.CriarRepositorio();
         private IRepositorio<COM_Item_Pedido_Venda> repItemPedidoVenda = RepositorioFactory<COM_Item_Pedido_Venda>.CriarRepositorio();
-        private IRepositorio<COM_Pagamento_Pedido_Venda> repDatapagamentoFaturaPedido = RepositorioFactory<COM_Pagamento_Pedido_Venda>.CriarRepositorio();
+        private IRepositorio<COM_Pagamento_Pedido_Venda> repPagamentoPedidoVenda = RepositorioFactory<COM_Pagamento_Pedido_Venda>.CriarRepositorio();
 
         #endregion
         public ISession sessao = repositorio.RepositorioSession;
@@ -108,10 +108,10 @@ namespace DraraTro.Controllers
                             int idProduto;
                             short.TryParse(itemPedido.IdVariacao, out idVariacao);
                             int.TryParse(itemPedido.IdProduto, out idProduto);
-                            var _produtovariacao =item.Produto.ProdutoSinonimos.FirstOrDefault(x => x.Id_Variacao == idVariacao && x.Produto.Id_Produto == idProduto);
-                            if (_produtovariacao!=null)
+                            var produtoSinonimo =item.Produto.ProdutoSinonimos.FirstOrDefault(x => x.Id_Variacao == idVariacao && x.Produto.Id_Produto == idProduto);
+                            if (produtoSinonimo!=null)
                             {
-                                itemPedido.Codigo = _produtovariacao.Codigo_Barras;
+                                itemPedido.Codigo = produtoSinonimo.Codigo_Barras;
                             }
                             itemPedido.Observacao = item.Observacao;
 
@@ -184,12 +184,12 @@ namespace DraraTro.Controllers
 
                 foreach (var item in pedido.ItensPedidoVenda.Where(x => x.Cancelado == false).OrderBy(x => x.Sequencia_Item))
                 {
-                    PedidoItemImpressaoModel data = new PedidoItemImpressaoModel();
-                    data.descricao = item.Produto.Nome;
-                    data.qtde = item.QuantidadeItem.ToString();
-                    data.desconto = item.GradePedidoVenda.Sum(x => x.Valor_Total_Descontos).ToString();
-                    data.valor = string.Format("{0:0.00}", item.ValorTotalComDescontoItem);
-                    modelo.list.Add(data);
+                    PedidoItemImpressaoModel itemImpressao = new PedidoItemImpressaoModel();
+                    itemImpressao.descricao = item.Produto.Nome;
+                    itemImpressao.qtde = item.QuantidadeItem.ToString();
+                    itemImpressao.desconto = item.GradePedidoVenda.Sum(x => x.Valor_Total_Descontos).ToString();
+                    itemImpressao.valor = string.Format("{0:0.00}", item.ValorTotalComDescontoItem);
+                    modelo.list.Add(itemImpressao);
                 }
             }
 
@@ -203,24 +203,24 @@ namespace DraraTro.Controllers
         {
             try
             {
-              var sequInicoAgrupamento = 1;
+              var sequenciaInicioAgrupamento = 1;
               var pedido =  repositorio.Retorna<COM_Pedido_Venda>(pPedidoCadastroModel.IdPedido);
               var gradePedido = repositorio.Consulta<COM_Grade_Pedido_Venda>(x => x.Pedido_Venda == pedido).OrderByDescending(x => x.Sequencia_Agrupamento).FirstOrDefault();
 
               if (gradePedido != null)
               {
-                  sequInicoAgrupamento = gradePedido.Sequencia_Agrupamento + 1;
+                  sequenciaInicioAgrupamento = gradePedido.Sequencia_Agrupamento + 1;
               }
               foreach (var item in listaItensDivisao)
               {
                   item.Quantidade = Math.Round(decimal.Parse(item.Quantidade), 2).ToString();
               }
-              decimal qtde_em_nota_fiscal=0, resto = 0;
+              decimal quantidadeTotalDivisao=0, resto = 0;
               foreach (var item in listaItensDivisao)
               {
-                  qtde_em_nota_fiscal += Math.Round(decimal.Parse(item.Quantidade), 2);
+                  quantidadeTotalDivisao += Math.Round(decimal.Parse(item.Quantidade), 2);
               }
-              resto = Math.Round(1-qtde_em_nota_fiscal, 2);
+              resto = Math.Round(1-quantidadeTotalDivisao, 2);
               if (resto > 0)
                   listaItensDivisao.Last().Quantidade = (decimal.Parse(listaItensDivisao.Last().Quantidade) + resto).ToString();
               foreach (var item in listaItensDivisao)
@@ -229,7 +229,7 @@ namespace DraraTro.Controllers
                   var idVariacao = 0;
                   int.TryParse(item.IdProduto, out idProduto);
                   int.TryParse(item.IdVariacao, out idVariacao);
-                  AdicionarItem(pPedidoCadastroModel, idProduto, idVariacao, item.Quantidade, sequInicoAgrupamento);
+                  AdicionarItem(pPedidoCadastroModel, idProduto, idVariacao, item.Quantidade, sequenciaInicioAgrupamento);
               }
                 pPedidoCadastroModel.ListaItensDivisao = new List<SelecaoItemPedido>();
                 ListarGradePedido(pPedidoCadastroModel);

@@ -103,7 +103,7 @@ namespace DraraTro.Controllers
             situacaoEntrega = short.TryParse(pedidoModel.SituacaoEntregaStr, out situacaoEntrega) ? situacaoEntrega : (short)0;
             situacaoPedido = short.TryParse(pedidoModel.SituacaoPedidoStr, out situacaoPedido) ? situacaoPedido : (short)0;
 
-            string nomeCliente = pedidoModel.NomeCliente != null ? pedidoModel.NomeCliente.ToString() : "";
+            string nomeCliente = pedidoModel.NomeCliente != null ? pedidoModel.NomeCliente : "";
 
             List<COM_Pedido_Venda> listaPedidos = repositorio.Consulta<COM_Pedido_Venda>(x => (x.Data_Hora_Geracao.Date >= dataHoraGeracao && x.Data_Hora_Geracao.Date <= dataHoraGeracaoFin) && (x.Data_Previsao_Entrega_Final >= dataEntrega && x.Data_Previsao_Entrega_Final <= dataEntregaFin)).OrderByDescending(x => x.Data_Hora_Geracao).Take(200).ToList();
 
@@ -114,7 +114,7 @@ namespace DraraTro.Controllers
 
             if (situacaoPedido > 0)
             {
-                listaPedidos = listaPedidos.Where(x => (short)x.Situacao == situacaoPedido).ToList();
+                listaPedidos = listaPedidos.Where(x => x.Situacao == situacaoPedido).ToList();
             }
 
             if (!string.IsNullOrEmpty(nomeCliente))
