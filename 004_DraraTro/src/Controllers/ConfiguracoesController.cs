@@ -120,11 +120,11 @@ namespace DraraTro.Controllers
 
                 configuracao.Login_Inicial = bool.Parse(pConfiguracoesModel.loginInicial);
                 configuracao.Habilitar_Controle_Mesas = bool.Parse(pConfiguracoesModel.habilitarControleMesas);
-                configuracao.Percentual_Taxa_Servico = decimal.Parse(pConfiguracoesModel.taxaServico.ToString());
+                configuracao.Percentual_Taxa_Servico = pConfiguracoesModel.taxaServico;
                 configuracao.Gerar_Numero_Comandas = bool.Parse(pConfiguracoesModel.gerarNumeroComandas);
                 configuracao.Imprimir_Fechamento_Concluir = bool.Parse(pConfiguracoesModel.imprimirFechamentoConcluir);
                 configuracao.Imprimir_Delivery_Fechamento = bool.Parse(pConfiguracoesModel.imprimirDeliveryFechamento);
-                configuracao.Numero_Maximo_Comanda = short.Parse(pConfiguracoesModel.numeroMaximoComanda.ToString());
+                configuracao.Numero_Maximo_Comanda = pConfiguracoesModel.numeroMaximoComanda;
                 configuracao.Local_Entrega_Automatico_Delivery = short.Parse(pConfiguracoesModel.localEntregaAutomaticoDelivery.ToString());
 
                 this.repositorio.Salva(configuracao);
@@ -134,8 +134,7 @@ namespace DraraTro.Controllers
             {
                 pConfiguracoesModel.ListaErros.Add(ex.Message);
             }
-            var z = JsonHelper.ConverterParaJson(pConfiguracoesModel);
-            return Json(z);
+            return Json(JsonHelper.ConverterParaJson(pConfiguracoesModel));
         }
     }
 }

@@ -31,7 +31,7 @@ namespace DraraTro.Controllers
             mesaModel.Ativa = true;
 
             //Carregar filiais autorizadas
-            CarregarFilaisAutorizadasMesa(mesaModel);
+            CarregarFiliaisAutorizadasMesa(mesaModel);
 
             mesaModel.FilialUsuario = UsuarioHelper.UsuarioLogado.Filial_Trabalho.Id_Filial.ToString();
 
@@ -43,7 +43,7 @@ namespace DraraTro.Controllers
             return View("Mesa", "", json);
         }
 
-        private void CarregarFilaisAutorizadasMesa(MesaModel mesaModel)
+        private void CarregarFiliaisAutorizadasMesa(MesaModel mesaModel)
         {
             SIS_Usuario usuario = UsuarioHelper.UsuarioLogado;
 
@@ -97,7 +97,7 @@ namespace DraraTro.Controllers
             if (!String.IsNullOrEmpty(mesaModel.FilialUsuario) && mesaModel.FilialUsuario != "-1")
             {
                 Int16 idFilial = 0;
-                Int16.TryParse(mesaModel.FilialUsuario.ToString(), out idFilial);
+                Int16.TryParse(mesaModel.FilialUsuario, out idFilial);
                 mesas = mesas.Where(x => x.Filial.Id_Filial == idFilial);
             }
 
@@ -111,7 +111,7 @@ namespace DraraTro.Controllers
 
                 consultaMesa.Id = item.Id_Mesa.ToString();
                 consultaMesa.Codigo = item.Codigo_Mesa.ToString();
-                consultaMesa.Descricao = item.Descricao != null ? item.Descricao.ToString() : "";
+                consultaMesa.Descricao = item.Descricao != null ? item.Descricao : "";
                 consultaMesa.Situacao = item.Situacao;
                 consultaMesa.Ativa = item.Ativa;
                 mesaModel.ListaMesa.Add(consultaMesa);
@@ -122,8 +122,8 @@ namespace DraraTro.Controllers
         private void AtualizarStatusMesa(COM_Mesa mesa)
         {
             var preVendas = repositorio.Consulta<COM_Pre_Venda>(x => x.Mesa.Id_Mesa == mesa.Id_Mesa
-                                                    && (x.Situacao == 1
-                                                     || x.Situacao == 2)).ToList();
+                                                    && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao
+                                                     || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida)).ToList();
 
             if (preVendas.Count <= 0)
             {
@@ -199,7 +199,7 @@ namespace DraraTro.Controllers
             mesaCadModel.Situacao = "1";
             mesaCadModel.Ativa = true;
             //Carregar filiais autorizadas do usuario
-            CarregarFilaisAutorizadasUsuario(mesaCadModel);
+            CarregarFiliaisAutorizadasUsuario(mesaCadModel);
 
             mesaCadModel.FilialUsuario = "-1";
 
@@ -214,7 +214,7 @@ namespace DraraTro.Controllers
             return View("MesaCadastro", "", json);
         }
 
-        private void CarregarFilaisAutorizadasUsuario(MesaCadastroModel pMesaCadModel)
+        private void CarregarFiliaisAutorizadasUsuario(MesaCadastroModel pMesaCadModel)
         {
             SIS_Usuario usuario = UsuarioHelper.UsuarioLogado;
 
@@ -239,7 +239,7 @@ namespace DraraTro.Controllers
                 pMesaCadModel.ListaFiliaisUsuarioAutorizado.Add(collectionItem);
             }
 
-            pMesaCadModel.IdFilialUsuario = int.Parse(pMesaCadModel.ListaFiliaisUsuarioAutorizado.FirstOrDefault().Id.ToString());
+            pMesaCadModel.IdFilialUsuario = pMesaCadModel.ListaFiliaisUsuarioAutorizado.FirstOrDefault().Id;
         }
 
         private string RetornaSituacaoMesa(COM_Mesa mesa)
@@ -364,7 +364,7 @@ namespace DraraTro.Controllers
             mesaModel.Ativa = true;
 
             //Carregar Filiais Autorizadas
-            CarregarFilaisAutorizadasUsuarioMapaMesa(mesaMapaModel);
+            CarregarFiliaisAutorizadasUsuarioMapaMesa(mesaMapaModel);
 
             mesaMapaModel.FilialUsuario = UsuarioHelper.UsuarioLogado.Filial_Trabalho.Id_Filial.ToString();
             if (mesaModel.FilialUsuario != "-1")
@@ -407,7 +407,7 @@ namespace DraraTro.Controllers
             return Json(JsonHelper.ConverterParaJson(pMesaMapaModel));
         }
 
-        private void CarregarFilaisAutorizadasUsuarioMapaMesa(MesaMapaModel pMesaMapaModel)
+        private void CarregarFiliaisAutorizadasUsuarioMapaMesa(MesaMapaModel pMesaMapaModel)
         {
             SIS_Usuario usuario = UsuarioHelper.UsuarioLogado;
 
@@ -455,8 +455,8 @@ namespace DraraTro.Controllers
             CarregarConfiguracoes();
 
             var comandasMesa = repositorio.Consulta<SyveVio.Dominio.Entidades.Comercial.COM_Pre_Venda>(x => x.Mesa.Id_Mesa == mesa.Id_Mesa
-                                                    && (x.Situacao == 1
-                                                     || x.Situacao == 2)).ToList();
+                                                    && (x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.EmEdicao
+                                                     || x.Situacao == (short)SyveVio.Dominio.Entidades.Enumerados.SituacaoPreVenda.Concluida)).ToList();
 
             if (comandasMesa.Count <= 0)
             {
@@ -496,8 +496,7 @@ namespace DraraTro.Controllers
         {
             SIS_Usuario usuario = UsuarioHelper.UsuarioLogado;
 
-            PES_Configuracao_Filial config = repositorio.Retorna<PES_Configuracao_Filial>(usuario.Filial_Trabalho.Id_Filial);
-            configuracaoFilial = config;
+            configuracaoFilial = repositorio.Retorna<PES_Configuracao_Filial>(usuario.Filial_Trabalho.Id_Filial);
         }
 
         #endregion [Mapas Mesa]

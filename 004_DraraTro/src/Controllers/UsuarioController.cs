@@ -404,8 +404,7 @@ namespace DraraTro.Controllers
         {
             try
             {
-                bool _IminPrincipal;
-                bool.TryParse(listaUsuarioModel.Principal.ToString(), out _IminPrincipal);
+                bool principal = listaUsuarioModel.Principal;
                 int _idSetor;
                 int.TryParse(listaUsuarioModel.SetorSelecionado, out _idSetor);
                 int _idImpressora;
@@ -413,7 +412,7 @@ namespace DraraTro.Controllers
                 short _idusuario = listaUsuarioModel.UsuarioSelecionado;
 
                 COM_Setor setor = null;
-                if (!_IminPrincipal)
+                if (!principal)
                 {
                     if (_idSetor < 1)
                     {
@@ -443,12 +442,12 @@ namespace DraraTro.Controllers
                     usuarioImpressora.Setor = setor;
                     usuarioImpressora.Impressora = impressora;
                     usuarioImpressora.Usuario = usuario;
-                    usuarioImpressora.Principal = _IminPrincipal;
+                    usuarioImpressora.Principal = principal;
                     repositorio.Salva(usuarioImpressora);
 
                     var model = new UsuarioImpressoraModel();
                     model.IdUsuarioImpressora = usuarioImpressora.Id_Usuario_Impressora;
-                    if (!_IminPrincipal)
+                    if (!principal)
                     {
                         model.Setor = usuarioImpressora.Setor.Nome;
                     }
@@ -510,20 +509,20 @@ namespace DraraTro.Controllers
                 listaUsuarioModel.ListaUsuarioImpressora.Clear();
                 short _idUsuario = listaUsuarioModel.UsuarioSelecionado;
                 var usuario = repositorio.Retorna<SIS_Usuario>(_idUsuario);
-                var usuarioImpressora = repositorio.Consulta<SIS_Usuario_Impressora>(x => x.Usuario == usuario).ToList();
+                var usuarioImpressoras = repositorio.Consulta<SIS_Usuario_Impressora>(x => x.Usuario == usuario).ToList();
 
-                if (usuarioImpressora.Count > 0)
+                if (usuarioImpressoras.Count > 0)
                 {
-                    foreach (var usuarioImpressora1 in usuarioImpressora)
+                    foreach (var usuarioImpressora in usuarioImpressoras)
                     {
                         var model = new UsuarioImpressoraModel();
-                        model.IdUsuarioImpressora = usuarioImpressora1.Id_Usuario_Impressora;
-                        if (!usuarioImpressora1.Principal)
+                        model.IdUsuarioImpressora = usuarioImpressora.Id_Usuario_Impressora;
+                        if (!usuarioImpressora.Principal)
                         {
-                            model.Setor = usuarioImpressora1.Setor.Nome;
+                            model.Setor = usuarioImpressora.Setor.Nome;
                         }
-                        model.Impressora = usuarioImpressora1.Impressora.Descricao;
-                        model.Principal = usuarioImpressora1.Principal;
+                        model.Impressora = usuarioImpressora.Impressora.Descricao;
+                        model.Principal = usuarioImpressora.Principal;
                         listaUsuarioModel.ListaUsuarioImpressora.Add(model);
                     }
 

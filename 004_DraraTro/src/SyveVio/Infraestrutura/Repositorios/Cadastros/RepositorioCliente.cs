@@ -31,7 +31,7 @@ namespace SyveVio.Infraestrutura.Repositorios.Cadastros
 
         public IEnumerable<Relatorio_pedido> ConsultarClientesRelatorio()
         {
-            IEnumerable<Relatorio_pedido> lista = NHibernateSession.Session.
+            return NHibernateSession.Session.
                 CreateQuery(@" select new SyveVio.Dominio.Entidades.Relatorio.ItensPedido( P.Cliente.Id, P.Cliente.Nome, P.DataEmissao, M.Descricao, P.Cliente.Bairro )
                                     FROM Pedido P inner join P.Cliente C
 									INNER JOIN P.MesaPedido MP INNER JOIN MP.Mesa M
@@ -40,8 +40,6 @@ namespace SyveVio.Infraestrutura.Repositorios.Cadastros
                 .SetParameter("dataInicio", SyveVio.Framework.Datas.DataInformadaMagica(DateTime.Now, "00:00:00"))
                 .SetParameter("dataFim", SyveVio.Framework.Datas.DataInformadaMagica(DateTime.Now, "23:59:59"))
                 .List<Relatorio_pedido>();
-
-            return lista;
         }
     }
 }
