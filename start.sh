@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 RAIZ=$(pwd)
-SITE=$RAIZ/004_DraraTro/src
+SITE=$RAIZ/DraraTro
 BANCO=${DRARA_BANCO:-drara}
 PORTA=${DRARA_PORTA:-8080}
 FASTCGI=${DRARA_FASTCGI:-9000}

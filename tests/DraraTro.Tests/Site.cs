@@ -20,7 +20,7 @@ namespace DraraTro.Tests
         public static readonly string Url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("DRARA_PORTA") ?? "8080");
         public static readonly string Banco = Environment.GetEnvironmentVariable("DRARA_BANCO_TESTE") ?? "drara_teste";
         public static readonly string Raiz = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
-        public static readonly string RaizSite = Path.Combine(Raiz, "004_DraraTro/src");
+        public static readonly string RaizSite = Path.Combine(Raiz, "DraraTro");
 
         public Site()
         {
